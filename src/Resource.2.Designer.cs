@@ -16,7 +16,7 @@ namespace CyviMex {
 			}
 		}
 		
-		public class Font {
+		public partial class Font {
 			
 			// aapt resource value: 0x7F090000
 			public const int baijamjuree = 2131296256;

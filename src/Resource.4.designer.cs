@@ -296,7 +296,7 @@ namespace CyviMex {
 			}
 		}
 		
-		public class Layout {
+		public partial class Layout {
 			
 			public const int abc_action_bar_title_item = 2131558400;
 			
@@ -860,7 +860,7 @@ namespace CyviMex {
 			}
 		}
 		
-		public class Menu {
+		public partial class Menu {
 			
 			public const int crop_image_menu = 2131623936;
 			
@@ -920,7 +920,7 @@ namespace CyviMex {
 			}
 		}
 		
-		public class Mipmap {
+		public partial class Mipmap {
 			
 			public const int ic_Back = 2131689472;
 			
@@ -998,7 +998,7 @@ namespace CyviMex {
 			}
 		}
 		
-		public class String {
+		public partial class String {
 			
 			public const int abc_action_bar_home_description = 2131820547;
 			

@@ -1,0 +1,203 @@
+// Part of the backend replacement: customer info (search, general/network/router tabs, line performance, radius, invoices, debt follow-up, contacts).
+using System.Text.Json.Nodes;
+
+namespace Backend
+{
+    public class Customers : IEndpointGroup
+    {
+        static readonly string[] Fields = { "AccountNo", "AccountName", "Dummy", "RequestNo", "Province", "Address", "CustomerRef", "CustomerType", "Package", "Promotion", "PackageAmount",
+            "Cycle", "PaymentMethod", "Insurance", "Mobile", "Tel", "PISDate", "PrePayment", "BBMemberApp", "NoBill", "Monomax", "IsFTTX", "Dslam", "DSP", "Pin", "SubRack", "Slot", "Port",
+            "DW", "ADSLProfile", "TrafficTable", "UserName" };
+
+        public void Map(WebApplication app, Store store)
+        {
+            Kit.Dates(store, "customerInvoices", "customerDebtFollows", "radiusSessions");
+            const string sp = BackendApp.SP;
+
+            // #90: by name (byName) or account number (byAcc).
+            app.Serve(store, sp + "getCustomerList.php", ctx =>
+            {
+                string by = Kit.F(ctx, "passCon"), q = Kit.F(ctx, "passVal").ToLowerInvariant();
+                var rows = q == "" ? Enumerable.Empty<JsonObject>() : Kit.Rows(store, "customers")
+                    .Where(c => Kit.T(c[by == "byAcc" ? "AccountNo" : "AccountName"]).ToLowerInvariant().Contains(q))
+                    .Select(c => Store.Copy(c, "AccountNo", "AccountName", "Dummy", "Province", "RequestNo", "Address", "IsFTTX"));
+                return Kit.StatusList(rows, "ไม่พบข้อมูลลูกค้า");
+            });
+
+            // #91: the general and network tabs.
+            app.Serve(store, sp + "getCustomerInfoGeneral.php", ctx =>
+            {
+                var c = store.Find("customers", "AccountNo", Kit.F(ctx, "AccountNo"));
+                return Http.Json(c == null ? Kit.Status("404", "ไม่พบข้อมูลลูกค้า") : General(store, c));
+            });
+
+            // #92: the router, with the model's newest firmware.
+            app.Serve(store, sp + "getCustomerInfoRouter.php", ctx =>
+            {
+                var c = store.Find("customers", "AccountNo", Kit.F(ctx, "AccountNo")) ?? store.Find("customers", "UserName", Kit.F(ctx, "UserName"));
+                if (c == null || Kit.T(c["RouterModel"]) == "") return Http.Json(Kit.Status("404", "ไม่พบข้อมูล Router"));
+                var m = store.Find("routerModels", "RouterModel", Kit.T(c["RouterModel"]));
+                var o = Store.Copy(c, "RouterBrand", "RouterSN", "RouterModel", "RouterSoftwareVer", "RouterMAC");
+                o["StatusCode"] = "200";
+                o["RouterEthernetPort"] = Kit.T(m?["EthernetPort"]);
+                o["RouterVoicePort"] = Kit.T(m?["VoicePort"]);
+                foreach (var (f, label) in new[] { ("NewFirmwareV", "FirmwareV"), ("NewFirmwareV5", "FirmwareV5"), ("FirmwareGPON", "FirmwareGPON") })
+                {
+                    string latest = Kit.T(m?[label]);
+                    o[f] = latest == "" ? "-" : latest;
+                    o[f + "Label"] = latest == "" || latest == "-" ? "ไม่รองรับ" : latest == Kit.T(c["RouterSoftwareVer"]) ? "เป็นเวอร์ชันล่าสุด" : "ควรอัปเดต Firmware";
+                }
+                return Http.Json(o);
+            });
+
+            // #93: line performance measured on the customer's port.
+            app.Serve(store, sp + "linePerformanceCheck.php", ctx =>
+            {
+                var line = Line(store, Kit.F(ctx, "UserName"), Kit.F(ctx, "account"), Kit.F(ctx, "IP"), Kit.F(ctx, "Slot"), Kit.F(ctx, "Port"));
+                return line == null ? Http.Text("error connect") : Http.Json(Measure(store, line));
+            });
+
+            // #94: radius sessions, newest first; an open session is online.
+            app.Serve(store, sp + "radiusCheck.php", ctx => Http.List(Sessions(store, Kit.F(ctx, "UserName")).Select(s =>
+            {
+                var o = Session(s);
+                o["Status"] = Kit.T(s["Endtime"]) == "" ? "Online" : "Offline";
+                return o;
+            })));
+
+            // #95, #96 and the contacts tab (new: getCustomerInfoContact.php).
+            app.Serve(store, sp + "getCustomerInfoDebtFollow.php", ctx => Http.List(store.Where("customerDebtFollows", "AccountNo", Kit.F(ctx, "AccountNo"))
+                .OrderByDescending(r => Kit.T(r["DateFollow"])).Select(r => Store.Copy(r, "DateFollow", "Method", "Operator", "Remark"))));
+            app.Serve(store, sp + "getCustomerInfoInvoice.php", ctx => Http.List(store.Where("customerInvoices", "AccountNo", Kit.F(ctx, "AccountNo"))
+                .OrderByDescending(r => Kit.T(r["DueDate"])).Select(r => Store.Copy(r, "Invoice", "MonthYear", "BillTotal", "BillPaid", "BillValue", "PaidDate", "DueDate"))));
+            app.Serve(store, sp + "getCustomerInfoContact.php", ctx => Http.List(store.Where("customerContacts", "AccountNo", Kit.F(ctx, "AccountNo"))
+                .Select(r => Store.Copy(r, "ContactName", "ContactTel", "ContactEmail", "ContactType"))));
+        }
+
+        /// <summary>A full ModelCustomer: the row, its network node, debt from unpaid invoices, membership time and line state from radius.</summary>
+        public static JsonObject General(Store store, JsonObject c)
+        {
+            var o = Store.Copy(c, Fields);
+            var node = store.Find("networkNodes", "Dslam", Kit.T(c["Dslam"]));
+            var point = store.Find("networkPoints", "DSP", Kit.T(c["DSP"]));
+            o["StatusCode"] = "200";
+            o["StatusDetail"] = "";
+            o["Location"] = Kit.T(node?["Location"]);
+            o["IP"] = Kit.T(node?["IP"]);
+            o["Model"] = Kit.T(node?["Model"]);
+            o["Module"] = Kit.T(node?["Module"]);
+            o["GPON"] = Kit.T(point?["Primary"]);
+            o["SubRackSlot"] = Kit.T(c["SubRack"]) + "/" + Kit.T(c["Slot"]);
+            o["IsFTTXText"] = Kit.T(c["IsFTTX"]) == "1" ? "FTTx (ไฟเบอร์)" : "ADSL (ทองแดง)";
+            var unpaid = store.Where("customerInvoices", "AccountNo", Kit.T(c["AccountNo"])).Sum(i => Kit.Num(i["BillTotal"]) - Kit.Num(i["BillPaid"]));
+            o["Debt"] = unpaid.ToString("0.00", Kit.Inv);
+            int months = Kit.Day(Kit.T(c["PISDate"])) is DateTime pis ? (DateTime.Today.Year - pis.Year) * 12 + DateTime.Today.Month - pis.Month : 0;
+            o["MemberPeriod"] = months / 12 + " ปี " + months % 12 + " เดือน";
+            o["Status"] = Sessions(store, Kit.T(c["UserName"])).Any(s => Kit.T(s["Endtime"]) == "") ? "UP" : "Down";
+            foreach (string a in new[] { "AddressContact", "AddressBill", "AddressInstall", "AddressTaxInvoice", "AddressIDCard" }) o[a] = Kit.T(c[a]) != "" ? Kit.T(c[a]) : Kit.T(c["Address"]);
+            o["CustomerStatus"] = "ใช้งาน";
+            return o;
+        }
+
+        public static IEnumerable<JsonObject> Sessions(Store store, string user)
+        {
+            return user == "" ? Enumerable.Empty<JsonObject>() : store.Where("radiusSessions", "UserName", user).OrderByDescending(s => Kit.T(s["Starttime"]));
+        }
+
+        /// <summary>The radius fields of a session; Sessiontime is its length in seconds (to now while open).</summary>
+        static JsonObject Session(JsonObject s)
+        {
+            var o = Store.Copy(s, "Starttime", "Endtime", "FramIp", "Ipv6", "Auth", "CallingStationID", "MacAddr", "Upload", "Download", "Uploadv6", "Downloadv6", "TerminateCause");
+            var st = Kit.Day(Kit.T(s["Starttime"]));
+            var en = Kit.Day(Kit.T(s["Endtime"])) ?? DateTime.Now;
+            o["Sessiontime"] = st == null ? "0" : Math.Max(0, (int)(en - st.Value).TotalSeconds).ToString();
+            return o;
+        }
+
+        /// <summary>The line behind a port: a customer (by user name or account) or an install job (by radius user), else by node IP/slot/port.</summary>
+        public static JsonObject Line(Store store, string user, string account, string ip, string slot, string port)
+        {
+            var ids = new[] { user, account }.Where(s => s != "").ToList();
+            return Kit.Rows(store, "customers").FirstOrDefault(c => ids.Contains(Kit.T(c["UserName"])) || ids.Contains(Kit.T(c["AccountNo"])))
+                ?? Kit.Rows(store, "installJobs").FirstOrDefault(j => ids.Contains(Kit.T(j["UserRadius"])))
+                ?? Kit.Rows(store, "customers").FirstOrDefault(c => Kit.T(store.Find("networkNodes", "Dslam", Kit.T(c["Dslam"]))?["IP"]) == ip && ip != ""
+                    && Kit.T(c["Slot"]) == slot && Kit.T(c["Port"]) == port);
+        }
+
+        /// <summary>
+        /// Line performance of a line, as the app's L1 (copper) / L2 (FTTx) items with the radius set.
+        /// Suffix 3 = state, 5 = measured value, 7 = the standard. Copper figures follow the loop length, fibre ones the ONU receive power.
+        /// </summary>
+        public static JsonObject Measure(Store store, JsonObject line)
+        {
+            string S(double v) => v.ToString("0.0", Kit.Inv);
+            string Ok(bool good) => good ? "ปกติ" : "ผิดปกติ";
+            string dslam = Kit.T(line["Dslam"]), user = Kit.T(line["UserName"]) != "" ? Kit.T(line["UserName"]) : Kit.T(line["UserRadius"]);
+            var node = store.Find("networkNodes", "Dslam", dslam);
+            var sessions = Sessions(store, user).ToList();
+            bool online = sessions.Any(s => Kit.T(s["Endtime"]) == "");
+            bool fttx = Kit.T(line["IsFTTX"]) == "1" || Kit.T(line["IsFTTx"]) == "1";
+            string slot = Kit.T(line["Slot"]) != "" ? Kit.T(line["SubRack"]) + "/" + Kit.T(line["Slot"]) : Kit.T(line["SUBRACK_SLOT"]);
+            string port = Kit.T(line["Port"]) != "" ? Kit.T(line["Port"]) : Kit.T(line["PORT"]);
+            var drops = sessions.Where(s => Kit.T(s["TerminateCause"]) == "Lost-Carrier").ToList();
+            var o = new JsonObject
+            {
+                ["NodeUp3"] = Kit.T(node?["Status"]) == "" ? "DOWN" : Kit.T(node?["Status"]), ["NodeUp5"] = dslam + " (" + Kit.T(node?["IP"]) + ")",
+                ["Port3"] = slot + "/" + port, ["Port5"] = Kit.T(node?["Model"]),
+                ["Profile3"] = Kit.T(line["ADSLProfile"]) != "" ? Kit.T(line["ADSLProfile"]) : "Install", ["Profile5"] = Kit.T(line["TrafficTable"]),
+                ["Quality4"] = Store.Now(), ["RadiusTimeOut5"] = drops.Count.ToString(), ["RadiusTimeOut6"] = Kit.T(drops.FirstOrDefault()?["Endtime"]),
+            };
+            if (fttx)
+            {
+                double rx = Kit.Num(line["RxPower"]), olt = rx - 1.6;
+                var values = new (string f, string v, bool ok, string std)[]
+                {
+                    ("Rxstreampower", S(rx), rx <= -8 && rx >= -27, "-8 ถึง -27 dBm"), ("Txstreampower", "2.1", true, "0.5 ถึง 5 dBm"),
+                    ("OLTpowerRx", S(olt), olt <= -8 && olt >= -30, "-8 ถึง -30 dBm"), ("OLTpowerTx", "4.2", true, "1.5 ถึง 5 dBm"),
+                    ("Laserbias", "12.5", true, "0 ถึง 90 mA"), ("Temperature", "45.0", true, "-10 ถึง 85 C"), ("Voltage", "3.3", true, "3.0 ถึง 3.6 V"),
+                };
+                foreach (var (f, v, ok, std) in values)
+                {
+                    o[f + "3"] = Ok(ok);
+                    o[f + "5"] = v;
+                    o[f + "7"] = std;
+                }
+                o["Vendorname5"] = Kit.T(line["RouterBrand"]);
+                o["Vendorname7"] = Kit.T(line["RouterModel"]);
+                o["Moduletype5"] = "GPON ONT";
+                o["Moduletype7"] = Kit.T(node?["Module"]);
+                o["Modulesubtype5"] = "Class B+";
+                o["Modulesubtype7"] = "";
+            }
+            else
+            {
+                double km = (Kit.Num(line["LineLength"]) + Kit.Num(line["DW"])) / 1000, atDown = km * 13.8, atUp = km * 7.5;
+                double maxDown = Math.Max(512, 24000 - atDown * 420), maxUp = Math.Max(256, 1400 - atUp * 40);
+                string digits = new string(Kit.T(line["ADSLProfile"]).Where(char.IsDigit).ToArray());
+                double plan = digits == "" ? 30000 : double.Parse(digits, Kit.Inv) * 1000, down = Math.Min(plan, maxDown), up = Math.Min(plan / 10, maxUp);
+                var values = new (string f, string v, bool ok, string std)[]
+                {
+                    ("Downstreamrate", S(down), down >= plan * 0.8, "≥ " + S(plan * 0.8) + " kbps"), ("Downstreammaxrate", S(maxDown), maxDown >= plan, "≥ " + S(plan) + " kbps"),
+                    ("Downstreamatten", S(atDown), atDown <= 45, "≤ 45 dB"), ("DownstreamSNR", S(6 + (maxDown - down) / 500), maxDown - down >= 0, "≥ 6 dB"),
+                    ("Downstreampower", "19.8", true, "≤ 20.5 dBm"),
+                    ("Upstreamrate", S(up), up >= plan / 10 * 0.8, "≥ " + S(plan / 10 * 0.8) + " kbps"), ("Upstreammaxrate", S(maxUp), maxUp >= plan / 10, "≥ " + S(plan / 10) + " kbps"),
+                    ("Upstreamatten", S(atUp), atUp <= 30, "≤ 30 dB"), ("UpstreamSNR", S(6 + (maxUp - up) / 100), maxUp - up >= 0, "≥ 6 dB"), ("Upstreampower", "12.4", true, "≤ 13 dBm"),
+                };
+                foreach (var (f, v, ok, std) in values)
+                {
+                    o[f + "3"] = Ok(ok);
+                    o[f + "5"] = v;
+                    o[f + "7"] = std;
+                }
+                o["Standardport3"] = "ปกติ";
+                o["Standardport5"] = "ADSL2+";
+                o["Adminstatus3"] = "up";
+                o["Adminstatus5"] = "unlocked";
+                o["Operationstatus3"] = online ? "up" : "down";
+                o["Operationstatus5"] = online ? "showtime" : "no signal";
+            }
+            foreach (var p in sessions.Select(Session).FirstOrDefault() ?? Session(new JsonObject())) o[p.Key] = p.Value?.DeepClone();
+            return o;
+        }
+    }
+}
