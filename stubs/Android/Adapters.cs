@@ -27,7 +27,7 @@ namespace Android.Widget
         Filter Filter { get; }
     }
 
-    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
+    public abstract partial class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
     {
         internal event Action Changed;
         public abstract int Count { get; }
@@ -44,13 +44,13 @@ namespace Android.Widget
         public void NotifyDataSetInvalidated() { Changed?.Invoke(); }
     }
 
-    public abstract class BaseAdapter<T> : BaseAdapter
+    public abstract partial class BaseAdapter<T> : BaseAdapter
     {
         public abstract T this[int position] { get; }
         public override Java.Lang.Object GetItem(int position) { object v = this[position]; return v as Java.Lang.Object ?? new Java.Lang.String(v?.ToString() ?? ""); }
     }
 
-    public class ArrayAdapter : BaseAdapter, IFilterable
+    public partial class ArrayAdapter : BaseAdapter, IFilterable
     {
         protected readonly Context context;
         protected readonly int resource;
@@ -73,7 +73,7 @@ namespace Android.Widget
         }
     }
 
-    public class ArrayAdapter<T> : ArrayAdapter
+    public partial class ArrayAdapter<T> : ArrayAdapter
     {
         public ArrayAdapter(Context context, int resource) : base(context, resource, new List<T>()) { }
         public ArrayAdapter(Context context, int resource, IList<T> items) : base(context, resource, items) { }
@@ -83,7 +83,7 @@ namespace Android.Widget
         public void Add(T item) { base.Add(item); }
     }
 
-    public abstract class Filter : Java.Lang.Object
+    public abstract partial class Filter : Java.Lang.Object
     {
         protected abstract FilterResults PerformFiltering(Java.Lang.ICharSequence constraint);
         protected abstract void PublishResults(Java.Lang.ICharSequence constraint, FilterResults results);
@@ -94,14 +94,14 @@ namespace Android.Widget
             PublishResults(constraint, r);
         }
 
-        public class FilterResults : Java.Lang.Object
+        public partial class FilterResults : Java.Lang.Object
         {
             public Java.Lang.Object Values { get; set; }
             public int Count { get; set; }
         }
     }
 
-    public abstract class AdapterView : ViewGroup
+    public abstract partial class AdapterView : ViewGroup
     {
         protected AdapterView(Context context) : base(context) { }
         public event EventHandler<ItemClickEventArgs> ItemClick;
@@ -130,7 +130,7 @@ namespace Android.Widget
 
         public interface IOnItemClickListener { void OnItemClick(AdapterView parent, View view, int position, long id); }
 
-        public class ItemClickEventArgs : EventArgs
+        public partial class ItemClickEventArgs : EventArgs
         {
             public AdapterView Parent { get; }
             public View View { get; }
@@ -139,7 +139,7 @@ namespace Android.Widget
             public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
         }
 
-        public class ItemLongClickEventArgs : EventArgs
+        public partial class ItemLongClickEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public AdapterView Parent { get; }
@@ -149,7 +149,7 @@ namespace Android.Widget
             public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) { Handled = handled; Parent = parent; View = view; Position = position; Id = id; }
         }
 
-        public class ItemSelectedEventArgs : EventArgs
+        public partial class ItemSelectedEventArgs : EventArgs
         {
             public AdapterView Parent { get; }
             public View View { get; }
@@ -158,11 +158,11 @@ namespace Android.Widget
             public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
         }
 
-        public class NothingSelectedEventArgs : EventArgs { }
+        public partial class NothingSelectedEventArgs : EventArgs { }
     }
 
     /// <summary>An adapter view whose rows are every view its adapter makes.</summary>
-    public abstract class AdapterViewBase<TAdapter> : AdapterView where TAdapter : class, IAdapter
+    public abstract partial class AdapterViewBase<TAdapter> : AdapterView where TAdapter : class, IAdapter
     {
         TAdapter adapter;
         protected AdapterViewBase(Context context) : base(context) { }
@@ -189,7 +189,7 @@ namespace Android.Widget
         public Java.Lang.Object GetItemAtPosition(int position) { return adapter.GetItem(position); }
     }
 
-    public class AbsListView : AdapterViewBase<IListAdapter>
+    public partial class AbsListView : AdapterViewBase<IListAdapter>
     {
         public AbsListView(Context context) : base(context) { }
         public AbsListView(Context context, IAttributeSet attrs) : base(context) { }
@@ -200,7 +200,7 @@ namespace Android.Widget
         public void SetItemChecked(int position, bool value) { }
         public void SmoothScrollToPosition(int p) { }
 
-        public class ScrollEventArgs : EventArgs
+        public partial class ScrollEventArgs : EventArgs
         {
             public int FirstVisibleItem { get; }
             public int VisibleItemCount { get; }
@@ -210,7 +210,7 @@ namespace Android.Widget
 
     public enum ChoiceMode { None = 0, Single = 1, Multiple = 2 }
 
-    public class ListView : AbsListView
+    public partial class ListView : AbsListView
     {
         public ListView(Context context) : base(context) { }
         public ListView(Context context, IAttributeSet attrs) : base(context) { }
@@ -221,14 +221,14 @@ namespace Android.Widget
         public void SetSelectionAfterHeaderView() { }
     }
 
-    public class GridView : AbsListView
+    public partial class GridView : AbsListView
     {
         public GridView(Context context) : base(context) { }
         public GridView(Context context, IAttributeSet attrs) : base(context) { }
         public int NumColumns { get; set; }
     }
 
-    public class Spinner : AdapterViewBase<ISpinnerAdapter>
+    public partial class Spinner : AdapterViewBase<ISpinnerAdapter>
     {
         int selected = -1;
         public Spinner(Context context) : base(context) { }
@@ -255,7 +255,7 @@ namespace Android.Widget
         }
     }
 
-    public class AutoCompleteList : ListView
+    public partial class AutoCompleteList : ListView
     {
         public AutoCompleteList(Context context) : base(context) { }
     }
@@ -268,7 +268,7 @@ namespace Android.Widget
         View GetChildView(int groupPosition, int childPosition, bool isLastChild, View convertView, ViewGroup parent);
     }
 
-    public abstract class BaseExpandableListAdapter : Java.Lang.Object, IExpandableListAdapter
+    public abstract partial class BaseExpandableListAdapter : Java.Lang.Object, IExpandableListAdapter
     {
         internal event Action Changed;
         public abstract int GroupCount { get; }
@@ -286,7 +286,7 @@ namespace Android.Widget
 
     /// <summary>Groups are shown expanded, each followed by its children; "item LIST N" counts groups
     /// and children in that order.</summary>
-    public class ExpandableListView : ListView
+    public partial class ExpandableListView : ListView
     {
         IExpandableListAdapter adapter;
         public readonly List<(int group, int child)> Rows = new List<(int, int)>();
@@ -342,7 +342,7 @@ namespace Android.Widget
             return true;
         }
 
-        public class ChildClickEventArgs : EventArgs
+        public partial class ChildClickEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public ExpandableListView Parent { get; }
@@ -353,7 +353,7 @@ namespace Android.Widget
             public ChildClickEventArgs(bool handled, ExpandableListView parent, View v, int g, int c, long id) { Handled = handled; Parent = parent; ClickedView = v; GroupPosition = g; ChildPosition = c; Id = id; }
         }
 
-        public class GroupClickEventArgs : EventArgs
+        public partial class GroupClickEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public ExpandableListView Parent { get; }
@@ -363,12 +363,12 @@ namespace Android.Widget
             public GroupClickEventArgs(bool handled, ExpandableListView parent, View v, int g, long id) { Handled = handled; Parent = parent; ClickedView = v; GroupPosition = g; Id = id; }
         }
 
-        public class GroupExpandEventArgs : EventArgs { public int GroupPosition { get; set; } }
-        public class GroupCollapseEventArgs : EventArgs { public int GroupPosition { get; set; } }
+        public partial class GroupExpandEventArgs : EventArgs { public int GroupPosition { get; set; } }
+        public partial class GroupCollapseEventArgs : EventArgs { public int GroupPosition { get; set; } }
     }
 
     /// <summary>The framework search box: "search TEXT" types into it and submits.</summary>
-    public class SearchView : LinearLayout
+    public partial class SearchView : LinearLayout
     {
         public SearchView(Context context) : base(context) { }
         public SearchView(Context context, IAttributeSet attrs) : base(context) { }
@@ -389,14 +389,14 @@ namespace Android.Widget
             bool OnQueryTextSubmit(string query);
         }
 
-        public class QueryTextChangeEventArgs : EventArgs
+        public partial class QueryTextChangeEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public string NewText { get; }
             public QueryTextChangeEventArgs(bool handled, string text) { Handled = handled; NewText = text; }
         }
 
-        public class QueryTextSubmitEventArgs : EventArgs
+        public partial class QueryTextSubmitEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public string Query { get; }

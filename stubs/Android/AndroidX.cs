@@ -13,20 +13,20 @@ using StandIn;
 
 namespace AndroidX.Activity
 {
-    public class ComponentActivity : Android.App.Activity
+    public partial class ComponentActivity : Android.App.Activity
     {
     }
 }
 
 namespace AndroidX.Fragment.App
 {
-    public class FragmentActivity : AndroidX.Activity.ComponentActivity
+    public partial class FragmentActivity : AndroidX.Activity.ComponentActivity
     {
         FragmentManager supportFragmentManager;
         public FragmentManager SupportFragmentManager => supportFragmentManager ??= new FragmentManager(this);
     }
 
-    public class Fragment : FragmentCore
+    public partial class Fragment : FragmentCore
     {
         public FragmentActivity Activity => (FragmentActivity)HostActivity;
         public FragmentManager FragmentManager => (FragmentManager)Manager ?? Activity?.SupportFragmentManager;
@@ -39,7 +39,7 @@ namespace AndroidX.Fragment.App
         public LayoutInflater LayoutInflater => LayoutInflater.From(HostActivity);
     }
 
-    public class FragmentManager : FragmentManagerCore
+    public partial class FragmentManager : FragmentManagerCore
     {
         public FragmentManager(Android.App.Activity activity) : base(activity) { }
         public FragmentTransaction BeginTransaction() { return new FragmentTransaction(this); }
@@ -51,7 +51,7 @@ namespace AndroidX.Fragment.App
         public IList<Fragment> Fragments_ => Fragments.ConvertAll(f => f as Fragment);
     }
 
-    public class FragmentTransaction : FragmentTransactionCore
+    public partial class FragmentTransaction : FragmentTransactionCore
     {
         public FragmentTransaction(FragmentManager m) : base(m) { }
         public FragmentTransaction Add(int containerViewId, Fragment f) { DoAdd(containerViewId, f, null); return this; }
@@ -69,7 +69,7 @@ namespace AndroidX.Fragment.App
         public FragmentTransaction Attach(Fragment f) { return this; }
     }
 
-    public class DialogFragment : Fragment
+    public partial class DialogFragment : Fragment
     {
         internal readonly DialogFragmentCore Core;
         public DialogFragment() { Core = new DialogFragmentCore(this); }
@@ -89,7 +89,7 @@ namespace AndroidX.Fragment.App
 
 namespace AndroidX.AppCompat.App
 {
-    public class AppCompatActivity : AndroidX.Fragment.App.FragmentActivity
+    public partial class AppCompatActivity : AndroidX.Fragment.App.FragmentActivity
     {
         public ActionBar SupportActionBar { get; } = new ActionBar();
         public virtual void SetSupportActionBar(AndroidX.AppCompat.Widget.Toolbar toolbar) { SupportActionBar.Toolbar = toolbar; }
@@ -97,14 +97,14 @@ namespace AndroidX.AppCompat.App
         public AppCompatDelegate Delegate { get; } = new AppCompatDelegate();
     }
 
-    public class AppCompatDelegate : Java.Lang.Object
+    public partial class AppCompatDelegate : Java.Lang.Object
     {
         public static bool CompatVectorFromResourcesEnabled { get; set; }
         public static int DefaultNightMode { get; set; }
         public const int ModeNightNo = 1, ModeNightYes = 2;
     }
 
-    public class ActionBar : Java.Lang.Object
+    public partial class ActionBar : Java.Lang.Object
     {
         internal AndroidX.AppCompat.Widget.Toolbar Toolbar;
         string title;
@@ -126,13 +126,13 @@ namespace AndroidX.AppCompat.App
         public void Show() { IsShowing = true; }
     }
 
-    public class AppCompatDialog : Dialog
+    public partial class AppCompatDialog : Dialog
     {
         public AppCompatDialog(Context context) : base(context) { }
         public AppCompatDialog(Context context, int theme) : base(context) { }
     }
 
-    public class AlertDialog : Android.App.AlertDialog
+    public partial class AlertDialog : Android.App.AlertDialog
     {
         public AlertDialog(Context context) : base(context) { }
 
@@ -186,7 +186,7 @@ namespace AndroidX.AppCompat.App
 
 namespace AndroidX.AppCompat.Widget
 {
-    public class Toolbar : Android.Views.ViewGroup
+    public partial class Toolbar : Android.Views.ViewGroup
     {
         public Toolbar(Context context) : base(context) { }
         public Toolbar(Context context, IAttributeSet attrs) : base(context) { }
@@ -202,9 +202,9 @@ namespace AndroidX.AppCompat.Widget
         public void PerformNavigation() { NavigationClick?.Invoke(this, new NavigationClickEventArgs()); }
         public bool PerformMenuItem(IMenuItem item) { if (MenuItemClick == null) return false; MenuItemClick(this, new MenuItemClickEventArgs(item)); return true; }
 
-        public class NavigationClickEventArgs : EventArgs { }
+        public partial class NavigationClickEventArgs : EventArgs { }
 
-        public class MenuItemClickEventArgs : EventArgs
+        public partial class MenuItemClickEventArgs : EventArgs
         {
             public IMenuItem Item { get; }
             public bool Handled { get; set; }
@@ -212,18 +212,18 @@ namespace AndroidX.AppCompat.Widget
         }
     }
 
-    public class AppCompatImageView : ImageView
+    public partial class AppCompatImageView : ImageView
     {
         public AppCompatImageView(Context context) : base(context) { }
         public AppCompatImageView(Context context, IAttributeSet attrs) : base(context) { }
     }
 
-    public class AppCompatCheckBox : CheckBox
+    public partial class AppCompatCheckBox : CheckBox
     {
         public AppCompatCheckBox(Context context) : base(context) { }
     }
 
-    public class AppCompatTextView : TextView
+    public partial class AppCompatTextView : TextView
     {
         public AppCompatTextView(Context context) : base(context) { }
         public AppCompatTextView(Context context, IAttributeSet attrs) : base(context) { }
@@ -232,7 +232,7 @@ namespace AndroidX.AppCompat.Widget
 
 namespace AndroidX.Core.App
 {
-    public static class ActivityCompat
+    public static partial class ActivityCompat
     {
         public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) { activity.RequestPermissions(permissions, requestCode); }
         public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) { return false; }
@@ -242,7 +242,7 @@ namespace AndroidX.Core.App
 
 namespace AndroidX.Core.Content
 {
-    public static class ContextCompat
+    public static partial class ContextCompat
     {
         public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission) { return Android.Content.PM.Permission.Granted; }
         public static int GetColor(Context context, int id) { return context.Resources.GetColor(id); }
@@ -250,7 +250,7 @@ namespace AndroidX.Core.Content
         public static void StartForegroundService(Context context, Intent intent) { context.StartForegroundService(intent); }
     }
 
-    public static class FileProvider
+    public static partial class FileProvider
     {
         public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) { return Android.Net.Uri.FromFile(file); }
     }

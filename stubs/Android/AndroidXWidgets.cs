@@ -14,7 +14,7 @@ using StandIn;
 
 namespace AndroidX.RecyclerView.Widget
 {
-    public class RecyclerView : ViewGroup
+    public partial class RecyclerView : ViewGroup
     {
         Adapter adapter;
         public readonly List<ViewHolder> Holders = new List<ViewHolder>();
@@ -78,9 +78,9 @@ namespace AndroidX.RecyclerView.Widget
         public int GetChildAdapterPosition(View v) { return Holders.FindIndex(h => h.ItemView == v); }
         public ViewHolder GetChildViewHolder(View v) { return Holders.FirstOrDefault(h => h.ItemView == v); }
 
-        public class ScrollChangeEventArgs : EventArgs { }
+        public partial class ScrollChangeEventArgs : EventArgs { }
 
-        public abstract class Adapter : Java.Lang.Object
+        public abstract partial class Adapter : Java.Lang.Object
         {
             readonly List<RecyclerView> views = new List<RecyclerView>();
             internal void Attach(RecyclerView r) { views.Add(r); }
@@ -106,7 +106,7 @@ namespace AndroidX.RecyclerView.Widget
             public void NotifyItemMoved(int a, int b) { NotifyDataSetChanged(); }
         }
 
-        public abstract class ViewHolder : Java.Lang.Object
+        public abstract partial class ViewHolder : Java.Lang.Object
         {
             internal int Position_ = -1;
             internal RecyclerView Owner;
@@ -123,7 +123,7 @@ namespace AndroidX.RecyclerView.Widget
             public void SetIsRecyclable(bool b) { }
         }
 
-        public abstract class LayoutManager : Java.Lang.Object
+        public abstract partial class LayoutManager : Java.Lang.Object
         {
             internal RecyclerView Recycler;
             public int ItemCount => Recycler?.GetAdapter()?.ItemCount ?? 0;
@@ -133,18 +133,18 @@ namespace AndroidX.RecyclerView.Widget
             public bool AutoMeasureEnabled { get; set; }
         }
 
-        public abstract class OnScrollListener : Java.Lang.Object
+        public abstract partial class OnScrollListener : Java.Lang.Object
         {
             public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy) { }
             public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState) { }
         }
 
-        public abstract class ItemDecoration : Java.Lang.Object { }
-        public abstract class ItemAnimator : Java.Lang.Object { }
+        public abstract partial class ItemDecoration : Java.Lang.Object { }
+        public abstract partial class ItemAnimator : Java.Lang.Object { }
         public const int ScrollStateIdle = 0, ScrollStateDragging = 1, ScrollStateSettling = 2;
     }
 
-    public class LinearLayoutManager : RecyclerView.LayoutManager
+    public partial class LinearLayoutManager : RecyclerView.LayoutManager
     {
         public const int Vertical = 1, Horizontal = 0;
         public LinearLayoutManager(Context context) { }
@@ -159,24 +159,24 @@ namespace AndroidX.RecyclerView.Widget
         public void ScrollToPositionWithOffset(int p, int o) { }
     }
 
-    public class GridLayoutManager : LinearLayoutManager
+    public partial class GridLayoutManager : LinearLayoutManager
     {
         public GridLayoutManager(Context context, int spanCount) : base(context) { SpanCount = spanCount; }
         public GridLayoutManager(Context context, int spanCount, int orientation, bool reverse) : base(context, orientation, reverse) { SpanCount = spanCount; }
         public int SpanCount { get; set; }
         public SpanSizeLookup SpanSizeLookup_ { get; set; }
         public void SetSpanSizeLookup(SpanSizeLookup l) { SpanSizeLookup_ = l; }
-        public abstract class SpanSizeLookup : Java.Lang.Object { public abstract int GetSpanSize(int position); }
+        public abstract partial class SpanSizeLookup : Java.Lang.Object { public abstract int GetSpanSize(int position); }
     }
 
-    public class StaggeredGridLayoutManager : RecyclerView.LayoutManager
+    public partial class StaggeredGridLayoutManager : RecyclerView.LayoutManager
     {
         public StaggeredGridLayoutManager(int spanCount, int orientation) { }
     }
 
-    public class DefaultItemAnimator : RecyclerView.ItemAnimator { }
+    public partial class DefaultItemAnimator : RecyclerView.ItemAnimator { }
 
-    public class DividerItemDecoration : RecyclerView.ItemDecoration
+    public partial class DividerItemDecoration : RecyclerView.ItemDecoration
     {
         public const int Vertical = 1, Horizontal = 0;
         public DividerItemDecoration(Context context, int orientation) { }
@@ -185,7 +185,7 @@ namespace AndroidX.RecyclerView.Widget
 
 namespace AndroidX.ViewPager.Widget
 {
-    public abstract class PagerAdapter : Java.Lang.Object
+    public abstract partial class PagerAdapter : Java.Lang.Object
     {
         internal event Action Changed;
         public abstract int Count { get; }
@@ -201,7 +201,7 @@ namespace AndroidX.ViewPager.Widget
         public string PageTitle(int position) { return GetPageTitleFormatted(position)?.ToString() ?? ("Page " + (position + 1)); }
     }
 
-    public class ViewPager : ViewGroup
+    public partial class ViewPager : ViewGroup
     {
         PagerAdapter adapter;
         int current;
@@ -274,20 +274,20 @@ namespace AndroidX.ViewPager.Widget
             void OnPageSelected(int position);
         }
 
-        public class PageSelectedEventArgs : EventArgs
+        public partial class PageSelectedEventArgs : EventArgs
         {
             public int Position { get; }
             public PageSelectedEventArgs(int position) { Position = position; }
         }
 
-        public class PageScrolledEventArgs : EventArgs
+        public partial class PageScrolledEventArgs : EventArgs
         {
             public int Position { get; }
             public float PositionOffset { get; }
             public int PositionOffsetPixels { get; }
         }
 
-        public class PageScrollStateChangedEventArgs : EventArgs
+        public partial class PageScrollStateChangedEventArgs : EventArgs
         {
             public int State { get; }
         }
@@ -297,7 +297,7 @@ namespace AndroidX.ViewPager.Widget
 namespace AndroidX.Fragment.App
 {
     /// <summary>Pages are fragments: each is added to the activity and its view becomes the page.</summary>
-    public abstract class FragmentPagerAdapter : AndroidX.ViewPager.Widget.PagerAdapter
+    public abstract partial class FragmentPagerAdapter : AndroidX.ViewPager.Widget.PagerAdapter
     {
         readonly FragmentManager manager;
         readonly Dictionary<int, Fragment> made = new Dictionary<int, Fragment>();
@@ -324,7 +324,7 @@ namespace AndroidX.Fragment.App
         public override bool IsViewFromObject(View view, Java.Lang.Object obj) { return view == obj; }
     }
 
-    public abstract class FragmentStatePagerAdapter : FragmentPagerAdapter
+    public abstract partial class FragmentStatePagerAdapter : FragmentPagerAdapter
     {
         protected FragmentStatePagerAdapter(FragmentManager fm) : base(fm) { }
         protected FragmentStatePagerAdapter(FragmentManager fm, int behavior) : base(fm) { }
@@ -333,7 +333,7 @@ namespace AndroidX.Fragment.App
 
 namespace AndroidX.SwipeRefreshLayout.Widget
 {
-    public class SwipeRefreshLayout : ViewGroup
+    public partial class SwipeRefreshLayout : ViewGroup
     {
         public SwipeRefreshLayout(Context context) : base(context) { }
         public SwipeRefreshLayout(Context context, IAttributeSet attrs) : base(context) { }
@@ -360,7 +360,7 @@ namespace AndroidX.SwipeRefreshLayout.Widget
 
 namespace AndroidX.CardView.Widget
 {
-    public class CardView : FrameLayout
+    public partial class CardView : FrameLayout
     {
         public CardView(Context context) : base(context) { }
         public CardView(Context context, IAttributeSet attrs) : base(context) { }
@@ -373,7 +373,7 @@ namespace AndroidX.CardView.Widget
 
 namespace AndroidX.CoordinatorLayout.Widget
 {
-    public class CoordinatorLayout : ViewGroup
+    public partial class CoordinatorLayout : ViewGroup
     {
         public CoordinatorLayout(Context context) : base(context) { }
         public CoordinatorLayout(Context context, IAttributeSet attrs) : base(context) { }
@@ -382,14 +382,14 @@ namespace AndroidX.CoordinatorLayout.Widget
 
 namespace AndroidX.AppCompat.Widget
 {
-    public class LinearLayoutCompat : LinearLayout
+    public partial class LinearLayoutCompat : LinearLayout
     {
         public LinearLayoutCompat(Context context) : base(context) { }
         public LinearLayoutCompat(Context context, IAttributeSet attrs) : base(context) { }
     }
 
     /// <summary>The AppCompat search box: "search TEXT" types into it and submits.</summary>
-    public class SearchView : LinearLayoutCompat
+    public partial class SearchView : LinearLayoutCompat
     {
         public SearchView(Context context) : base(context) { }
         public SearchView(Context context, IAttributeSet attrs) : base(context) { }
@@ -422,14 +422,14 @@ namespace AndroidX.AppCompat.Widget
             bool OnQueryTextSubmit(string query);
         }
 
-        public class QueryTextChangeEventArgs : EventArgs
+        public partial class QueryTextChangeEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public string NewText { get; }
             public QueryTextChangeEventArgs(bool handled, string text) { Handled = handled; NewText = text; }
         }
 
-        public class QueryTextSubmitEventArgs : EventArgs
+        public partial class QueryTextSubmitEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public string Query { get; }
@@ -437,15 +437,15 @@ namespace AndroidX.AppCompat.Widget
             public QueryTextSubmitEventArgs(bool handled, string query) { Handled = handled; Query = query; }
         }
 
-        public class CloseEventArgs : EventArgs { public bool Handled { get; set; } }
+        public partial class CloseEventArgs : EventArgs { public bool Handled { get; set; } }
     }
 }
 
 namespace Android.App
 {
-    public class SearchableInfo : Java.Lang.Object { }
+    public partial class SearchableInfo : Java.Lang.Object { }
 
-    public class SearchManager : Java.Lang.Object
+    public partial class SearchManager : Java.Lang.Object
     {
         public SearchableInfo GetSearchableInfo(ComponentName name) { return new SearchableInfo(); }
     }
@@ -453,7 +453,7 @@ namespace Android.App
 
 namespace Google.Android.Material.FloatingActionButton
 {
-    public class FloatingActionButton : ImageButton
+    public partial class FloatingActionButton : ImageButton
     {
         public FloatingActionButton(Context context) : base(context) { }
         public FloatingActionButton(Context context, IAttributeSet attrs) : base(context) { }
@@ -466,7 +466,7 @@ namespace Google.Android.Material.FloatingActionButton
 namespace Google.Android.Material.Tabs
 {
     /// <summary>Tabs: from a ViewPager's page titles, or added by the app; "tab N" selects one.</summary>
-    public class TabLayout : HorizontalScrollView
+    public partial class TabLayout : HorizontalScrollView
     {
         readonly List<Tab> tabs = new List<Tab>();
         AndroidX.ViewPager.Widget.ViewPager pager;
@@ -519,7 +519,7 @@ namespace Google.Android.Material.Tabs
             if (pager != null) pager.SetCurrentItem(index, true);
         }
 
-        public class Tab : Java.Lang.Object
+        public partial class Tab : Java.Lang.Object
         {
             internal TabLayout Parent;
             public int Position { get; internal set; }
@@ -536,7 +536,7 @@ namespace Google.Android.Material.Tabs
             public TabView View { get; } = null;
         }
 
-        public class TabView : LinearLayout
+        public partial class TabView : LinearLayout
         {
             public TabView(Context context) : base(context) { }
         }
@@ -548,19 +548,19 @@ namespace Google.Android.Material.Tabs
             void OnTabUnselected(Tab tab);
         }
 
-        public class TabSelectedEventArgs : EventArgs
+        public partial class TabSelectedEventArgs : EventArgs
         {
             public Tab Tab { get; }
             public TabSelectedEventArgs(Tab tab) { Tab = tab; }
         }
 
-        public class TabUnselectedEventArgs : EventArgs
+        public partial class TabUnselectedEventArgs : EventArgs
         {
             public Tab Tab { get; }
             public TabUnselectedEventArgs(Tab tab) { Tab = tab; }
         }
 
-        public class TabReselectedEventArgs : EventArgs
+        public partial class TabReselectedEventArgs : EventArgs
         {
             public Tab Tab { get; }
             public TabReselectedEventArgs(Tab tab) { Tab = tab; }
@@ -570,7 +570,7 @@ namespace Google.Android.Material.Tabs
 
 namespace Google.Android.Material.BottomNavigation
 {
-    public class BottomNavigationView : FrameLayout, IXmlConfigured
+    public partial class BottomNavigationView : FrameLayout, IXmlConfigured
     {
         public BottomNavigationView(Context context) : base(context) { }
         public BottomNavigationView(Context context, IAttributeSet attrs) : base(context) { }
@@ -594,7 +594,7 @@ namespace Google.Android.Material.BottomNavigation
             return true;
         }
 
-        public class NavigationItemSelectedEventArgs : EventArgs
+        public partial class NavigationItemSelectedEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public IMenuItem Item { get; }
@@ -605,7 +605,7 @@ namespace Google.Android.Material.BottomNavigation
 
 namespace Google.Android.Material.Snackbar
 {
-    public class Snackbar : Java.Lang.Object
+    public partial class Snackbar : Java.Lang.Object
     {
         public const int LengthShort = -1, LengthLong = 0, LengthIndefinite = -2;
         readonly string text;
@@ -641,11 +641,11 @@ namespace StandIn
 
 namespace AndroidX.Core.App
 {
-    public class NotificationCompat : Java.Lang.Object
+    public partial class NotificationCompat : Java.Lang.Object
     {
         public const int PriorityDefault = 0, PriorityHigh = 1, PriorityMax = 2, PriorityLow = -1, DefaultAll = -1, VisibilityPublic = 1;
 
-        public class Builder : Java.Lang.Object
+        public partial class Builder : Java.Lang.Object
         {
             readonly Notification n = new Notification();
             public Builder(Context context) { }
@@ -671,17 +671,17 @@ namespace AndroidX.Core.App
             public Notification Build() { return n; }
         }
 
-        public class Style : Java.Lang.Object { }
+        public partial class Style : Java.Lang.Object { }
 
-        public class BigTextStyle : Style
+        public partial class BigTextStyle : Style
         {
             public BigTextStyle BigText(string s) { return this; }
             public BigTextStyle SetBigContentTitle(string s) { return this; }
         }
 
-        public class Action : Java.Lang.Object
+        public partial class Action : Java.Lang.Object
         {
-            public class Builder : Java.Lang.Object
+            public partial class Builder : Java.Lang.Object
             {
                 public Builder(int icon, Java.Lang.ICharSequence title, PendingIntent intent) { }
                 public Builder(int icon, string title, PendingIntent intent) { }
@@ -690,7 +690,7 @@ namespace AndroidX.Core.App
         }
     }
 
-    public class NotificationManagerCompat : Java.Lang.Object
+    public partial class NotificationManagerCompat : Java.Lang.Object
     {
         public static NotificationManagerCompat From(Context c) { return new NotificationManagerCompat(); }
         public void Notify(int id, Notification n) { Host.Notify(id, n); }

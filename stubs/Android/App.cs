@@ -16,7 +16,7 @@ namespace Android.App
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ActivityAttribute : Attribute
+    public sealed partial class ActivityAttribute : Attribute
     {
         public string Label { get; set; }
         public string Name { get; set; }
@@ -38,7 +38,7 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class IntentFilterAttribute : Attribute
+    public sealed partial class IntentFilterAttribute : Attribute
     {
         public IntentFilterAttribute(string[] actions) { Actions = actions; }
         public string[] Actions { get; }
@@ -51,7 +51,7 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ServiceAttribute : Attribute
+    public sealed partial class ServiceAttribute : Attribute
     {
         public string Name { get; set; }
         public bool Exported { get; set; }
@@ -61,7 +61,7 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class BroadcastReceiverAttribute : Attribute
+    public sealed partial class BroadcastReceiverAttribute : Attribute
     {
         public string Name { get; set; }
         public bool Enabled { get; set; }
@@ -70,11 +70,11 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ApplicationAttribute : Attribute
+    public sealed partial class ApplicationAttribute : Attribute
     {
     }
 
-    public class Application : ContextWrapper
+    public partial class Application : ContextWrapper
     {
         public static Context Context { get; internal set; }
     }
@@ -181,19 +181,19 @@ namespace Android.App
 
     public enum TrimMemory { Complete = 80, Moderate = 60, Background = 40, UiHidden = 20, RunningCritical = 15, RunningLow = 10, RunningModerate = 5 }
 
-    public class WindowManager : Java.Lang.Object
+    public partial class WindowManager : Java.Lang.Object
     {
         public Display DefaultDisplay { get; } = new Display();
     }
 
-    public class Display : Java.Lang.Object
+    public partial class Display : Java.Lang.Object
     {
         public void GetMetrics(Android.Util.DisplayMetrics m) { }
         public int Width => 1080;
         public int Height => 1920;
     }
 
-    public class ActionBar : Java.Lang.Object
+    public partial class ActionBar : Java.Lang.Object
     {
         public string Title { get; set; }
         public string Subtitle { get; set; }
@@ -212,7 +212,7 @@ namespace Android.App
     [Flags]
     public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
 
-    public abstract class Service : ContextWrapper
+    public abstract partial class Service : ContextWrapper
     {
         public abstract IBinder OnBind(Intent intent);
         public virtual void OnCreate() { }
@@ -231,7 +231,7 @@ namespace Android.App
     public enum StopForegroundFlags { Remove = 1, Detach = 2 }
 
     /// <summary>A dialog: shown dialogs are listed on the device's screen above the activity.</summary>
-    public class Dialog : Java.Lang.Object, IDialogInterface
+    public partial class Dialog : Java.Lang.Object, IDialogInterface
     {
         public Context Context { get; }
         public bool IsShowing { get; private set; }
@@ -292,14 +292,14 @@ namespace Android.App
 
     public interface IDialogInterfaceOnDismissListener { void OnDismiss(IDialogInterface dialog); }
 
-    public class DialogClickEventArgs : EventArgs
+    public partial class DialogClickEventArgs : EventArgs
     {
         public int Which { get; }
         public DialogClickEventArgs(int which) { Which = which; }
     }
 
     /// <summary>An alert: title, message, up to three buttons, a list of items or a custom view.</summary>
-    public class AlertDialog : Dialog
+    public partial class AlertDialog : Dialog
     {
         internal string Message;
         internal string[] Items;
@@ -356,7 +356,7 @@ namespace Android.App
             foreach (var kv in Buttons.OrderBy(k => -k.Key)) yield return "[" + (kv.Key == -1 ? "positive" : kv.Key == -2 ? "negative" : "neutral") + "] " + kv.Value.Item1;
         }
 
-        public class Builder : Java.Lang.Object
+        public partial class Builder : Java.Lang.Object
         {
             protected readonly AlertDialog dialog;
             public Builder(Context context) { dialog = new AlertDialog(context); }
@@ -390,7 +390,7 @@ namespace Android.App
 
     public interface IDialogInterfaceOnClickListener { void OnClick(IDialogInterface dialog, int which); }
 
-    public class DialogMultiChoiceClickEventArgs : EventArgs
+    public partial class DialogMultiChoiceClickEventArgs : EventArgs
     {
         public int Which { get; }
         public bool IsChecked { get; }
@@ -399,7 +399,7 @@ namespace Android.App
 
     public enum ProgressDialogStyle { Spinner = 0, Horizontal = 1 }
 
-    public class ProgressDialog : AlertDialog
+    public partial class ProgressDialog : AlertDialog
     {
         public ProgressDialog(Context context) : base(context) { }
         public ProgressDialog(Context context, int theme) : base(context) { }

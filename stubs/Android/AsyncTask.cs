@@ -9,7 +9,7 @@ namespace Android.OS
 {
     public enum AsyncTaskStatus { Pending, Running, Finished }
 
-    public abstract class AsyncTask : Java.Lang.Object
+    public abstract partial class AsyncTask : Java.Lang.Object
     {
         public AsyncTaskStatus Status { get; protected set; } = AsyncTaskStatus.Pending;
         public bool IsCancelled { get; private set; }
@@ -20,7 +20,7 @@ namespace Android.OS
         internal abstract void Start(object[] args);
     }
 
-    public abstract class AsyncTask<TParams, TProgress, TResult> : AsyncTask
+    public abstract partial class AsyncTask<TParams, TProgress, TResult> : AsyncTask
     {
         protected abstract TResult RunInBackground(params TParams[] @params);
         protected virtual void OnPreExecute() { }

@@ -22,12 +22,12 @@ namespace Android.Content
         NoHistory = 0x40000000, ReorderToFront = 0x00020000, GrantReadUriPermission = 1, NoAnimation = 0x00010000, ExcludeFromRecents = 0x00800000
     }
 
-    public class ActivityNotFoundException : Java.Lang.RuntimeException
+    public partial class ActivityNotFoundException : Java.Lang.RuntimeException
     {
         public ActivityNotFoundException(string message) : base(message) { }
     }
 
-    public abstract class Context : Java.Lang.Object
+    public abstract partial class Context : Java.Lang.Object
     {
         public const string LocationService = "location", NotificationService = "notification", InputMethodService = "input_method",
             ConnectivityService = "connectivity", AudioService = "audio", PowerService = "power", TelephonyService = "phone",
@@ -62,23 +62,23 @@ namespace Android.Content
         public virtual Permission CheckSelfPermission(string permission) { return Permission.Granted; }
     }
 
-    public class ContextWrapper : Context
+    public partial class ContextWrapper : Context
     {
     }
 
-    public class ComponentName : Java.Lang.Object
+    public partial class ComponentName : Java.Lang.Object
     {
         public string ClassName { get; }
         public ComponentName(string package, string className) { ClassName = className; }
     }
 
-    public class ContentResolver : Java.Lang.Object
+    public partial class ContentResolver : Java.Lang.Object
     {
         public static readonly ContentResolver Instance = new ContentResolver();
         public Stream OpenInputStream(Android.Net.Uri uri) { return File.OpenRead(uri.Path); }
     }
 
-    public class IntentFilter : Java.Lang.Object
+    public partial class IntentFilter : Java.Lang.Object
     {
         public List<string> Actions { get; } = new List<string>();
         public IntentFilter() { }
@@ -87,12 +87,12 @@ namespace Android.Content
         public int Priority { get; set; }
     }
 
-    public abstract class BroadcastReceiver : Java.Lang.Object
+    public abstract partial class BroadcastReceiver : Java.Lang.Object
     {
         public abstract void OnReceive(Context context, Intent intent);
     }
 
-    public class Intent : Java.Lang.Object
+    public partial class Intent : Java.Lang.Object
     {
         public const string ActionMain = "android.intent.action.MAIN", ActionView = "android.intent.action.VIEW", ActionSend = "android.intent.action.SEND",
             ActionSendMultiple = "android.intent.action.SEND_MULTIPLE", ActionSendto = "android.intent.action.SENDTO", ActionCall = "android.intent.action.CALL",
@@ -251,13 +251,13 @@ namespace Android.Content.PM
     [Flags]
     public enum ConfigChanges { Orientation = 128, ScreenSize = 1024, KeyboardHidden = 32, Keyboard = 16, Locale = 4, UiMode = 512, ScreenLayout = 256, SmallestScreenSize = 2048, Density = 4096 }
 
-    public class PackageInfo : Java.Lang.Object
+    public partial class PackageInfo : Java.Lang.Object
     {
         public string VersionName { get; set; } = "1.32";
         public int VersionCode { get; set; } = 132;
     }
 
-    public class PackageManager : Java.Lang.Object
+    public partial class PackageManager : Java.Lang.Object
     {
         public static readonly PackageManager Instance = new PackageManager();
         public PackageInfo GetPackageInfo(string packageName, int flags) { return new PackageInfo(); }
@@ -271,19 +271,19 @@ namespace Android.Content.Res
 {
     public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2 }
 
-    public class Configuration : Java.Lang.Object
+    public partial class Configuration : Java.Lang.Object
     {
         public Orientation Orientation { get; set; } = Orientation.Portrait;
     }
 
     /// <summary>The app's resources: names come from its Resource class, strings and colours from
     /// src/Resources/values.</summary>
-    public class Resources : Java.Lang.Object
+    public partial class Resources : Java.Lang.Object
     {
         public static readonly Resources Instance = new Resources();
         Dictionary<string, string> strings, colors;
 
-        public class Theme : Java.Lang.Object
+        public partial class Theme : Java.Lang.Object
         {
         }
 
@@ -343,7 +343,7 @@ namespace Android.Content.Res
         public Android.Graphics.Drawables.Drawable GetDrawable(int id, Theme theme) { return GetDrawable(id); }
         public string[] GetStringArray(int id) { return new string[0]; }
 
-        public class NotFoundException : Java.Lang.RuntimeException
+        public partial class NotFoundException : Java.Lang.RuntimeException
         {
             public NotFoundException(string message) : base(message) { }
         }
@@ -355,7 +355,7 @@ namespace Android.OS
     public interface IParcelable { }
     public interface IBinder { }
 
-    public class Bundle : Java.Lang.Object
+    public partial class Bundle : Java.Lang.Object
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
         internal void Put(string key, object value) { values[key] = value; }
@@ -383,13 +383,13 @@ namespace Android.OS
 
     public enum BuildVersionCodes { Lollipop = 21, M = 23, N = 24, O = 26, P = 28, Q = 29, R = 30, S = 31, Tiramisu = 33 }
 
-    public static class Build
+    public static partial class Build
     {
         public static string Model => Host.DeviceModel;
         public static string Manufacturer => "StandIn";
         public static string Brand => "StandIn";
 
-        public static class VERSION
+        public static partial class VERSION
         {
             public static BuildVersionCodes SdkInt => BuildVersionCodes.Tiramisu;
             public static string Release => "13";
@@ -397,7 +397,7 @@ namespace Android.OS
         }
     }
 
-    public class Looper : Java.Lang.Object
+    public partial class Looper : Java.Lang.Object
     {
         public static Looper MainLooper { get; } = new Looper();
         public static Looper MyLooper() { return MainLooper; }
@@ -405,7 +405,7 @@ namespace Android.OS
     }
 
     /// <summary>Posts to the UI thread's queue; short delays count as pending work for the device's wait.</summary>
-    public class Handler : Java.Lang.Object
+    public partial class Handler : Java.Lang.Object
     {
         public Handler() { }
         public Handler(Looper looper) { }
@@ -433,7 +433,7 @@ namespace Android.OS
 
 namespace Android.Net
 {
-    public class Uri : Java.Lang.Object
+    public partial class Uri : Java.Lang.Object
     {
         readonly string text;
         Uri(string s) { text = s; }

@@ -12,7 +12,7 @@ using StandIn;
 
 namespace StandIn
 {
-    public abstract class FragmentCore : Java.Lang.Object
+    public abstract partial class FragmentCore : Java.Lang.Object
     {
         internal Activity HostActivity;
         internal FragmentManagerCore Manager;
@@ -90,7 +90,7 @@ namespace StandIn
         }
     }
 
-    public abstract class FragmentManagerCore : Java.Lang.Object
+    public abstract partial class FragmentManagerCore : Java.Lang.Object
     {
         internal readonly Activity Activity;
         internal readonly List<FragmentCore> Fragments = new List<FragmentCore>();
@@ -130,7 +130,7 @@ namespace StandIn
         }
     }
 
-    public abstract class FragmentTransactionCore : Java.Lang.Object
+    public abstract partial class FragmentTransactionCore : Java.Lang.Object
     {
         readonly FragmentManagerCore manager;
         readonly List<Action> ops = new List<Action>();
@@ -171,7 +171,7 @@ namespace StandIn
 
 namespace Android.App
 {
-    public class Fragment : FragmentCore
+    public partial class Fragment : FragmentCore
     {
         public Activity Activity => HostActivity;
         public FragmentManager FragmentManager => (FragmentManager)Manager ?? HostActivity?.FragmentManager;
@@ -180,7 +180,7 @@ namespace Android.App
         internal override void DeliverResult(int requestCode, Result resultCode, Intent data) { OnActivityResult(requestCode, resultCode, data); }
     }
 
-    public class FragmentManager : FragmentManagerCore
+    public partial class FragmentManager : FragmentManagerCore
     {
         public FragmentManager(Activity activity) : base(activity) { }
         public FragmentTransaction BeginTransaction() { return new FragmentTransaction(this); }
@@ -190,7 +190,7 @@ namespace Android.App
         public bool ExecutePendingTransactions() { return true; }
     }
 
-    public class FragmentTransaction : FragmentTransactionCore
+    public partial class FragmentTransaction : FragmentTransactionCore
     {
         public FragmentTransaction(FragmentManager m) : base(m) { }
         public FragmentTransaction Add(int containerViewId, Fragment f) { DoAdd(containerViewId, f, null); return this; }
@@ -207,7 +207,7 @@ namespace Android.App
 
     public enum FragmentTransit { FragmentOpen = 4097, FragmentClose = 8194, None = 0, FragmentFade = 4099 }
 
-    public class DialogFragment : Fragment
+    public partial class DialogFragment : Fragment
     {
         internal readonly DialogFragmentCore Core;
         public DialogFragment() { Core = new DialogFragmentCore(this); }
@@ -229,7 +229,7 @@ namespace StandIn
 {
     /// <summary>What both libraries' DialogFragment do: the fragment runs with no container and its
     /// view (or the dialog it makes) is shown as a dialog.</summary>
-    public class DialogFragmentCore
+    public partial class DialogFragmentCore
     {
         readonly FragmentCore fragment;
         public Dialog Dialog;

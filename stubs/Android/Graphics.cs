@@ -6,7 +6,7 @@ using SkiaSharp;
 
 namespace Android.Graphics
 {
-    public class Bitmap : Java.Lang.Object
+    public partial class Bitmap : Java.Lang.Object
     {
         internal SKBitmap Sk;
         internal Bitmap(SKBitmap sk) { Sk = sk; }
@@ -46,7 +46,7 @@ namespace Android.Graphics
         public enum CompressFormat { Jpeg, Png, Webp }
     }
 
-    public class BitmapFactory : Java.Lang.Object
+    public partial class BitmapFactory : Java.Lang.Object
     {
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length)
         {
@@ -63,7 +63,7 @@ namespace Android.Graphics
         public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) { return new Bitmap(new SKBitmap(48, 48)); }
         public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id, Options opts) { return DecodeResource(res, id); }
 
-        public class Options : Java.Lang.Object
+        public partial class Options : Java.Lang.Object
         {
             public bool InJustDecodeBounds { get; set; }
             public int InSampleSize { get; set; }
@@ -119,7 +119,7 @@ namespace Android.Graphics
         public static Color DarkOrange => new Color(unchecked((int)0xFFFF8C00));
     }
 
-    public class Typeface : Java.Lang.Object
+    public partial class Typeface : Java.Lang.Object
     {
         public static Typeface Default { get; } = new Typeface();
         public static Typeface DefaultBold { get; } = new Typeface();
@@ -132,7 +132,7 @@ namespace Android.Graphics
     [Flags]
     public enum PaintFlags { UnderlineText = 8, StrikeThruText = 16, AntiAlias = 1 }
 
-    public class Paint : Java.Lang.Object
+    public partial class Paint : Java.Lang.Object
     {
         public Paint() { }
         public Paint(PaintFlags flags) { }
@@ -151,7 +151,7 @@ namespace Android.Graphics
         public Align TextAlign { get; set; }
     }
 
-    public class Canvas : Java.Lang.Object
+    public partial class Canvas : Java.Lang.Object
     {
         public Canvas() { }
         public Canvas(Bitmap b) { }
@@ -169,7 +169,7 @@ namespace Android.Graphics
         public int Height => 0;
     }
 
-    public class Rect : Java.Lang.Object
+    public partial class Rect : Java.Lang.Object
     {
         public int Left, Top, Right, Bottom;
         public Rect() { }
@@ -178,30 +178,30 @@ namespace Android.Graphics
         public int Height() { return Bottom - Top; }
     }
 
-    public class RectF : Java.Lang.Object
+    public partial class RectF : Java.Lang.Object
     {
         public RectF(Rect r) { }
         public RectF(float l, float t, float r, float b) { }
     }
 
-    public class Matrix : Java.Lang.Object
+    public partial class Matrix : Java.Lang.Object
     {
         public void PostRotate(float d) { }
         public bool PreRotate(float d) { return true; }
         public void PostScale(float x, float y) { }
     }
 
-    public static class PorterDuff
+    public static partial class PorterDuff
     {
         public enum Mode { SrcIn, SrcAtop, Multiply, Clear, SrcOver, Src, DstIn }
     }
 
-    public class PorterDuffXfermode : Java.Lang.Object
+    public partial class PorterDuffXfermode : Java.Lang.Object
     {
         public PorterDuffXfermode(PorterDuff.Mode m) { }
     }
 
-    public class PorterDuffColorFilter : Java.Lang.Object
+    public partial class PorterDuffColorFilter : Java.Lang.Object
     {
         public PorterDuffColorFilter(Color c, PorterDuff.Mode m) { }
     }
@@ -209,7 +209,7 @@ namespace Android.Graphics
 
 namespace Android.Graphics.Drawables
 {
-    public class Drawable : Java.Lang.Object
+    public partial class Drawable : Java.Lang.Object
     {
         public int ResId;
         public void SetColorFilter(Color c, PorterDuff.Mode m) { }
@@ -221,20 +221,20 @@ namespace Android.Graphics.Drawables
         public int Alpha { get; set; }
     }
 
-    public class BitmapDrawable : Drawable
+    public partial class BitmapDrawable : Drawable
     {
         public Bitmap Bitmap { get; }
         public BitmapDrawable(Bitmap b) { Bitmap = b; }
         public BitmapDrawable(Android.Content.Res.Resources r, Bitmap b) { Bitmap = b; }
     }
 
-    public class ColorDrawable : Drawable
+    public partial class ColorDrawable : Drawable
     {
         public Color Color { get; set; }
         public ColorDrawable(Color c) { Color = c; }
     }
 
-    public class GradientDrawable : Drawable
+    public partial class GradientDrawable : Drawable
     {
         public void SetColor(int c) { }
         public void SetColor(Color c) { }
@@ -248,12 +248,12 @@ namespace Android.Graphics.Drawables
 
 namespace Android.Content.Res
 {
-    public class AssetManager : Java.Lang.Object
+    public partial class AssetManager : Java.Lang.Object
     {
         public System.IO.Stream Open(string name) { return System.IO.File.OpenRead(System.IO.Path.Combine(StandIn.Host.ResDir, "..", "Assets", name)); }
     }
 
-    public class ColorStateList : Java.Lang.Object
+    public partial class ColorStateList : Java.Lang.Object
     {
         public static ColorStateList ValueOf(Android.Graphics.Color c) { return new ColorStateList(); }
     }
@@ -261,7 +261,7 @@ namespace Android.Content.Res
 
 namespace Com.Github.Siyamed.Shapeimageview
 {
-    public class RoundedImageView : Android.Widget.ImageView
+    public partial class RoundedImageView : Android.Widget.ImageView
     {
         public RoundedImageView(Android.Content.Context context) : base(context) { }
         public RoundedImageView(Android.Content.Context context, Android.Util.IAttributeSet attrs) : base(context) { }

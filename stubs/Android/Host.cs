@@ -11,7 +11,7 @@ using Android.Content;
 namespace StandIn
 {
     /// <summary>The UI thread's queue: posts from any thread run here, in order.</summary>
-    public class UiContext : SynchronizationContext
+    public partial class UiContext : SynchronizationContext
     {
         readonly Queue<(SendOrPostCallback, object)> queue = new Queue<(SendOrPostCallback, object)>();
         int operations;

@@ -48,38 +48,38 @@ namespace Java.Lang
         }
     }
 
-    public sealed class String : Object, ICharSequence
+    public sealed partial class String : Object, ICharSequence
     {
         public String(string s) : base(s) { }
         public int Length() { return ((string)Value).Length; }
     }
 
-    public class Throwable : System.Exception
+    public partial class Throwable : System.Exception
     {
         public Throwable() { }
         public Throwable(string message) : base(message) { }
     }
 
-    public class Exception : Throwable
+    public partial class Exception : Throwable
     {
         public Exception() { }
         public Exception(string message) : base(message) { }
     }
 
-    public class RuntimeException : Exception
+    public partial class RuntimeException : Exception
     {
         public RuntimeException() { }
         public RuntimeException(string message) : base(message) { }
     }
 
-    public class Runnable : Object
+    public partial class Runnable : Object
     {
         readonly Action action;
         public Runnable(Action action) { this.action = action; }
         public void Run() { action?.Invoke(); }
     }
 
-    public class Thread : Object
+    public partial class Thread : Object
     {
         readonly Action action;
         public Thread(Action action) { this.action = action; }
@@ -87,7 +87,7 @@ namespace Java.Lang
         public static void Sleep(long ms) { System.Threading.Thread.Sleep((int)ms); }
     }
 
-    public static class JavaSystem
+    public static partial class JavaSystem
     {
         public static long CurrentTimeMillis() { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
     }
@@ -95,7 +95,7 @@ namespace Java.Lang
 
 namespace Java.Util
 {
-    public class Locale : Java.Lang.Object
+    public partial class Locale : Java.Lang.Object
     {
         public string Language { get; }
         public string Country { get; }
@@ -109,7 +109,7 @@ namespace Java.Util
 
 namespace Java.IO
 {
-    public class File : Java.Lang.Object
+    public partial class File : Java.Lang.Object
     {
         public string AbsolutePath { get; }
         public string Path => AbsolutePath;

@@ -19,7 +19,7 @@ namespace Android.Locations
         void OnStatusChanged(string provider, Availability status, Bundle extras);
     }
 
-    public class Location : Java.Lang.Object
+    public partial class Location : Java.Lang.Object
     {
         public double Latitude { get; set; }
         public double Longitude { get; set; }
@@ -45,13 +45,13 @@ namespace Android.Locations
         }
     }
 
-    public class Criteria : Java.Lang.Object
+    public partial class Criteria : Java.Lang.Object
     {
         public Accuracy Accuracy { get; set; }
         public Power PowerRequirement { get; set; }
     }
 
-    public class LocationManager : Java.Lang.Object
+    public partial class LocationManager : Java.Lang.Object
     {
         public const string GpsProvider = "gps", NetworkProvider = "network", PassiveProvider = "passive";
         public static readonly LocationManager Instance = new LocationManager();
@@ -85,7 +85,7 @@ namespace Android.Locations
         static Location Current(string provider) { return new Location(provider) { Latitude = Host.Latitude, Longitude = Host.Longitude }; }
     }
 
-    public class Address : Java.Lang.Object
+    public partial class Address : Java.Lang.Object
     {
         public double Latitude { get; set; }
         public double Longitude { get; set; }
@@ -103,7 +103,7 @@ namespace Android.Locations
     }
 
     /// <summary>Geocoding is an outside server: the stand-in answers a plain address made of the coordinates.</summary>
-    public class Geocoder : Java.Lang.Object
+    public partial class Geocoder : Java.Lang.Object
     {
         public Geocoder(Android.Content.Context context) { }
         public Geocoder(Android.Content.Context context, Java.Util.Locale locale) { }

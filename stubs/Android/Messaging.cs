@@ -11,7 +11,7 @@ using StandIn;
 
 namespace Firebase.Messaging
 {
-    public class RemoteMessage : Java.Lang.Object
+    public partial class RemoteMessage : Java.Lang.Object
     {
         readonly Bundle bundle;
         public RemoteMessage(Bundle bundle) { this.bundle = bundle ?? new Bundle(); }
@@ -24,7 +24,7 @@ namespace Firebase.Messaging
             return bundle.ContainsKey("gcm.notification.title") || bundle.ContainsKey("gcm.notification.body") ? new Notification(bundle) : null;
         }
 
-        public class Notification : Java.Lang.Object
+        public partial class Notification : Java.Lang.Object
         {
             readonly Bundle b;
             internal Notification(Bundle b) { this.b = b; }
@@ -34,14 +34,14 @@ namespace Firebase.Messaging
         }
     }
 
-    public class FirebaseMessagingService : Service
+    public partial class FirebaseMessagingService : Service
     {
         public override IBinder OnBind(Intent intent) { return null; }
         public virtual void OnMessageReceived(RemoteMessage message) { }
         public virtual void OnNewToken(string token) { }
     }
 
-    public class FirebaseMessaging : Java.Lang.Object
+    public partial class FirebaseMessaging : Java.Lang.Object
     {
         public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
         public void SubscribeToTopic(string topic) { }
@@ -79,7 +79,7 @@ namespace Android.Speech.Tts
     public enum QueueMode { Flush = 0, Add = 1 }
     public enum LanguageAvailableResult { Available = 0, MissingData = -1, NotSupported = -2 }
 
-    public class TextToSpeech : Java.Lang.Object
+    public partial class TextToSpeech : Java.Lang.Object
     {
         public TextToSpeech(Context context, IOnInitListener listener) : this(context, listener, null) { }
 
@@ -110,7 +110,7 @@ namespace Java.Lang
         public Class Class => new Class(GetType());
     }
 
-    public sealed class Class : Object
+    public sealed partial class Class : Object
     {
         readonly Type type;
         internal Class(Type t) { type = t; }

@@ -19,7 +19,7 @@ namespace Plugin.DeviceInfo
 {
     using Plugin.DeviceInfo.Abstractions;
 
-    public class DeviceInfoImplementation
+    public partial class DeviceInfoImplementation
     {
         public string Id => Host.DeviceId;
         public string Model => Host.DeviceModel;
@@ -34,7 +34,7 @@ namespace Plugin.DeviceInfo
         public bool IsDevice => true;
     }
 
-    public static class CrossDeviceInfo
+    public static partial class CrossDeviceInfo
     {
         public static DeviceInfoImplementation Current { get; } = new DeviceInfoImplementation();
     }
@@ -42,12 +42,12 @@ namespace Plugin.DeviceInfo
 
 namespace Plugin.Connectivity
 {
-    public class ConnectivityImplementation
+    public partial class ConnectivityImplementation
     {
         public bool IsConnected => true;
     }
 
-    public static class CrossConnectivity
+    public static partial class CrossConnectivity
     {
         public static ConnectivityImplementation Current { get; } = new ConnectivityImplementation();
     }
@@ -55,7 +55,7 @@ namespace Plugin.Connectivity
 
 namespace Plugin.Permissions
 {
-    public class PermissionsImplementation
+    public partial class PermissionsImplementation
     {
         public static PermissionsImplementation Current { get; } = new PermissionsImplementation();
         public void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
@@ -64,7 +64,7 @@ namespace Plugin.Permissions
 
 namespace Xamarin.Essentials
 {
-    public static class Platform
+    public static partial class Platform
     {
         public static void Init(Activity activity, Bundle bundle) { }
         public static void Init(Application application) { }
@@ -74,7 +74,7 @@ namespace Xamarin.Essentials
 
     public enum GeolocationAccuracy { Default = 0, Lowest = 1, Low = 2, Medium = 3, High = 4, Best = 5 }
 
-    public class GeolocationRequest
+    public partial class GeolocationRequest
     {
         public GeolocationAccuracy DesiredAccuracy { get; set; }
         public TimeSpan Timeout { get; set; }
@@ -83,7 +83,7 @@ namespace Xamarin.Essentials
         public GeolocationRequest(GeolocationAccuracy accuracy, TimeSpan timeout) { DesiredAccuracy = accuracy; Timeout = timeout; }
     }
 
-    public class Location
+    public partial class Location
     {
         public double Latitude { get; set; }
         public double Longitude { get; set; }
@@ -95,7 +95,7 @@ namespace Xamarin.Essentials
     }
 
     /// <summary>Answers the device's position (its setting, or the last "gps LAT LNG").</summary>
-    public static class Geolocation
+    public static partial class Geolocation
     {
         public static Task<Location> GetLocationAsync() { return Task.FromResult(new Location(Host.Latitude, Host.Longitude)); }
         public static Task<Location> GetLocationAsync(GeolocationRequest request) { return GetLocationAsync(); }
@@ -105,7 +105,7 @@ namespace Xamarin.Essentials
 
 namespace Firebase
 {
-    public class FirebaseApp : Java.Lang.Object
+    public partial class FirebaseApp : Java.Lang.Object
     {
         public static FirebaseApp InitializeApp(Context context) { return new FirebaseApp(); }
         public static FirebaseApp Instance { get; } = new FirebaseApp();
@@ -114,14 +114,14 @@ namespace Firebase
 
 namespace Firebase.Iid
 {
-    public class FirebaseInstanceId : Java.Lang.Object
+    public partial class FirebaseInstanceId : Java.Lang.Object
     {
         public static FirebaseInstanceId Instance { get; } = new FirebaseInstanceId();
         /// <summary>The device's push token, made from its id.</summary>
         public string Token => "fcm-" + Host.DeviceId;
     }
 
-    public class FirebaseInstanceIdService : Service
+    public partial class FirebaseInstanceIdService : Service
     {
         public override IBinder OnBind(Intent intent) { return null; }
         public virtual void OnTokenRefresh() { }
@@ -130,12 +130,12 @@ namespace Firebase.Iid
 
 namespace Android.Gms.Common
 {
-    public class ConnectionResult : Java.Lang.Object
+    public partial class ConnectionResult : Java.Lang.Object
     {
         public const int Success = 0, ServiceMissing = 1, ServiceVersionUpdateRequired = 2;
     }
 
-    public class GoogleApiAvailability : Java.Lang.Object
+    public partial class GoogleApiAvailability : Java.Lang.Object
     {
         public static GoogleApiAvailability Instance { get; } = new GoogleApiAvailability();
         public int IsGooglePlayServicesAvailable(Context context) { return ConnectionResult.Success; }
@@ -147,29 +147,29 @@ namespace Android.Gms.Common
 namespace Android.Runtime
 {
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
-    public sealed class GeneratedEnumAttribute : Attribute
+    public sealed partial class GeneratedEnumAttribute : Attribute
     {
     }
 
     [AttributeUsage(AttributeTargets.All)]
-    public sealed class RegisterAttribute : Attribute
+    public sealed partial class RegisterAttribute : Attribute
     {
         public RegisterAttribute(string name) { }
         public RegisterAttribute(string name, string signature, string connector) { }
     }
 
     [AttributeUsage(AttributeTargets.All)]
-    public sealed class PreserveAttribute : Attribute
+    public sealed partial class PreserveAttribute : Attribute
     {
         public bool AllMembers { get; set; }
     }
 
-    public static class ResourceIdManager
+    public static partial class ResourceIdManager
     {
         public static void UpdateIdValues() { }
     }
 
-    public static class JNIEnv
+    public static partial class JNIEnv
     {
         public static IntPtr Handle => IntPtr.Zero;
     }
@@ -178,19 +178,19 @@ namespace Android.Runtime
 namespace Android
 {
     /// <summary>The platform's own resource ids the app names.</summary>
-    public static class Resource
+    public static partial class Resource
     {
-        public static class Id { public const int Home = 16908332, Message = 16908299, Content = 16908290, Text1 = 16908308; }
-        public static class Attribute { public const int SelectableItemBackground = 16843534, SelectableItemBackgroundBorderless = 16843868, StateChecked = 16842912; }
-        public static class Color { public const int Black = 17170444, Transparent = 17170445, White = 17170443; }
-        public static class Drawable { public const int IcMediaPause = 17301539, IcDialogAlert = 17301543, IcMenuSearch = 17301583; }
-        public static class Style { public const int ThemeBlackNoTitleBarFullscreen = 16973831; }
-        public static class Layout { public const int SimpleListItem1 = 17367043, SimpleSpinnerItem = 17367048, SimpleSpinnerDropDownItem = 17367049, SimpleListItemSingleChoice = 17367055; }
+        public static partial class Id { public const int Home = 16908332, Message = 16908299, Content = 16908290, Text1 = 16908308; }
+        public static partial class Attribute { public const int SelectableItemBackground = 16843534, SelectableItemBackgroundBorderless = 16843868, StateChecked = 16842912; }
+        public static partial class Color { public const int Black = 17170444, Transparent = 17170445, White = 17170443; }
+        public static partial class Drawable { public const int IcMediaPause = 17301539, IcDialogAlert = 17301543, IcMenuSearch = 17301583; }
+        public static partial class Style { public const int ThemeBlackNoTitleBarFullscreen = 16973831; }
+        public static partial class Layout { public const int SimpleListItem1 = 17367043, SimpleSpinnerItem = 17367048, SimpleSpinnerDropDownItem = 17367049, SimpleListItemSingleChoice = 17367055; }
     }
 
-    public static class Manifest
+    public static partial class Manifest
     {
-        public static class Permission
+        public static partial class Permission
         {
             public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION", AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION",
                 WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE", ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE",
@@ -205,13 +205,13 @@ namespace Android
 
 namespace Android.Provider
 {
-    public static class Settings
+    public static partial class Settings
     {
         public const string ActionLocationSourceSettings = "android.settings.LOCATION_SOURCE_SETTINGS", ActionNetworkOperatorSettings = "android.settings.NETWORK_OPERATOR_SETTINGS",
             ActionSettings = "android.settings.SETTINGS", ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS", ActionWifiSettings = "android.settings.WIFI_SETTINGS",
             ActionWirelessSettings = "android.settings.WIRELESS_SETTINGS", ActionDataRoamingSettings = "android.settings.DATA_ROAMING_SETTINGS";
 
-        public static class Secure
+        public static partial class Secure
         {
             public const string AndroidId = "android_id";
             public static string GetString(ContentResolver resolver, string name) { return Host.DeviceId; }

@@ -245,7 +245,7 @@ namespace Android.App
     public enum PendingIntentFlags { UpdateCurrent = 134217728, OneShot = 1073741824, Immutable = 67108864, CancelCurrent = 268435456, Mutable = 33554432 }
     public enum NotificationVisibility { Public = 1, Private = 0, Secret = -1 }
 
-    public class NotificationChannel : Java.Lang.Object
+    public partial class NotificationChannel : Java.Lang.Object
     {
         public string Id { get; }
         public string Name { get; }
@@ -262,7 +262,7 @@ namespace Android.App
         public void SetVibrationPattern(long[] p) { }
     }
 
-    public class NotificationManager : Java.Lang.Object
+    public partial class NotificationManager : Java.Lang.Object
     {
         public static readonly NotificationManager Instance = new NotificationManager();
         public readonly Dictionary<string, NotificationChannel> Channels = new Dictionary<string, NotificationChannel>();
@@ -272,7 +272,7 @@ namespace Android.App
         public void CancelAll() { }
     }
 
-    public class PendingIntent : Java.Lang.Object
+    public partial class PendingIntent : Java.Lang.Object
     {
         public Intent Intent { get; private set; }
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) { return new PendingIntent { Intent = intent }; }
@@ -280,7 +280,7 @@ namespace Android.App
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) { return new PendingIntent { Intent = intent }; }
     }
 
-    public class Notification : Java.Lang.Object
+    public partial class Notification : Java.Lang.Object
     {
         public string ContentTitle;
         public string ContentText;
@@ -288,7 +288,7 @@ namespace Android.App
         public NotificationDefaults Defaults { get; set; }
         public NotificationFlags Flags { get; set; }
 
-        public class Builder : Java.Lang.Object
+        public partial class Builder : Java.Lang.Object
         {
             readonly Notification n = new Notification();
             public Builder(Context context) { }
@@ -313,22 +313,22 @@ namespace Android.App
             public Notification Build() { return n; }
         }
 
-        public class Style : Java.Lang.Object { }
+        public partial class Style : Java.Lang.Object { }
 
-        public class BigTextStyle : Style
+        public partial class BigTextStyle : Style
         {
             public BigTextStyle BigText(string s) { return this; }
             public BigTextStyle SetBigContentTitle(string s) { return this; }
         }
 
-        public class BigPictureStyle : Style
+        public partial class BigPictureStyle : Style
         {
             public BigPictureStyle BigPicture(Android.Graphics.Bitmap b) { return this; }
             public BigPictureStyle SetBigContentTitle(string s) { return this; }
             public BigPictureStyle SetSummaryText(string s) { return this; }
         }
 
-        public class Action : Java.Lang.Object
+        public partial class Action : Java.Lang.Object
         {
             public Action(int icon, string title, PendingIntent intent) { }
         }
@@ -354,20 +354,20 @@ namespace StandIn
 
 namespace Android.Content
 {
-    public class ClipboardManager : Java.Lang.Object
+    public partial class ClipboardManager : Java.Lang.Object
     {
         public ClipData PrimaryClip { get; set; }
         public string Text { get; set; }
     }
 
-    public class ClipData : Java.Lang.Object
+    public partial class ClipData : Java.Lang.Object
     {
         public string Text { get; private set; }
         public static ClipData NewPlainText(string label, string text) { return new ClipData { Text = text }; }
         public int ItemCount => 0;
         public Item GetItemAt(int i) { return new Item(); }
 
-        public class Item : Java.Lang.Object
+        public partial class Item : Java.Lang.Object
         {
             public Android.Net.Uri Uri { get; set; }
         }
@@ -376,13 +376,13 @@ namespace Android.Content
 
 namespace Android.OS
 {
-    public class PowerManager : Java.Lang.Object
+    public partial class PowerManager : Java.Lang.Object
     {
         public WakeLock NewWakeLock(WakeLockFlags flags, string tag) { return new WakeLock(); }
         public bool IsInteractive => true;
         public bool IsIgnoringBatteryOptimizations(string package) { return true; }
 
-        public class WakeLock : Java.Lang.Object
+        public partial class WakeLock : Java.Lang.Object
         {
             public void Acquire() { }
             public void Acquire(long ms) { }
@@ -394,14 +394,14 @@ namespace Android.OS
     [Flags]
     public enum WakeLockFlags { Partial = 1, Full = 26, ScreenBright = 10, AcquireCausesWakeup = 268435456, OnAfterRelease = 536870912, ScreenDim = 6 }
 
-    public class Vibrator : Java.Lang.Object
+    public partial class Vibrator : Java.Lang.Object
     {
         public void Vibrate(long ms) { }
         public void Vibrate(VibrationEffect e) { }
         public bool HasVibrator => true;
     }
 
-    public class VibrationEffect : Java.Lang.Object
+    public partial class VibrationEffect : Java.Lang.Object
     {
         public static VibrationEffect CreateOneShot(long ms, int amplitude) { return new VibrationEffect(); }
         public const int DefaultAmplitude = -1;
@@ -410,12 +410,12 @@ namespace Android.OS
 
 namespace Android.Net
 {
-    public class ConnectivityManager : Java.Lang.Object
+    public partial class ConnectivityManager : Java.Lang.Object
     {
         public NetworkInfo ActiveNetworkInfo => new NetworkInfo();
     }
 
-    public class NetworkInfo : Java.Lang.Object
+    public partial class NetworkInfo : Java.Lang.Object
     {
         public bool IsConnected => true;
     }
@@ -423,13 +423,13 @@ namespace Android.Net
 
 namespace Android.Media
 {
-    public class AudioAttributes : Java.Lang.Object { }
+    public partial class AudioAttributes : Java.Lang.Object { }
 
     public enum Stream { Notification = 5, Music = 3, Ring = 2, Alarm = 4, System = 1 }
     [Flags]
     public enum VolumeNotificationFlags { ShowUi = 1, PlaySound = 4, None = 0 }
 
-    public class AudioManager : Java.Lang.Object
+    public partial class AudioManager : Java.Lang.Object
     {
         readonly Dictionary<Stream, int> volumes = new Dictionary<Stream, int>();
         public int GetStreamMaxVolume(Stream s) { return 15; }
@@ -441,7 +441,7 @@ namespace Android.Media
 
     public enum RingerMode { Silent = 0, Vibrate = 1, Normal = 2 }
 
-    public class RingtoneManager : Java.Lang.Object
+    public partial class RingtoneManager : Java.Lang.Object
     {
         public static Android.Net.Uri GetDefaultUri(RingtoneType type) { return Android.Net.Uri.Parse("content://settings/system/notification_sound"); }
     }

@@ -27,14 +27,14 @@ namespace Android.Views
     public enum SoftInput { AdjustResize = 16, AdjustPan = 32, AdjustNothing = 48, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, AdjustUnspecified = 0 }
     public enum SystemUiFlags { Visible = 0, LightStatusBar = 8192, Fullscreen = 4, HideNavigation = 2 }
 
-    public class KeyEvent : Java.Lang.Object
+    public partial class KeyEvent : Java.Lang.Object
     {
         public Keycode KeyCode { get; }
         public KeyEventActions Action { get; }
         public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
     }
 
-    public class MotionEvent : Java.Lang.Object
+    public partial class MotionEvent : Java.Lang.Object
     {
         public MotionEventActions Action { get; set; }
         public float GetX() { return 0; }
@@ -43,11 +43,11 @@ namespace Android.Views
         public float RawY => 0;
     }
 
-    public class ContextThemeWrapper : ContextWrapper
+    public partial class ContextThemeWrapper : ContextWrapper
     {
     }
 
-    public class View : Java.Lang.Object
+    public partial class View : Java.Lang.Object
     {
         public Context Context { get; }
         public int Id { get; set; } = -1;
@@ -171,20 +171,20 @@ namespace Android.Views
         public interface IOnLongClickListener { bool OnLongClick(View v); }
         public interface IOnTouchListener { bool OnTouch(View v, MotionEvent e); }
 
-        public class LongClickEventArgs : EventArgs
+        public partial class LongClickEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public LongClickEventArgs(bool handled) { Handled = handled; }
         }
 
-        public class TouchEventArgs : EventArgs
+        public partial class TouchEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public MotionEvent Event { get; }
             public TouchEventArgs(bool handled, MotionEvent e) { Handled = handled; Event = e; }
         }
 
-        public class KeyEventArgs : EventArgs
+        public partial class KeyEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public Keycode KeyCode { get; }
@@ -192,14 +192,14 @@ namespace Android.Views
             public KeyEventArgs(bool handled, Keycode code, KeyEvent e) { Handled = handled; KeyCode = code; Event = e; }
         }
 
-        public class FocusChangeEventArgs : EventArgs
+        public partial class FocusChangeEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public bool HasFocus { get; }
             public FocusChangeEventArgs(bool handled, bool hasFocus) { Handled = handled; HasFocus = hasFocus; }
         }
 
-        public static class MeasureSpec
+        public static partial class MeasureSpec
         {
             public static int MakeMeasureSpec(int size, MeasureSpecMode mode) { return size; }
         }
@@ -208,12 +208,12 @@ namespace Android.Views
     public enum MeasureSpecMode { Unspecified = 0, Exactly = 1073741824, AtMost = -2147483648 }
     public enum LayerType { None = 0, Software = 1, Hardware = 2 }
 
-    public class ViewTreeObserver : Java.Lang.Object
+    public partial class ViewTreeObserver : Java.Lang.Object
     {
         public event EventHandler GlobalLayout;
     }
 
-    public class ViewPropertyAnimator : Java.Lang.Object
+    public partial class ViewPropertyAnimator : Java.Lang.Object
     {
         public ViewPropertyAnimator Alpha(float v) { return this; }
         public ViewPropertyAnimator TranslationY(float v) { return this; }
@@ -227,7 +227,7 @@ namespace Android.Views
         public void Start() { }
     }
 
-    public class ViewGroup : View
+    public partial class ViewGroup : View
     {
         readonly List<View> children = new List<View>();
 
@@ -265,7 +265,7 @@ namespace Android.Views
             return null;
         }
 
-        public class LayoutParams : Java.Lang.Object
+        public partial class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1, WrapContent = -2, FillParent = -1;
             public int Width { get; set; }
@@ -273,7 +273,7 @@ namespace Android.Views
             public LayoutParams(int width, int height) { Width = width; Height = height; }
         }
 
-        public class MarginLayoutParams : LayoutParams
+        public partial class MarginLayoutParams : LayoutParams
         {
             public int LeftMargin, TopMargin, RightMargin, BottomMargin;
             public MarginLayoutParams(int width, int height) : base(width, height) { }
@@ -283,7 +283,7 @@ namespace Android.Views
 
     /// <summary>Builds views from src/Resources/layout/NAME.xml: each tag names a view class, looked
     /// up by its simple name (its Java package picks between two of the same name).</summary>
-    public class LayoutInflater : Java.Lang.Object
+    public partial class LayoutInflater : Java.Lang.Object
     {
         readonly Context context;
         LayoutInflater(Context context) { this.context = context; }
@@ -401,7 +401,7 @@ namespace Android.Views
         void Configure(XElement element, Func<string, string> resolve);
     }
 
-    public class InflateException : Java.Lang.RuntimeException
+    public partial class InflateException : Java.Lang.RuntimeException
     {
         public InflateException(string message) : base(message) { }
     }
@@ -438,7 +438,7 @@ namespace Android.Views
         void RemoveItem(int id);
     }
 
-    public class MenuItemImpl : Java.Lang.Object, IMenuItem
+    public partial class MenuItemImpl : Java.Lang.Object, IMenuItem
     {
         public int ItemId { get; set; }
         public string TitleFormatted { get; set; }
@@ -460,7 +460,7 @@ namespace Android.Views
         public override string ToString() { return TitleFormatted; }
     }
 
-    public class MenuImpl : Java.Lang.Object, ISubMenu
+    public partial class MenuImpl : Java.Lang.Object, ISubMenu
     {
         public readonly List<MenuItemImpl> Items = new List<MenuItemImpl>();
         public IMenuItem FindItem(int id)
@@ -481,7 +481,7 @@ namespace Android.Views
     }
 
     /// <summary>Reads src/Resources/menu/NAME.xml into a menu.</summary>
-    public class MenuInflater : Java.Lang.Object
+    public partial class MenuInflater : Java.Lang.Object
     {
         readonly Context context;
         public MenuInflater(Context context) { this.context = context; }
@@ -519,7 +519,7 @@ namespace Android.Views
         }
     }
 
-    public class ActionMode : Java.Lang.Object
+    public partial class ActionMode : Java.Lang.Object
     {
         public ICallback Callback { get; internal set; }
         internal Context Owner;
@@ -549,7 +549,7 @@ namespace Android.Views
         }
     }
 
-    public class Window : Java.Lang.Object
+    public partial class Window : Java.Lang.Object
     {
         public WindowManagerLayoutParams Attributes { get; set; } = new WindowManagerLayoutParams();
         public View DecorView { get; internal set; }
@@ -569,7 +569,7 @@ namespace Android.Views
 
     public enum WindowFeatures { NoTitle = 1, ActionBar = 8 }
 
-    public class WindowManagerLayoutParams : ViewGroup.LayoutParams
+    public partial class WindowManagerLayoutParams : ViewGroup.LayoutParams
     {
         public WindowManagerLayoutParams() : base(-1, -1) { }
         public int WindowAnimations { get; set; }
@@ -581,12 +581,12 @@ namespace Android.Views
 
 namespace Android.Views.Animations
 {
-    public class Animation : Java.Lang.Object
+    public partial class Animation : Java.Lang.Object
     {
         public long Duration { get; set; }
     }
 
-    public static class AnimationUtils
+    public static partial class AnimationUtils
     {
         public static Animation LoadAnimation(Android.Content.Context context, int id) { return new Animation(); }
     }
@@ -598,7 +598,7 @@ namespace Android.Views.InputMethods
     public enum ShowFlags { Implicit = 1, Forced = 2 }
     public enum ImeAction { Done = 6, Search = 3, Go = 2, Next = 5, Send = 4 }
 
-    public class InputMethodManager : Java.Lang.Object
+    public partial class InputMethodManager : Java.Lang.Object
     {
         public bool HideSoftInputFromWindow(IBinder token, HideSoftInputFlags flags) { return true; }
         public bool ShowSoftInput(View view, ShowFlags flags) { return true; }
@@ -610,7 +610,7 @@ namespace Android.Util
 {
     public interface IAttributeSet { }
 
-    public class DisplayMetrics : Java.Lang.Object
+    public partial class DisplayMetrics : Java.Lang.Object
     {
         public int WidthPixels { get; set; } = 1080;
         public int HeightPixels { get; set; } = 1920;
@@ -621,12 +621,12 @@ namespace Android.Util
 
     public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
 
-    public static class TypedValue
+    public static partial class TypedValue
     {
         public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) { return value * metrics.Density; }
     }
 
-    public static class Log
+    public static partial class Log
     {
         public static int Info(string tag, string msg) { return 0; }
         public static int Debug(string tag, string msg) { return 0; }
@@ -636,7 +636,7 @@ namespace Android.Util
         public static int Verbose(string tag, string msg) { return 0; }
     }
 
-    public static class Base64
+    public static partial class Base64
     {
         public static byte[] Decode(string s, Base64Flags flags) { return Convert.FromBase64String(s); }
         public static string EncodeToString(byte[] b, Base64Flags flags) { return Convert.ToBase64String(b); }

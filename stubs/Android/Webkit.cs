@@ -15,7 +15,7 @@ using StandIn;
 
 namespace Android.Webkit
 {
-    public class WebSettings : Java.Lang.Object
+    public partial class WebSettings : Java.Lang.Object
     {
         public bool JavaScriptEnabled { get; set; }
         public bool DomStorageEnabled { get; set; }
@@ -41,7 +41,7 @@ namespace Android.Webkit
     public enum MixedContentHandling { AlwaysAllow = 0, NeverAllow = 1, CompatibilityMode = 2 }
     public enum RenderPriority { High, Normal, Low }
 
-    public class WebViewClient : Java.Lang.Object
+    public partial class WebViewClient : Java.Lang.Object
     {
         public virtual bool ShouldOverrideUrlLoading(WebView view, string url) { return false; }
         public virtual bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request) { return ShouldOverrideUrlLoading(view, request.Url.ToString()); }
@@ -64,24 +64,24 @@ namespace Android.Webkit
         public string Method { get; set; } = "GET";
     }
 
-    public class WebResourceError : Java.Lang.Object
+    public partial class WebResourceError : Java.Lang.Object
     {
         public string Description { get; set; }
     }
 
-    public class SslErrorHandler : Java.Lang.Object
+    public partial class SslErrorHandler : Java.Lang.Object
     {
         public void Proceed() { }
         public void Cancel() { }
     }
 
-    public class WebChromeClient : Java.Lang.Object
+    public partial class WebChromeClient : Java.Lang.Object
     {
         public virtual void OnProgressChanged(WebView view, int newProgress) { }
         public virtual void OnGeolocationPermissionsShowPrompt(string origin, GeolocationPermissions.ICallback callback) { }
         public virtual bool OnShowFileChooser(WebView webView, IValueCallback filePathCallback, FileChooserParams fileChooserParams) { return false; }
 
-        public abstract class FileChooserParams : Java.Lang.Object
+        public abstract partial class FileChooserParams : Java.Lang.Object
         {
             public abstract Intent CreateIntent();
         }
@@ -92,7 +92,7 @@ namespace Android.Webkit
         void OnReceiveValue(Java.Lang.Object value);
     }
 
-    public static class GeolocationPermissions
+    public static partial class GeolocationPermissions
     {
         public interface ICallback
         {
@@ -100,7 +100,7 @@ namespace Android.Webkit
         }
     }
 
-    public class CookieManager : Java.Lang.Object
+    public partial class CookieManager : Java.Lang.Object
     {
         public static CookieManager Instance { get; } = new CookieManager();
         internal CookieContainer Cookies = new CookieContainer();
@@ -112,14 +112,14 @@ namespace Android.Webkit
         public string GetCookie(string url) { return Cookies.GetCookieHeader(new Uri(url)); }
     }
 
-    public class CookieSyncManager : Java.Lang.Object
+    public partial class CookieSyncManager : Java.Lang.Object
     {
         public static CookieSyncManager CreateInstance(Context c) { return new CookieSyncManager(); }
         public static CookieSyncManager Instance { get; } = new CookieSyncManager();
         public void Sync() { }
     }
 
-    public class WebView : Android.Widget.AbsoluteLayout
+    public partial class WebView : Android.Widget.AbsoluteLayout
     {
         public WebView(Context context) : base(context) { }
         public WebView(Context context, IAttributeSet attrs) : base(context) { }
@@ -248,7 +248,7 @@ namespace Android.Webkit
         static string Attr(string tag, string name) { var m = Regex.Match(tag, name + "\\s*=\\s*[\"']([^\"']*)[\"']", RegexOptions.IgnoreCase); return m.Success ? m.Groups[1].Value : null; }
         static string Absolute(string baseUrl, string href) { return Uri.TryCreate(new Uri(baseUrl), href, out var u) ? u.ToString() : href; }
 
-        public class WebForm
+        public partial class WebForm
         {
             public string Action;
             public string Method;
@@ -260,7 +260,7 @@ namespace Android.Webkit
 
 namespace Android.Widget
 {
-    public class AbsoluteLayout : Android.Views.ViewGroup
+    public partial class AbsoluteLayout : Android.Views.ViewGroup
     {
         public AbsoluteLayout(Context context) : base(context) { }
         public AbsoluteLayout(Context context, IAttributeSet attrs) : base(context) { }
@@ -269,5 +269,5 @@ namespace Android.Widget
 
 namespace Android.Net.Http
 {
-    public class SslError : Java.Lang.Object { }
+    public partial class SslError : Java.Lang.Object { }
 }

@@ -15,7 +15,7 @@ namespace Android.Widget
     public enum ToastLength { Short = 0, Long = 1 }
     public enum Orientation { Horizontal = 0, Vertical = 1 }
 
-    public class Toast : Java.Lang.Object
+    public partial class Toast : Java.Lang.Object
     {
         readonly string text;
         Toast(string text) { this.text = text; }
@@ -29,7 +29,7 @@ namespace Android.Widget
         public ToastLength Duration { get; set; }
     }
 
-    public class TextView : View
+    public partial class TextView : View
     {
         string text = "";
         public TextView(Context context) : base(context) { }
@@ -91,7 +91,7 @@ namespace Android.Widget
             EditorAction?.Invoke(this, new EditorActionEventArgs(false, action, null));
         }
 
-        public class EditorActionEventArgs : EventArgs
+        public partial class EditorActionEventArgs : EventArgs
         {
             public bool Handled { get; set; }
             public Android.Views.InputMethods.ImeAction ActionId { get; }
@@ -102,14 +102,14 @@ namespace Android.Widget
         public enum BufferType { Normal, Spannable, Editable }
     }
 
-    public class EditText : TextView
+    public partial class EditText : TextView
     {
         public EditText(Context context) : base(context) { }
         public EditText(Context context, IAttributeSet attrs) : base(context) { }
         public IEditable EditableText => new Editable(Text);
     }
 
-    public class AutoCompleteTextView : EditText
+    public partial class AutoCompleteTextView : EditText
     {
         public AutoCompleteTextView(Context context) : base(context) { }
         public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context) { }
@@ -118,13 +118,13 @@ namespace Android.Widget
         public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
     }
 
-    public class Button : TextView
+    public partial class Button : TextView
     {
         public Button(Context context) : base(context) { }
         public Button(Context context, IAttributeSet attrs) : base(context) { }
     }
 
-    public class CompoundButton : Button
+    public partial class CompoundButton : Button
     {
         bool isChecked;
         public CompoundButton(Context context) : base(context) { }
@@ -152,7 +152,7 @@ namespace Android.Widget
             return base.PerformClick();
         }
 
-        public class CheckedChangeEventArgs : EventArgs
+        public partial class CheckedChangeEventArgs : EventArgs
         {
             public bool IsChecked { get; }
             public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
@@ -161,19 +161,19 @@ namespace Android.Widget
         public interface IOnCheckedChangeListener { void OnCheckedChanged(CompoundButton b, bool isChecked); }
     }
 
-    public class CheckBox : CompoundButton
+    public partial class CheckBox : CompoundButton
     {
         public CheckBox(Context context) : base(context) { }
         public CheckBox(Context context, IAttributeSet attrs) : base(context) { }
     }
 
-    public class RadioButton : CompoundButton
+    public partial class RadioButton : CompoundButton
     {
         public RadioButton(Context context) : base(context) { }
         public RadioButton(Context context, IAttributeSet attrs) : base(context) { }
     }
 
-    public class Switch : CompoundButton
+    public partial class Switch : CompoundButton
     {
         public Switch(Context context) : base(context) { }
         public Switch(Context context, IAttributeSet attrs) : base(context) { }
@@ -181,7 +181,7 @@ namespace Android.Widget
         public string TextOff { get; set; }
     }
 
-    public class ToggleButton : CompoundButton
+    public partial class ToggleButton : CompoundButton
     {
         public ToggleButton(Context context) : base(context) { }
     }
@@ -191,7 +191,7 @@ namespace Android.Widget
         void SetInitialCheck(string id);
     }
 
-    public class LinearLayout : ViewGroup
+    public partial class LinearLayout : ViewGroup
     {
         public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, IAttributeSet attrs) : base(context) { }
@@ -208,7 +208,7 @@ namespace Android.Widget
         }
     }
 
-    public class RadioGroup : LinearLayout, ICheckableGroupFromXml
+    public partial class RadioGroup : LinearLayout, ICheckableGroupFromXml
     {
         public RadioGroup(Context context) : base(context) { }
         public RadioGroup(Context context, IAttributeSet attrs) : base(context) { }
@@ -227,14 +227,14 @@ namespace Android.Widget
         public void ClearCheck() { foreach (var c in Children.OfType<RadioButton>()) c.Checked = false; CheckedRadioButtonId = -1; }
         public void SetInitialCheck(string id) { }
 
-        public class CheckedChangeEventArgs : EventArgs
+        public partial class CheckedChangeEventArgs : EventArgs
         {
             public int CheckedId { get; }
             public CheckedChangeEventArgs(int id) { CheckedId = id; }
         }
     }
 
-    public class RelativeLayout : ViewGroup
+    public partial class RelativeLayout : ViewGroup
     {
         public RelativeLayout(Context context) : base(context) { }
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context) { }
@@ -249,7 +249,7 @@ namespace Android.Widget
 
     public enum LayoutRules { CenterInParent = 13, AlignParentBottom = 12, AlignParentTop = 10, Below = 3, Above = 2, AlignParentRight = 11, AlignParentLeft = 9, CenterHorizontal = 14 }
 
-    public class FrameLayout : ViewGroup
+    public partial class FrameLayout : ViewGroup
     {
         public FrameLayout(Context context) : base(context) { }
         public FrameLayout(Context context, IAttributeSet attrs) : base(context) { }
@@ -261,7 +261,7 @@ namespace Android.Widget
         }
     }
 
-    public class ScrollView : FrameLayout
+    public partial class ScrollView : FrameLayout
     {
         public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context) { }
@@ -272,25 +272,25 @@ namespace Android.Widget
 
     public enum FocusSearchDirection { Down = 130, Up = 33 }
 
-    public class HorizontalScrollView : FrameLayout
+    public partial class HorizontalScrollView : FrameLayout
     {
         public HorizontalScrollView(Context context) : base(context) { }
         public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context) { }
     }
 
-    public class TableLayout : LinearLayout
+    public partial class TableLayout : LinearLayout
     {
         public TableLayout(Context context) : base(context) { }
         public TableLayout(Context context, IAttributeSet attrs) : base(context) { }
     }
 
-    public class TableRow : LinearLayout
+    public partial class TableRow : LinearLayout
     {
         public TableRow(Context context) : base(context) { }
         public TableRow(Context context, IAttributeSet attrs) : base(context) { }
     }
 
-    public class ImageView : View
+    public partial class ImageView : View
     {
         public ImageView(Context context) : base(context) { }
         public ImageView(Context context, IAttributeSet attrs) : base(context) { }
@@ -320,13 +320,13 @@ namespace Android.Widget
         public enum ScaleType { CenterCrop, FitCenter, FitXy, Center, CenterInside, Matrix, FitStart, FitEnd }
     }
 
-    public class ImageButton : ImageView
+    public partial class ImageButton : ImageView
     {
         public ImageButton(Context context) : base(context) { }
         public ImageButton(Context context, IAttributeSet attrs) : base(context) { }
     }
 
-    public class ProgressBar : View
+    public partial class ProgressBar : View
     {
         public ProgressBar(Context context) : base(context) { }
         public ProgressBar(Context context, IAttributeSet attrs) : base(context) { }
@@ -335,18 +335,18 @@ namespace Android.Widget
         public bool Indeterminate { get; set; }
     }
 
-    public class SeekBar : ProgressBar
+    public partial class SeekBar : ProgressBar
     {
         public SeekBar(Context context) : base(context) { }
     }
 
-    public class Space : View
+    public partial class Space : View
     {
         public Space(Context context) : base(context) { }
         public Space(Context context, IAttributeSet attrs) : base(context) { }
     }
 
-    public class DatePicker : FrameLayout
+    public partial class DatePicker : FrameLayout
     {
         public DatePicker(Context context) : base(context) { }
         public DatePicker(Context context, IAttributeSet attrs) : base(context) { }
@@ -360,7 +360,7 @@ namespace Android.Widget
         public void Init(int y, int m, int d, Java.Lang.Object listener) { UpdateDate(y, m, d); }
     }
 
-    public class TimePicker : FrameLayout
+    public partial class TimePicker : FrameLayout
     {
         public TimePicker(Context context) : base(context) { }
         public TimePicker(Context context, IAttributeSet attrs) : base(context) { }
@@ -374,7 +374,7 @@ namespace Android.Widget
 
 namespace Java.Lang
 {
-    public sealed class Integer : Object
+    public sealed partial class Integer : Object
     {
         public Integer(int v) : base(v) { }
         public int IntValue() { return (int)Value; }
@@ -382,7 +382,7 @@ namespace Java.Lang
         public static Integer ValueOf(int v) { return new Integer(v); }
     }
 
-    public sealed class Boolean : Object
+    public sealed partial class Boolean : Object
     {
         public Boolean(bool v) : base(v) { }
         public static readonly Boolean True = new Boolean(true), False = new Boolean(false);
@@ -409,7 +409,7 @@ namespace Android.Text
     [Flags]
     public enum InputTypes { ClassText = 1, ClassNumber = 2, ClassPhone = 3, TextVariationPassword = 128, NumberVariationPassword = 16, TextFlagMultiLine = 131072, TextVariationEmailAddress = 32, NumberFlagDecimal = 8192, Null = 0 }
 
-    public class TextChangedEventArgs : EventArgs
+    public partial class TextChangedEventArgs : EventArgs
     {
         public IEnumerable<char> Text { get; }
         public int Start { get; }
@@ -418,20 +418,20 @@ namespace Android.Text
         public TextChangedEventArgs(Java.Lang.ICharSequence text, int start, int before, int after) { Text = text?.ToString() ?? ""; Start = start; BeforeCount = before; AfterCount = after; }
     }
 
-    public class AfterTextChangedEventArgs : EventArgs
+    public partial class AfterTextChangedEventArgs : EventArgs
     {
         public IEditable Editable { get; }
         public AfterTextChangedEventArgs(IEditable e) { Editable = e; }
     }
 
-    public static class TextUtils
+    public static partial class TextUtils
     {
         public static bool IsEmpty(string s) { return string.IsNullOrEmpty(s); }
         public static bool IsEmpty(Java.Lang.ICharSequence s) { return s == null || s.ToString().Length == 0; }
         public enum TruncateAt { End, Middle, Start, Marquee }
     }
 
-    public static class Html
+    public static partial class Html
     {
         public static Java.Lang.ICharSequence FromHtml(string s) { return new Java.Lang.String(System.Text.RegularExpressions.Regex.Replace(s ?? "", "<[^>]+>", "")); }
         public static Java.Lang.ICharSequence FromHtml(string s, FromHtmlOptions o) { return FromHtml(s); }
@@ -444,16 +444,16 @@ namespace Android.Text.Method
 {
     public interface IMovementMethod { }
 
-    public class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod
+    public partial class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod
     {
     }
 
-    public class LinkMovementMethod : Java.Lang.Object, IMovementMethod
+    public partial class LinkMovementMethod : Java.Lang.Object, IMovementMethod
     {
         public static IMovementMethod Instance { get; } = new LinkMovementMethod();
     }
 
-    public class PasswordTransformationMethod : Java.Lang.Object
+    public partial class PasswordTransformationMethod : Java.Lang.Object
     {
         public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod();
     }
