@@ -50,8 +50,18 @@ namespace AndroidX.RecyclerView.Widget
         public void SwapAdapter(Adapter a, bool remove) { SetAdapter(a); }
 
         /// <summary>Creates and binds a holder for every position, as if all were on screen.</summary>
+        readonly List<IOnChildAttachStateChangeListener> attachListeners = new List<IOnChildAttachStateChangeListener>();
+        public void AddOnChildAttachStateChangeListener(IOnChildAttachStateChangeListener l) { attachListeners.Add(l); foreach (var h in Holders) l.OnChildViewAttachedToWindow(h.ItemView); }
+
+        public interface IOnChildAttachStateChangeListener
+        {
+            void OnChildViewAttachedToWindow(View view);
+            void OnChildViewDetachedFromWindow(View view);
+        }
+
         internal void Rebind()
         {
+            foreach (var h in Holders) foreach (var l in attachListeners) l.OnChildViewDetachedFromWindow(h.ItemView);
             RemoveAllViews();
             Holders.Clear();
             if (adapter == null) return;
@@ -64,6 +74,7 @@ namespace AndroidX.RecyclerView.Widget
                 adapter.OnBindViewHolder(h, i, new List<Java.Lang.Object>());
                 Holders.Add(h);
                 AddView(h.ItemView);
+                foreach (var l in attachListeners) l.OnChildViewAttachedToWindow(h.ItemView);
             }
         }
 
