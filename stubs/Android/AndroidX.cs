@@ -47,7 +47,7 @@ namespace AndroidX.Fragment.App
         public Fragment FindFragmentByTag(string tag) { return FindCoreByTag(tag) as Fragment; }
         public void PopBackStack() { PopBackStackCore(); }
         public bool PopBackStackImmediate() { return PopBackStackCore(); }
-        public bool ExecutePendingTransactions() { return true; }
+        public bool ExecutePendingTransactions() { return RunPending(); }
         public IList<Fragment> Fragments_ => Fragments.ConvertAll(f => f as Fragment);
     }
 

@@ -117,6 +117,16 @@ namespace StandIn
         public FragmentCore FindCoreById(int id) { return Fragments.LastOrDefault(f => f.ContainerId == id); }
         public FragmentCore FindCoreByTag(string tag) { return Fragments.LastOrDefault(f => f.Tag == tag); }
         public int BackStackEntryCount => BackStack.Count;
+        internal readonly List<Action> Pending = new List<Action>();
+
+        /// <summary>Runs the committed transactions not yet run (in commit order).</summary>
+        public bool RunPending()
+        {
+            var run = Pending.ToList();
+            Pending.Clear();
+            foreach (var a in run) a();
+            return run.Count > 0;
+        }
 
         public bool PopBackStackCore()
         {
@@ -162,7 +172,7 @@ namespace StandIn
             if (addToBackStack) manager.BackStack.Push(record.ToList());
         }
 
-        public int Commit() { Host.Ui.Post(_ => Run(), null); return 0; }
+        public int Commit() { manager.Pending.Add(Run); Host.Ui.Post(_ => manager.RunPending(), null); return 0; }
         public int CommitAllowingStateLoss() { return Commit(); }
         public void CommitNow() { Run(); }
         public void CommitNowAllowingStateLoss() { Run(); }
@@ -187,7 +197,7 @@ namespace Android.App
         public Fragment FindFragmentById(int id) { return FindCoreById(id) as Fragment; }
         public Fragment FindFragmentByTag(string tag) { return FindCoreByTag(tag) as Fragment; }
         public void PopBackStack() { PopBackStackCore(); }
-        public bool ExecutePendingTransactions() { return true; }
+        public bool ExecutePendingTransactions() { return RunPending(); }
     }
 
     public partial class FragmentTransaction : FragmentTransactionCore

@@ -100,13 +100,7 @@ namespace StandIn
         public static readonly Queue<string> Scans = new Queue<string>();
         public static Action<string> Echo;
         public static Action PhotoArrived, ScanArrived;
-        public static Action<int> MarkerTapped;
 
-        public static void TapMarker(int n)
-        {
-            if (MarkerTapped == null) throw new InvalidOperationException("no map on screen");
-            MarkerTapped(n);
-        }
 
         public static void Print(string line)
         {
@@ -140,7 +134,6 @@ namespace StandIn
             Notifications.Clear();
             Snackbars.Clear();
             PendingTimers = 0;
-            MarkerTapped = null;
             Application.Context = new Application();
         }
 

@@ -104,7 +104,19 @@ namespace Device
                     Android.Locations.LocationManager.Instance.Moved();
                     return;
                 case "marker":
-                    Host.TapMarker(int.Parse(w[1]));
+                    Map().TapMarker(int.Parse(w[1]));
+                    return;
+                case "info":
+                case "longinfo":
+                    Map().TapInfoWindow(w[0] == "longinfo");
+                    return;
+                case "maplong":
+                case "maptap":
+                    var at = new Android.Gms.Maps.Model.LatLng(double.Parse(w[1], CultureInfo.InvariantCulture), double.Parse(w[2], CultureInfo.InvariantCulture));
+                    if (w[0] == "maplong") Map().LongPress(at); else Map().Press(at);
+                    return;
+                case "drag":
+                    Map().DragMarker(int.Parse(w[1]), new Android.Gms.Maps.Model.LatLng(double.Parse(w[2], CultureInfo.InvariantCulture), double.Parse(w[3], CultureInfo.InvariantCulture)));
                     return;
                 case "notification":
                     var n = Host.Notifications[int.Parse(w[1])];
@@ -242,6 +254,11 @@ namespace Device
                 ?? throw new InvalidOperationException("no search box");
             if (sv is AndroidX.AppCompat.Widget.SearchView s) s.SetQuery(text, true);
             else ((Android.Widget.SearchView)sv).SetQuery(text, true);
+        }
+
+        Android.Gms.Maps.GoogleMap Map()
+        {
+            return Visible().OfType<Android.Gms.Maps.MapSurface>().FirstOrDefault()?.Map ?? throw new InvalidOperationException("no map on screen");
         }
 
         WebView WebView()

@@ -93,6 +93,16 @@ namespace Device
         {
             if (v.Visibility != ViewStates.Visible) return;
             string pad = new string(' ', depth * 2);
+            if (v is IScreenText st)
+            {
+                foreach (var l in st.ScreenLines()) sb.AppendLine(pad + l);
+                if (v is Android.Gms.Maps.MapSurface ms && ms.Map.InfoWindowMarker != null)
+                {
+                    sb.AppendLine(pad + "  info window:");
+                    Render(ms.Map.InfoWindowView(), sb, depth + 2);
+                }
+                return;
+            }
             string line = Describe(v);
             if (line != null) sb.AppendLine(pad + line);
             switch (v)
