@@ -231,6 +231,7 @@ namespace Android.Graphics.Drawables
     public partial class ColorDrawable : Drawable
     {
         public Color Color { get; set; }
+        public ColorDrawable() { }
         public ColorDrawable(Color c) { Color = c; }
     }
 
