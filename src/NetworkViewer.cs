@@ -36,11 +36,8 @@ using Android.Views.InputMethods;
 using AndroidX.AppCompat.Widget;
 using AndroidX.Fragment.App;
 using Android.Graphics.Drawables;
-using Naxam.Controls.Droid;
 using Android.Content.PM;
 using Android.Net;
-using CyviMex.Adapter;
-using CyviMex.Widget;
 using Newtonsoft.Json;
 
 namespace CyviMex

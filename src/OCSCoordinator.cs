@@ -6,7 +6,7 @@ using Android.Views;
 using Android.Widget;
 using System.Net;
 using System.Collections.Specialized;
-using CyviMex.MainMenu;
+using static CyviMex.MainMenu;
 using AndroidX.AppCompat.App;
 using Android.Content.PM;
 using AndroidX.SwipeRefreshLayout.Widget;

@@ -8,7 +8,7 @@ using AndroidX.AppCompat.Widget;
 using System;
 using Android.Content.PM;
 using CyviMex.Helpers;
-using CyviMex.MainMenu;
+using static CyviMex.MainMenu;
 using System.Diagnostics;
 using Xamarin.Essentials;
 using SupportToolbar = AndroidX.AppCompat.Widget.Toolbar;

@@ -14,11 +14,10 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.Core.Content;
 using CyviMex.Fragments;
 using ViewPager = AndroidX.ViewPager.Widget.ViewPager;
-using Google.Android.Material.AppBar;
 using Google.Android.Material.Tabs;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
-using MainMenu;
+using static CyviMex.MainMenu;
 
 namespace CyviMex
 {

@@ -99,6 +99,7 @@ namespace Android.Graphics
         public static Color Argb(int a, int r, int g, int b) { return new Color((byte)r, (byte)g, (byte)b, (byte)a); }
         public static Color White => new Color(unchecked((int)0xFFFFFFFF));
         public static Color Black => new Color(unchecked((int)0xFF000000));
+        public static Color Teal => new Color(unchecked((int)0xFF008080));
         public static Color Red => new Color(unchecked((int)0xFFFF0000));
         public static Color Green => new Color(unchecked((int)0xFF00FF00));
         public static Color Blue => new Color(unchecked((int)0xFF0000FF));

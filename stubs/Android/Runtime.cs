@@ -177,6 +177,7 @@ namespace StandIn
                 case Context.LayoutInflaterService: return LayoutInflater.From(c);
                 case Context.ClipboardService: return new ClipboardManager();
                 case Context.VibratorService: return new Vibrator();
+                case Context.SearchService: return new SearchManager();
             }
             return null;
         }
@@ -365,7 +366,7 @@ namespace Android.Content
         public string Text { get; private set; }
         public static ClipData NewPlainText(string label, string text) { return new ClipData { Text = text }; }
         public int ItemCount => 0;
-        public Item GetItemAt(int i) { return new Item(); }
+        public Item GetItemAt(int i) { return new Item { Text = Text }; }
 
         public partial class Item : Java.Lang.Object
         {

@@ -51,7 +51,7 @@ namespace Android.Widget
         public string Hint { get; set; }
         public float TextSize { get; set; } = 14;
         public Typeface Typeface { get; set; }
-        public int Gravity { get; set; }
+        public Android.Views.GravityFlags Gravity { get; set; }
         public InputTypes InputType { get; set; }
         public int MaxLines { get; set; }
         public string Error { get; set; }
