@@ -406,7 +406,7 @@ namespace CyviMex.Fragments
 				}
 			}
 
-			public class ProductListViewHolder : AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder, View.IOnClickListener
+			public class ProductListViewHolder : AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder, View.IOnClickListener, View.IOnLongClickListener
 			{
 				public string mBoundString;
 				public readonly View mView;
@@ -433,6 +433,7 @@ namespace CyviMex.Fragments
 					imgShare = view.FindViewById<ImageView>(Resource.Id.imgShare_P);
 
 					mImgView.SetOnClickListener(this);
+					mImgView.SetOnLongClickListener(this);
 				}
 
 				public void SetItemClickListener(IItemClickListenerner itemCLickListener)

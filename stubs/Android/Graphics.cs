@@ -26,7 +26,7 @@ namespace Android.Graphics
 
         public static Bitmap CreateScaledBitmap(Bitmap src, int width, int height, bool filter)
         {
-            return new Bitmap(src.Sk.Resize(new SKImageInfo(Math.Max(1, width), Math.Max(1, height)), new SKSamplingOptions(SKFilterMode.Linear)));
+            return new Bitmap(src.Sk.Resize(new SKImageInfo(Math.Max(1, width), Math.Max(1, height)), new SKSamplingOptions(SKFilterMode.Linear))) { Source = src.Source };
         }
 
         public static Bitmap CreateBitmap(int width, int height, Config config) { return new Bitmap(new SKBitmap(width, height)); }
@@ -60,7 +60,7 @@ namespace Android.Graphics
         public static Bitmap DecodeStream(Stream s) { var sk = SKBitmap.Decode(s); return sk == null ? null : new Bitmap(sk); }
 
         /// <summary>A drawable resource: a small plain bitmap (the app's drawables are not in src).</summary>
-        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) { return new Bitmap(new SKBitmap(48, 48)); }
+        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) { return new Bitmap(new SKBitmap(48, 48)) { Source = StandIn.Host.ResName("Drawable", id) }; }
         public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id, Options opts) { return DecodeResource(res, id); }
 
         public partial class Options : Java.Lang.Object

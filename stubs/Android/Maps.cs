@@ -25,8 +25,8 @@ namespace Android.Gms.Maps.Model
 
     public static partial class BitmapDescriptorFactory
     {
-        public static BitmapDescriptor FromBitmap(Android.Graphics.Bitmap b) { return new BitmapDescriptor(); }
-        public static BitmapDescriptor FromResource(int id) { return new BitmapDescriptor(); }
+        public static BitmapDescriptor FromBitmap(Android.Graphics.Bitmap b) { return new BitmapDescriptor { Name = b?.Source }; }
+        public static BitmapDescriptor FromResource(int id) { return new BitmapDescriptor { Name = Host.ResName("Drawable", id) }; }
         public static BitmapDescriptor DefaultMarker() { return new BitmapDescriptor(); }
         public static BitmapDescriptor DefaultMarker(float hue) { return new BitmapDescriptor(); }
         public const float HueRed = 0, HueGreen = 120, HueBlue = 240, HueAzure = 210, HueOrange = 30, HueYellow = 60, HueViolet = 270;
@@ -40,7 +40,7 @@ namespace Android.Gms.Maps.Model
         public MarkerOptions SetPosition(LatLng p) { Position = p; return this; }
         public MarkerOptions SetTitle(string t) { title = t; return this; }
         public MarkerOptions SetSnippet(string s) { snippet = s; return this; }
-        public MarkerOptions SetIcon(BitmapDescriptor d) { return this; }
+        public MarkerOptions SetIcon(BitmapDescriptor d) { icon = d; return this; }
         public MarkerOptions SetRotation(float r) { return this; }
         public MarkerOptions Anchor(float u, float v) { return this; }
         public MarkerOptions Draggable(bool d) { draggable = d; return this; }
@@ -65,7 +65,7 @@ namespace Android.Gms.Maps.Model
         public void ShowInfoWindow() { Map?.ShowInfoWindow(this); }
         public void HideInfoWindow() { if (Map != null && Map.InfoWindowMarker == this) Map.InfoWindowMarker = null; }
         public void Remove() { Map?.Markers.Remove(this); }
-        public void SetIcon(BitmapDescriptor d) { }
+        public void SetIcon(BitmapDescriptor d) { Icon = d; }
         public void SetRotation(float r) { Rotation = r; }
         public void SetPosition(LatLng p) { Position = p; }
     }
@@ -204,7 +204,7 @@ namespace Android.Gms.Maps
 
         public Marker AddMarker(MarkerOptions o)
         {
-            var m = new Marker { Map = this, Id = "m" + nextId++, Position = o.Position, Title = o.title, Snippet = o.snippet, Visible = o.visible, Draggable = o.draggable };
+            var m = new Marker { Map = this, Id = "m" + nextId++, Position = o.Position, Title = o.title, Snippet = o.snippet, Visible = o.visible, Draggable = o.draggable, Icon = o.icon };
             Markers.Add(m);
             return m;
         }
@@ -222,13 +222,16 @@ namespace Android.Gms.Maps
         public void SetPadding(int l, int t, int r, int b) { }
         public void SetMapStyle(Java.Lang.Object style) { }
 
-        internal void ShowInfoWindow(Marker m) { InfoWindowMarker = m; }
+        View infoView;
+
+        /// <summary>As on Android, the adapter draws the window once, when it is shown.</summary>
+        internal void ShowInfoWindow(Marker m) { InfoWindowMarker = m; infoView = DrawInfoWindow(m); }
 
         /// <summary>The view the info window of the open marker shows (the adapter's, else title and snippet).</summary>
-        public View InfoWindowView()
+        public View InfoWindowView() { return InfoWindowMarker == null ? null : infoView; }
+
+        View DrawInfoWindow(Marker m)
         {
-            var m = InfoWindowMarker;
-            if (m == null) return null;
             var v = infoAdapter?.GetInfoWindow(m) ?? infoAdapter?.GetInfoContents(m);
             if (v != null) return v;
             var box = new LinearLayout(Context);
@@ -331,7 +334,7 @@ namespace Android.Gms.Maps
             if (Map == null) yield break;
             yield return "[Map] camera " + Map.CameraPosition.Target + (Map.MapType == GoogleMap.MapTypeSatellite ? " satellite" : "");
             var markers = Map.Markers.Where(m => m.Visible).ToList();
-            for (int i = 0; i < markers.Count; i++) yield return "  marker " + i + ": " + markers[i].Title + (string.IsNullOrEmpty(markers[i].Snippet) ? "" : " | " + markers[i].Snippet) + " @" + markers[i].Position;
+            for (int i = 0; i < markers.Count; i++) yield return "  marker " + i + ": " + markers[i].Title + (string.IsNullOrEmpty(markers[i].Snippet) ? "" : " | " + markers[i].Snippet) + " @" + markers[i].Position + (markers[i].Icon?.Name != null ? " [" + markers[i].Icon.Name + "]" : "");
             foreach (var p in Map.Polylines) yield return "  polyline: " + p.Points.Count + " points";
             foreach (var c in Map.Circles) yield return "  circle: " + c.Center + " r=" + c.Radius;
         }
