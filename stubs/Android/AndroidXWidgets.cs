@@ -402,8 +402,8 @@ namespace AndroidX.AppCompat.Widget
     /// <summary>The AppCompat search box: "search TEXT" types into it and submits.</summary>
     public partial class SearchView : LinearLayoutCompat
     {
-        public SearchView(Context context) : base(context) { }
-        public SearchView(Context context, IAttributeSet attrs) : base(context) { }
+        public SearchView(Context context) : base(context) { AddQueryField(context); }
+        public SearchView(Context context, IAttributeSet attrs) : base(context) { AddQueryField(context); }
         public string Query { get; private set; } = "";
         public string QueryHint { get; set; }
         public bool Iconified { get; set; }

@@ -38,3 +38,15 @@ namespace AndroidX.AppCompat.Widget
         public int ImeOptions { get; set; }
     }
 }
+
+namespace AndroidX.AppCompat.Widget
+{
+    public partial class SearchView
+    {
+        /// <summary>The box's own query field (search_src_text); the screen shows the query on the box's line.</summary>
+        void AddQueryField(Android.Content.Context context)
+        {
+            AddView(new Android.Widget.EditText(context) { Id = StandIn.Host.ResValue("Id", "search_src_text"), Visibility = Android.Views.ViewStates.Gone });
+        }
+    }
+}
