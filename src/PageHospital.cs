@@ -551,6 +551,7 @@ namespace CyviMex
                 // The adapter is static so that the search handler in OnCreateOptionsMenu can
                 // filter it. It is reset to null whenever the page closes.
                 _adapter = new Fragments.HospitalFragment.HospitalRecyclerViewAdapter(recyclerView.Context, hospital_json, Resources, recyclerView);
+                _adapter.saddr = device_current_location.Latitude + "," + device_current_location.Longitude;
                 recyclerView.SetLayoutManager(new LinearLayoutManager(recyclerView.Context));
                 recyclerView.SetAdapter(_adapter);
                 recyclerView.SetItemClickListener((rv, position, view) => {

@@ -139,6 +139,7 @@ namespace CyviMex.Fragments
                 // _myHospitalItem are separate objects; edits in the adapter, such as the web page
                 // prefix, do not show up in _myHospitalItem.
                 PageHospital._adapter = new HospitalRecyclerViewAdapter(recyclerView.Context, hospital_json, Activity.Resources, recyclerView);
+                PageHospital._adapter.saddr = device_current_lat + "," + device_current_lng;
                 //add a layout manager
                 recyclerView.SetLayoutManager(new LinearLayoutManager(recyclerView.Context));
 
@@ -200,6 +201,7 @@ namespace CyviMex.Fragments
 
             private Context mcontext;
             private RecyclerView recyclerView;
+            public string saddr;
 
             // constructor
             public HospitalRecyclerViewAdapter(Context context, string items, Android.Content.Res.Resources res, RecyclerView recyclerView)
@@ -266,11 +268,11 @@ namespace CyviMex.Fragments
                     holders.mImgGoogleMap.Click += (s, e) =>
                     {
 
-                        // Source and destination are both the hospital's coordinates, so the maps
-                        // app is sent to that same point.
+                        // The route starts at the position the list was loaded around and ends at
+                        // the hospital.
                         Android.Net.Uri gmmIntentUri = Android.Net.Uri.Parse("http://maps.google.com/maps?" +
 
-                            "saddr="+ _items[position].Latitude +"," + _items[position].Longitude +
+                            "saddr="+ saddr +
                         "&daddr=" + _items[position].Latitude + "," + _items[position].Longitude);
 
                         Intent mapIntent = new Intent(Intent.ActionView, gmmIntentUri);
