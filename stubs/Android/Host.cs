@@ -71,7 +71,7 @@ namespace StandIn
                 }
                 catch (Exception ex)
                 {
-                    Host.Print("!! uncaught exception on the UI thread: " + ex.ToString());
+                    Host.Print("!! uncaught exception on the UI thread: " + ex.GetType().Name + ": " + ex.Message);
                     Host.Crashes.Add(ex);
                 }
             }
