@@ -20,7 +20,6 @@ using AndroidX.CardView.Widget;
 using System.Diagnostics;
 using CyviMex.DialogFragments;
 using CyviMex.Helpers;
-using CyviMex.MainPages;
 using Xamarin.Essentials;
 using Newtonsoft.Json;
 using AlertDialog = AndroidX.AppCompat.App.AlertDialog;

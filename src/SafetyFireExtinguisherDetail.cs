@@ -9,7 +9,6 @@ using AndroidX.AppCompat.App;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using EDMTDev;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

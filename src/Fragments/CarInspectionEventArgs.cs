@@ -16,12 +16,9 @@ using Android.Provider;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Stream = System.IO.Stream;
-using FormsSaf = Xamarin.Forms.Shapes;
-using Xamarin.Forms;
 using CyviMex;
 using CyviMex.Models;
 
-using static CyviMex.Fragments.FaultListFragment;
 using Newtonsoft.Json.Linq;
 
 using Android.Text;

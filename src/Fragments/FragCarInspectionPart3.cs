@@ -22,7 +22,6 @@ namespace CyviMex.Fragments
     using System.IO;
     using System.Text;
     using CyviMex.Helpers;
-    using CyviMex.WCFMobileServices;
     using static System.Net.Mime.MediaTypeNames;
     using Stream = System.IO.Stream;
 
