@@ -1,5 +1,4 @@
 using AndroidX.AppCompat.App;
-using CropImage.Droid;
 using System;
 using System.IO;
 using Android.App;

@@ -677,6 +677,8 @@ namespace AndroidX.Core.App
             public Builder SetVisibility(int v) { return this; }
             public Builder SetCategory(string c) { return this; }
             public Builder SetNumber(int c) { return this; }
+            public Builder SetColor(int c) { return this; }
+            public Builder SetWhen(long w) { return this; }
             public Builder AddAction(Action a) { return this; }
             public Builder AddAction(int icon, string title, PendingIntent p) { return this; }
             public Notification Build() { return n; }

@@ -96,6 +96,7 @@ namespace Android.App
         public ScreenOrientation RequestedOrientation { get; set; }
         public Window Window { get; } = new Window();
         public string Title { get; set; }
+        public string LocalClassName => GetType().FullName.Replace("CyviMex.", "");
         public virtual Activity Parent => null;
         public FragmentManager FragmentManager => fragmentManager ??= new FragmentManager(this);
         FragmentManager fragmentManager;

@@ -123,7 +123,7 @@ namespace Android.Content
         }
 
         public Bundle Extras => extras;
-        Bundle Bag => extras ??= new Bundle();
+        internal Bundle Bag => extras ??= new Bundle();
 
         public Intent PutExtra(string name, string value) { Bag.Put(name, value); return this; }
         public Intent PutExtra(string name, int value) { Bag.Put(name, value); return this; }
@@ -165,6 +165,7 @@ namespace Android.Content
         public string ClassName { get; private set; }
         public Intent AddCategory(string category) { Categories.Add(category); return this; }
         public static Intent CreateChooser(Intent target, string title) { return target; }
+        public static Intent CreateChooser(Intent target, Java.Lang.ICharSequence title) { return target; }
 
         public override string ToString()
         {
@@ -433,7 +434,7 @@ namespace Android.OS
 
 namespace Android.Net
 {
-    public partial class Uri : Java.Lang.Object
+    public partial class Uri : Java.Lang.Object, Android.OS.IParcelable
     {
         readonly string text;
         Uri(string s) { text = s; }

@@ -26,6 +26,7 @@ namespace StandIn
             {
                 throw new ActivityNotFoundException("Unable to find explicit activity class {" + intent.ClassName + "}; have you declared this activity in your AndroidManifest.xml?");
             }
+            if (type == null && AskPicture(from as Activity ?? Top, intent, requestCode, fragment)) return;
             if (type == null)
             {
                 OutsideIntents.Add(intent);
@@ -265,6 +266,7 @@ namespace Android.App
     public partial class NotificationManager : Java.Lang.Object
     {
         public static readonly NotificationManager Instance = new NotificationManager();
+        public static NotificationManager FromContext(Context context) { return Instance; }
         public readonly Dictionary<string, NotificationChannel> Channels = new Dictionary<string, NotificationChannel>();
         public void CreateNotificationChannel(NotificationChannel channel) { Channels[channel.Id] = channel; }
         public void Notify(int id, Notification notification) { StandIn.Host.Notify(id, notification); }

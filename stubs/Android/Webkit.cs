@@ -271,3 +271,19 @@ namespace Android.Net.Http
 {
     public partial class SslError : Java.Lang.Object { }
 }
+
+namespace Android.Webkit
+{
+    public partial class PermissionRequest : Java.Lang.Object
+    {
+        public const string ResourceAudioCapture = "android.webkit.resource.AUDIO_CAPTURE", ResourceVideoCapture = "android.webkit.resource.VIDEO_CAPTURE";
+        public void Grant(string[] resources) { }
+        public void Deny() { }
+    }
+
+    public partial class WebChromeClient
+    {
+        public virtual void OnPermissionRequest(PermissionRequest request) { }
+        public virtual void OnPermissionRequestCanceled(PermissionRequest request) { }
+    }
+}
