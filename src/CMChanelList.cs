@@ -16,13 +16,10 @@ using AndroidX.AppCompat.App;
 using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
-using Firebase.Database;
 using Newtonsoft.Json;
 using CyviMex.Helpers;
 using CyviMex.Models;
-using static Android.App.TimePickerDialog;
 using static Android.Views.View;
-using static CyviMex.CarAccidentRecyclerViewAdapter;
 
 namespace CyviMex
 {

@@ -86,7 +86,7 @@ namespace CyviMex
             _items.RemoveAt(pos);
         }
 
-        public override void OnBindViewHolder(ViewHolder holder, int position)
+        public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             CarAccidentViewHolder vItem = holder as CarAccidentViewHolder;
 
@@ -344,7 +344,7 @@ namespace CyviMex
         {
         }
 
-        public override ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
+        public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             try
             {

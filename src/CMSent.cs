@@ -561,9 +561,8 @@ namespace CyviMex
                 alert.SetMessage("คุณต้องการออกจากหน้านี้ ใช่หรือไม่");
                 alert.SetPositiveButton("ใช่", (senderAlert, args) =>
                 {
-                    // The tracker name is restored before leaving, mirroring the value set in
-                    // OnCreate.
-                    MainMenu.ThedeiceTracker.FunctionUsedName = "safety menu";
+                    // The tracker name goes back to the channel list this screen returns to.
+                    MainMenu.ThedeiceTracker.FunctionUsedName = "My Chanel";
                     Intent returnIntent = new Intent();
                     // The flag is passed as the text of a bool, "True" or "False", so the receiver
                     // must parse it as a string.
@@ -595,7 +594,7 @@ namespace CyviMex
             // both return the same result.
             alert.SetPositiveButton("ใช่", (senderAlert, args) =>
             {
-                MainMenu.ThedeiceTracker.FunctionUsedName = "safety menu";
+                MainMenu.ThedeiceTracker.FunctionUsedName = "My Chanel";
                 Intent returnIntent = new Intent();
                 returnIntent.PutExtra("flagRefresh", flagRefresh.ToString());
                 SetResult(Result.Ok, returnIntent);

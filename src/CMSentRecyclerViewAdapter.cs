@@ -15,9 +15,7 @@ using AndroidX.RecyclerView.Widget;
 using Newtonsoft.Json;
 using CyviMex.Helpers;
 using Android.Content.Res;
-using CyviMex.Fragments;
 using CyviMex.Models;
-using Android.Preferences;
 using System.Timers;
 using Android.Media;
 

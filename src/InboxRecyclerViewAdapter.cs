@@ -11,7 +11,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.AppCompat.Widget;
-using Google.Android.Material.Internal;
 using Newtonsoft.Json;
 using CyviMex.Helpers;
 using CyviMex.Models;
@@ -22,7 +21,6 @@ using Google.Android.Material.BottomNavigation;
 using System.Net;
 using System.Collections.Specialized;
 using Plugin.DeviceInfo;
-using Android.Graphics.Fonts;
 using Resource = CyviMex.Resource;
 
 namespace CyviMex
@@ -76,7 +74,7 @@ namespace CyviMex
             show_mySelect = false;
 
             bottomNavigationInbox = context.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigationInbox);
-            swrl = context.FindViewById<SwipeRefreshLayout>(Resource.Id.swrl);
+            swrl = context.FindViewById<SwipeRefreshLayout>(Resource.Id.swipeRefreshTreelist);
             hideBottomNavigationView(bottomNavigationInbox);
             bottomNavigationInbox.Visibility = ViewStates.Gone;
 

@@ -344,10 +344,10 @@ namespace CyviMex
                 {
                     try
                     {
-                        // The new page asks for the ten rows after the current count, in the same
-                        // 1-based numbering as the first page. With getItemCount() returning 10,
-                        // the request is st=11, en=20.
-                        int st = _adapter.getItemCount();
+                        // The new page asks for the ten rows after the loaded ones (the count less
+                        // the loading row), in the same 1-based numbering as the first page. With
+                        // 10 rows loaded, the request is st=11, en=20.
+                        int st = _adapter.getItemCount() - 1;
                         int en = st + 10;
 
                         WebClient client = new WebClient();

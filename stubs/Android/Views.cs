@@ -488,8 +488,9 @@ namespace Android.Views
 
         public void Inflate(int menuRes, IMenu menu)
         {
-            string name = Host.ResName("Menu", menuRes);
-            string file = Path.Combine(Host.ResDir, "menu", name + ".xml");
+            string name = Host.ResName("Menu", menuRes), dir = "menu";
+            if (name == null) { name = Host.ResName("Layout", menuRes); dir = "layout"; }
+            string file = Path.Combine(Host.ResDir, dir, name + ".xml");
             if (!File.Exists(file)) throw new InflateException("menu " + name + " not found");
             Read(XDocument.Load(file).Root, (MenuImpl)menu);
         }
@@ -621,7 +622,7 @@ namespace Android.Util
 
     public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
 
-    public static partial class TypedValue
+    public partial class TypedValue : Java.Lang.Object
     {
         public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) { return value * metrics.Density; }
     }

@@ -74,7 +74,7 @@ namespace Android.Widget
         public void SetHintTextColor(Color color) { }
         public void SetLines(int lines) { }
         public void SetMaxLines(int lines) { MaxLines = lines; }
-        public void SetSingleLine(bool single) { }
+        public void SetSingleLine(bool single) { SingleLine = single; }
         public void SetEllipsize(TextUtils.TruncateAt where) { }
         public void SetCompoundDrawablesWithIntrinsicBounds(int l, int t, int r, int b) { }
         public void SetError(string error, Android.Graphics.Drawables.Drawable icon) { Error = error; }

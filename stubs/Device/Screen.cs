@@ -61,7 +61,7 @@ namespace Device
                     return head + " \"" + e.Text + "\"" + (string.IsNullOrEmpty(e.Text) && e.Hint != null ? " (hint: " + e.Hint + ")" : "") + Flags(flags);
                 case TextView t:
                     if (string.IsNullOrEmpty(t.Text) && id == null) return null;
-                    return head + " \"" + t.Text + "\"" + Flags(flags);
+                    return head + " \"" + (t.SingleLine && t.Text.Contains('\n') ? t.Text.Split('\n')[0] + "…" : t.Text) + "\"" + Flags(flags);
                 case ImageView i:
                     string img = i.Bitmap != null ? "bitmap " + i.Bitmap.Width + "x" + i.Bitmap.Height : i.ImageUrl != null ? "url " + i.ImageUrl : null;
                     if (id == null && img == null) return null;
