@@ -10,6 +10,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.AppCompat.Widget;
+using SearchView = AndroidX.AppCompat.Widget.SearchView;
 using AndroidX.Core.Content.Resources;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
