@@ -488,8 +488,9 @@ namespace Android.Views
 
         public void Inflate(int menuRes, IMenu menu)
         {
-            string name = Host.ResName("Menu", menuRes);
-            string file = Path.Combine(Host.ResDir, "menu", name + ".xml");
+            string name = Host.ResName("Menu", menuRes), dir = "menu";
+            if (name == null) { name = Host.ResName("Layout", menuRes); dir = "layout"; }
+            string file = Path.Combine(Host.ResDir, dir, name + ".xml");
             if (!File.Exists(file)) throw new InflateException("menu " + name + " not found");
             Read(XDocument.Load(file).Root, (MenuImpl)menu);
         }
