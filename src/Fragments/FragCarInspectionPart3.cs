@@ -18,6 +18,7 @@ namespace CyviMex.Fragments
     using System.Collections.Generic;
     using System.Collections.Specialized;
     using System.Diagnostics;
+    using Activity = Android.App.Activity;
     using System.Globalization;
     using System.IO;
     using System.Text;

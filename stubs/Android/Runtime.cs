@@ -366,13 +366,14 @@ namespace Android.Content
     public partial class ClipData : Java.Lang.Object
     {
         public string Text { get; private set; }
-        public static ClipData NewPlainText(string label, string text) { return new ClipData { Text = text }; }
-        public int ItemCount => 0;
-        public Item GetItemAt(int i) { return new Item(); }
+        public static ClipData NewPlainText(string label, string text) { var c = new ClipData { Text = text }; c.items.Add(new Item { Text = text }); return c; }
+        public int ItemCount => items.Count;
+        public Item GetItemAt(int i) { return items[i]; }
 
         public partial class Item : Java.Lang.Object
         {
             public Android.Net.Uri Uri { get; set; }
+            public string Text { get; set; }
         }
     }
 }

@@ -4,40 +4,36 @@
 using Android.Content;
 using Android.Views;
 
-namespace Android.Util
-{
-    public partial class TypedValue
-    {
-        public int ResourceId { get; set; }
-    }
-}
-
-namespace Android.Content.Res
-{
-    public partial class Resources
-    {
-        public partial class Theme
-        {
-            /// <summary>Resolves an attribute to itself: the stand-in has no themes.</summary>
-            public bool ResolveAttribute(int resid, Android.Util.TypedValue outValue, bool resolveRefs)
-            {
-                outValue.ResourceId = resid;
-                return true;
-            }
-        }
-    }
-}
-
 namespace Android.Views
 {
     public partial class View
     {
         public virtual bool OnTouchEvent(MotionEvent e) { return false; }
+        public Android.OS.IBinder WindowToken => null;
     }
 
     public partial class ViewGroup
     {
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) { return false; }
+    }
+}
+
+namespace AndroidX.ViewPager.Widget
+{
+    public partial class ViewPager
+    {
+        public const int ScrollStateIdle = 0, ScrollStateDragging = 1, ScrollStateSettling = 2;
+    }
+}
+
+namespace Google.Android.Material.Tabs
+{
+    public partial class TabLayout
+    {
+        public partial class Tab
+        {
+            public Tab SetIcon(global::Android.Graphics.Drawables.Drawable icon) { return this; }
+        }
     }
 }
 
@@ -70,9 +66,34 @@ namespace Google.Android.Material.BottomSheet
     }
 }
 
-namespace Android.Provider
+namespace Android.Locations
 {
-    public partial class MediaStore : Java.Lang.Object { }
+    public partial class Address
+    {
+        public string SubThoroughfare { get; set; } = "";
+    }
+}
+
+namespace Android.App
+{
+    public partial class ProgressDialog
+    {
+        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate) { return Show(context, title, message, indeterminate, false); }
+        public static ProgressDialog Show(Context context, Java.Lang.ICharSequence title, Java.Lang.ICharSequence message, bool indeterminate) { return Show(context, title?.ToString(), message?.ToString(), indeterminate, false); }
+    }
+
+    public partial class DialogFragment
+    {
+        public void Show(FragmentTransaction transaction, string tag) { Core.Show(transaction.Manager, tag, () => OnCreateDialog(null)); }
+    }
+}
+
+namespace StandIn
+{
+    public abstract partial class FragmentTransactionCore
+    {
+        internal FragmentManagerCore Manager => manager;
+    }
 }
 
 namespace Android.Icu.Text
