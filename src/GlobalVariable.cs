@@ -31,6 +31,8 @@ namespace CyviMex
 
         public static string ServicePaths = "https://service.example/pim/WebService/SyncRO/";
 
+        public static string ServicePathOilBillUpload = "https://oilbill.example/Webservices/SyncMobile/services/SaveImageOilBillTemp.php";
+
 
         // Global variable User Login
         public static string UUID = "";

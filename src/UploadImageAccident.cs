@@ -38,7 +38,7 @@ namespace CyviMex
             this.context = context;
             picNo = param_picNo;
             statusImg = status;
-            // The status view starts hidden and is only shown again when the upload reply is not
+            // The status view starts hidden and is only shown again when the upload reply is
             // "200".
             statusImg.Visibility = ViewStates.Gone;
         }
@@ -119,9 +119,8 @@ namespace CyviMex
                     // then swallows it and the dialog stays open.
                     var str = System.Text.Encoding.UTF8.GetString(e.Result);
 
-                    // A reply other than "200" is treated as success here, and a reply of exactly
-                    // "200" shows the failure alert.
-                    if (str != "200")
+                    // A reply of exactly "200" is success; any other reply shows the failure alert.
+                    if (str == "200")
                     {
                         statusComplete = 1;
                         statusImg.Enabled = true;

@@ -18,7 +18,7 @@ namespace CyviMex
     /// </summary>
     public class uploadMyImageOilBill : AsyncTask<string, string, string>
     {
-        const string UPLOAD_IMAGE = "https://oilbill.example/Webservices/SyncMobile/services/SaveImageOilBillTemp.php";
+        string UPLOAD_IMAGE = GlobalVariable.ServicePathOilBillUpload;
 
         private Bitmap myImage;
         private string DateOilFill;

@@ -544,7 +544,8 @@ namespace Google.Android.Material.Tabs
             public Tab SetTag(Java.Lang.Object t) { Tag = t; return this; }
             public void Select() { Parent?.Select(Position); }
             public bool IsSelected => Parent != null && Parent.SelectedTabPosition == Position;
-            public TabView View { get; } = null;
+            TabView view;
+            public TabView View => view ??= new TabView(Parent?.Context);
         }
 
         public partial class TabView : LinearLayout

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
@@ -34,7 +35,7 @@ namespace StandIn
                 var result = data == null ? Result.Canceled : Result.Ok;
                 if (fragment != null) fragment.DeliverResult(requestCode, result, data);
                 else caller.OnActivityResult(requestCode, result, data);
-            }, null));
+            }, null), TaskContinuationOptions.ExecuteSynchronously);
             return true;
         }
     }

@@ -37,6 +37,21 @@ namespace Google.Android.Material.Tabs
     }
 }
 
+namespace AndroidX.AppCompat.Widget
+{
+    public partial class SearchView
+    {
+        Android.Widget.EditText srcText;
+
+        /// <summary>The box's own text field (search_src_text), as the library's layout holds it.</summary>
+        public override Android.Views.View Find(System.Func<Android.Views.View, bool> match)
+        {
+            srcText ??= new Android.Widget.EditText(Context) { Id = StandIn.Host.ResValue("Id", "search_src_text") };
+            return match(srcText) ? srcText : base.Find(match);
+        }
+    }
+}
+
 namespace AndroidX.Core.View
 {
     public static partial class MotionEventCompat

@@ -69,6 +69,7 @@ namespace Device
                     return;
                 case "tab":
                     var tabs = Visible().OfType<Google.Android.Material.Tabs.TabLayout>().FirstOrDefault() ?? throw new InvalidOperationException("no tabs");
+                    if (tabs.GetTabAt(int.Parse(w[1]))?.View.Enabled == false) { Host.Print("tab " + w[1] + " is disabled"); return; }
                     tabs.Select(int.Parse(w[1]));
                     return;
                 case "refresh":
@@ -188,6 +189,15 @@ namespace Device
             switch (v)
             {
                 case TextView t: t.Text = text; break;
+                case DatePicker dp:
+                    var day = DateTime.ParseExact(text, "d/M/yyyy", CultureInfo.InvariantCulture);
+                    dp.UpdateDate(day.Year, day.Month - 1, day.Day);
+                    break;
+                case TimePicker tp:
+                    var hm = TimeSpan.ParseExact(text, @"h\:mm", CultureInfo.InvariantCulture);
+                    tp.Hour = hm.Hours;
+                    tp.Minute = hm.Minutes;
+                    break;
                 case AndroidX.AppCompat.Widget.SearchView s: s.SetQuery(text, false); break;
                 case Android.Widget.SearchView s2: s2.SetQuery(text, false); break;
                 default: throw new InvalidOperationException("cannot type into " + v.GetType().Name);

@@ -76,6 +76,10 @@ namespace Device
                     return tb.Title != null ? head + " \"" + tb.Title + "\"" : null;
                 case Google.Android.Material.Tabs.TabLayout tl:
                     return head + " " + string.Join(" | ", tl.Tabs.Select((t, n) => (n == tl.SelectedTabPosition ? "*" : "") + n + ":" + t.Text));
+                case DatePicker dp:
+                    return head + " " + dp.DayOfMonth + "/" + (dp.Month + 1) + "/" + dp.Year;
+                case TimePicker tp:
+                    return head + " " + tp.Hour + ":" + tp.Minute.ToString("00");
                 case ProgressBar p:
                     return id != null ? head + Flags(flags) : null;
                 case AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout r:

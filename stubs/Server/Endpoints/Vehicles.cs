@@ -52,14 +52,14 @@ namespace Backend
                 return Http.Text(id);
             });
 
-            // #34: an accident photo; the app reads "200" as failure, anything else as success.
+            // #34: an accident photo; "200" once it is stored, like the other photo uploads.
             app.Serve(store, sp + "SaveImageAccident.php", ctx =>
             {
                 var acc = store.Find("accidents", "ID", Kit.F(ctx, "insertID"));
                 string path = "Accident/" + DateTime.Today.ToString("yyyy-MM-dd", Kit.Inv) + "/" + Kit.F(ctx, "insertID") + Kit.F(ctx, "imageNo") + "-" + Path.GetFileName(Kit.F(ctx, "filename")) + ".jpg";
-                if (acc == null || !Kit.Save(store, path, Http.Field(ctx, "image"))) return Http.Text("200");
+                if (acc == null || !Kit.Save(store, path, Http.Field(ctx, "image"))) return Http.Text("fail");
                 acc["Images"].AsArray().Add(path);
-                return Http.Text("saved");
+                return Http.Text("200");
             });
 
             // #36: sends the report out once it has a photo; the reply is the id again.
