@@ -350,7 +350,7 @@ namespace CyviMex
             DataHolder.DateCheck.Text = _items[position].DateCheck;
             DataHolder.UserCheck.Text = _items[position].UserCheck;
             DataHolder.ID.Text = _items[position].ID;
-            DataHolder.Code.Text = _items[position].ID;
+            DataHolder.Code.Text = _items[position].Code;
 
             DataHolder.btnInfo.Click += delegate
             {
@@ -365,6 +365,7 @@ namespace CyviMex
                         // The detail screen gets the record ID as read back from the row's text
                         // view.
                         intent.PutExtra("id", DataHolder.ID.Text);
+                        intent.PutExtra("tankCode", DataHolder.Code.Text);
                         ((AndroidX.AppCompat.App.AppCompatActivity)ctx).StartActivityForResult(intent, 102);
                     }
                 }
