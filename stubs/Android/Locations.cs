@@ -108,7 +108,7 @@ namespace Android.Locations
         public Geocoder(Android.Content.Context context) { }
         public Geocoder(Android.Content.Context context, Java.Util.Locale locale) { }
         public static bool IsPresent => true;
-        public IList<Address> GetFromLocation(double lat, double lng, int max) { return new List<Address> { new Address { Latitude = lat, Longitude = lng } }; }
+        public IList<Address> GetFromLocation(double lat, double lng, int max) { var a = new Address { Latitude = lat, Longitude = lng }; a.FeatureName = a.GetAddressLine(0); return new List<Address> { a }; }
         public System.Threading.Tasks.Task<IList<Address>> GetFromLocationAsync(double lat, double lng, int max) { return System.Threading.Tasks.Task.FromResult(GetFromLocation(lat, lng, max)); }
         public IList<Address> GetFromLocationName(string name, int max) { return new List<Address>(); }
     }
