@@ -19,7 +19,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 
 using Google.Android.Material.BottomNavigation;
-using Google.Android.Material.Card;
 using Google.Android.Material.Snackbar;
 
 using AndroidX.AppCompat.App;

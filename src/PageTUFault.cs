@@ -30,7 +30,6 @@ using Xamarin.Essentials;
 using static AndroidX.AppCompat.Widget.SearchView;
 using static Google.Android.Material.BottomNavigation.BottomNavigationView;
 using static CyviMex.Fragments.FaultListFragment;
-using static CyviMex.Fragments.TaskListFragment;
 
 namespace CyviMex
 {

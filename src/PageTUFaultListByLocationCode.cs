@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
-using CyviMex.Services.BackgroundWorkService;
 using Android.OS;
 using Android.Content.PM;
 using AndroidX.AppCompat.App;

@@ -9,7 +9,6 @@ using System.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Android;
-using Android.Annotation;
 using Android.App;
 using Android.Content;
 using Android.Net;

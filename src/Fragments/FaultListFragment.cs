@@ -1,5 +1,4 @@
 using System;
-using System.Json;
 using System.Linq;
 using System.Net;
 using Android.App;
@@ -14,7 +13,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using CyviMex.Models;
 using Newtonsoft.Json;
-using Forms = Xamarin.Forms;
 using Android.Views.InputMethods;
 using CyviMex.Helpers;
 using AndroidX.SwipeRefreshLayout.Widget;

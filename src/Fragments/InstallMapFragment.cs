@@ -22,7 +22,6 @@ using Newtonsoft.Json;
 using Plugin.DeviceInfo;
 using CyviMex.Helpers;
 using CyviMex.Models;
-using Com.Github.Mikephil.Charting.Data;
 using AndroidX.SwipeRefreshLayout.Widget;
 using AndroidX.AppCompat.Widget;
 using AndroidX.AppCompat.App;

@@ -19,7 +19,6 @@ using Android.Widget;
 using Newtonsoft.Json;
 using Android.Views;
 using static Android.Widget.AdapterView;
-using CyviMex.Adapter;
 using CyviMex.DialogFragments;
 using AndroidX.Fragment.App;
 using Fragment = AndroidX.Fragment.App.Fragment;

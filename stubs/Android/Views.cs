@@ -16,7 +16,7 @@ namespace Android.Views
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
     [Flags]
-    public enum GravityFlags { NoGravity = 0, Center = 17, CenterVertical = 16, CenterHorizontal = 1, Top = 48, Bottom = 80, Left = 3, Right = 5, Start = 8388611, End = 8388613, FillHorizontal = 7 }
+    public enum GravityFlags { NoGravity = 0, Center = 17, CenterVertical = 16, CenterHorizontal = 1, Top = 48, Bottom = 80, Left = 3, Right = 5, Start = 8388611, End = 8388613, FillHorizontal = 7, Fill = 119 }
 
     public enum Keycode { Back = 4, Enter = 66, Del = 67, Menu = 82, Search = 84 }
     public enum KeyEventActions { Down = 0, Up = 1 }
@@ -507,6 +507,7 @@ namespace Android.Views
                     ActionViewClass = (string)e.Attribute(app + "actionViewClass") ?? (string)e.Attribute(a + "actionViewClass")
                 };
                 if (item.ActionViewClass != null) item.ActionView = (View)Activator.CreateInstance(LayoutInflater.ViewType(item.ActionViewClass), context);
+                if (item.ActionView != null && item.ActionView.Id <= 0) item.ActionView.Id = item.ItemId;
                 var sub = e.Elements().FirstOrDefault(x => x.Name.LocalName == "menu");
                 if (sub != null)
                 {
@@ -621,7 +622,7 @@ namespace Android.Util
 
     public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
 
-    public static partial class TypedValue
+    public partial class TypedValue
     {
         public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) { return value * metrics.Density; }
     }

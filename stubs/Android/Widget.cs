@@ -51,7 +51,7 @@ namespace Android.Widget
         public string Hint { get; set; }
         public float TextSize { get; set; } = 14;
         public Typeface Typeface { get; set; }
-        public int Gravity { get; set; }
+        public GravityFlags Gravity { get; set; }
         public InputTypes InputType { get; set; }
         public int MaxLines { get; set; }
         public string Error { get; set; }
@@ -202,7 +202,7 @@ namespace Android.Widget
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public float Weight { get; set; }
-            public int Gravity { get; set; }
+            public GravityFlags Gravity { get; set; }
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
         }
