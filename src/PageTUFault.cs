@@ -62,7 +62,7 @@ namespace CyviMex
         ViewPager My_viewPager;
         public SwipeRefreshLayout refreshLayout;
 
-        Android.Gms.Maps.GoogleMap map_faultPage;
+        internal Android.Gms.Maps.GoogleMap map_faultPage;
         BottomNavigationView myBottomNavigation;
         int selectionMenu;
         /// <summary>
@@ -74,9 +74,7 @@ namespace CyviMex
 
 
         /// <summary>
-        /// This holds the raw JSON of the last list response. The adapter gets this string while
-        /// the click handler indexes the parsed list, so both must come from the same response for
-        /// positions to match.
+        /// This holds the raw JSON of the last list response, from which the adapter builds its list.
         /// </summary>
         string fault_json_node = "";
 
@@ -864,7 +862,7 @@ namespace CyviMex
                     return false;
                 }
 
-                Android.Gms.Maps.MapFragment mapFragment = (Android.Gms.Maps.MapFragment)FragmentManager.FindFragmentById(Resource.Id.map);
+                Android.Gms.Maps.MapFragment mapFragment = (Android.Gms.Maps.MapFragment)FragmentManager.FindFragmentById(Resource.Id.fault_map_view);
 
                 OnMapReadyClass onMapReady = new OnMapReadyClass();
                 onMapReady.MapReadyAction += (Android.Gms.Maps.GoogleMap googleMap) => {
@@ -948,7 +946,7 @@ namespace CyviMex
 
         /// <summary>
         /// Builds a fresh adapter from the raw JSON of the last response. A tap opens the detail
-        /// for the ticket at the same position in the parsed list.
+        /// for the ticket at the same position in the adapter's shown list.
         /// </summary>
         void SetUpRecyclerView(RecyclerView recyclerView)
         {
@@ -963,7 +961,7 @@ namespace CyviMex
 
                 recyclerView.SetItemClickListener((rv, position, view) =>
                 {
-                    CreateFaultDetailDialog CreateFaultDetail = new CreateFaultDetailDialog(_myFaultItem_By_node[position].TicketNo);
+                    CreateFaultDetailDialog CreateFaultDetail = new CreateFaultDetailDialog(_adapter._items[position].TicketNo);
                     var trans = FragmentManager.BeginTransaction();
                     CreateFaultDetail.SetStyle(Android.App.DialogFragmentStyle.NoTitle, Resource.Style.Dialog_Slideup_Fullscreen);
                     CreateFaultDetail.Show(trans, "Fault Info");
@@ -978,8 +976,8 @@ namespace CyviMex
 
         /// <summary>
         /// Switches to node mode. The old filter and search text are cleared first so the new list
-        /// starts unfiltered, then the list and markers are reloaded. This handler also asks for
-        /// the map, and the call is a no-op once the map is held.
+        /// starts unfiltered, then the list and markers are reloaded. This handler first asks for
+        /// the map, so it is held before the markers arrive; the call is a no-op once it is held.
         /// </summary>
         private void RdoNode_Click(object sender, EventArgs e)
         {
@@ -990,10 +988,10 @@ namespace CyviMex
                 _adapter.Filter.InvokeFilter("");
                 _searchView.OnActionViewCollapsed();
 
+                FnSetUpGoogleMap();
                 RecyclerView recyclerView = FindViewById<RecyclerView>(Resource.Id.recyclerview2);
                 loadData(recyclerView, FaultdisplayMode);
                 load_fault_Marker_Data(device_current_location, FaultdisplayMode);
-                FnSetUpGoogleMap();
             }
             catch (Exception ex)
             {

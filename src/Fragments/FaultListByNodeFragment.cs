@@ -176,12 +176,11 @@ namespace CyviMex.Fragments
                
                 recyclerView.SetItemClickListener((rv, position, view) =>
                 {
-                    // Looks up the clicked position in the unfiltered list, not in the adapter's
-                    // current filtered one.
-                    if (_myFaultItem[position].TicketNo != "" && _myFaultItem[position].TicketNo != null)
+                    // Looks up the clicked position in the adapter's current (filtered) list.
+                    if (PageTUFaultListByLocationCode._adapter._items[position].TicketNo != "" && PageTUFaultListByLocationCode._adapter._items[position].TicketNo != null)
                     {
                         var fm = Activity.FragmentManager.BeginTransaction();
-                        var Dialog = new DialogFragments.CreateFaultDetailDialog(_myFaultItem[position].TicketNo);
+                        var Dialog = new DialogFragments.CreateFaultDetailDialog(PageTUFaultListByLocationCode._adapter._items[position].TicketNo);
                         Dialog.SetStyle(DialogFragmentStyle.NoTitle, Resource.Style.MyDialogTheme);
                         Dialog.Show(fm, "Fault Info");
 

@@ -27,8 +27,8 @@ namespace CyviMex.Fragments
     public class FaultListFragment : AndroidX.Fragment.App.Fragment
     {
         /// <summary>
-        /// Parsed copy of the last response; the item click handler indexes into this list, not
-        /// into the adapter's filtered list.
+        /// Parsed copy of the last response; the item click handler indexes the adapter's shown
+        /// (possibly filtered) list instead.
         /// </summary>
         List<FaultItem> _myFaultItem;
         /// <summary>
@@ -190,7 +190,7 @@ namespace CyviMex.Fragments
         {
             int mBackground;
             List<FaultItem> _originalData;
-            List<FaultItem> _items;
+            internal List<FaultItem> _items;
             readonly TypedValue mTypedValue = new TypedValue();
             Android.Content.Res.Resources mResource;
             Android.Content.Context mcontext;
@@ -394,13 +394,12 @@ namespace CyviMex.Fragments
 
                 recyclerView.SetItemClickListener((rv, position, view) =>
                 {
-                    // position comes from the adapter, which may be filtered, but it is looked up
-                    // in the unfiltered _myFaultItem, so once a search is active it can point to a
-                    // different ticket.
-                    if (_myFaultItem[position].TicketNo != "" && _myFaultItem[position].TicketNo != null)
+                    // position comes from the adapter, which may be filtered, so the ticket is
+                    // looked up in the adapter's shown list.
+                    if (PageTUFault._adapter._items[position].TicketNo != "" && PageTUFault._adapter._items[position].TicketNo != null)
                     {
                         var fm = Activity.FragmentManager.BeginTransaction();
-                        var Dialog = new DialogFragments.CreateFaultDetailDialog(_myFaultItem[position].TicketNo);
+                        var Dialog = new DialogFragments.CreateFaultDetailDialog(PageTUFault._adapter._items[position].TicketNo);
                         Dialog.SetStyle(DialogFragmentStyle.NoTitle, Resource.Style.MyDialogTheme);
                         Dialog.Show(fm, "Fault Info");
                     }

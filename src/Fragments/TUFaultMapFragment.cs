@@ -90,9 +90,8 @@ namespace CyviMex.Fragments
         }
 
         /// <summary>
-        /// The fault request is started before the map is set up. Markers are added in the upload
-        /// callback, which runs on the UI thread after the request finishes, so map_fault must be
-        /// assigned by then for markers to appear.
+        /// The map is asked for before the fault request starts, so its ready callback runs on the
+        /// UI thread ahead of the upload callback and map_fault is set when markers are added.
         /// </summary>
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -101,8 +100,8 @@ namespace CyviMex.Fragments
             {
                 // ToString on a double uses the current culture, so on a device whose locale uses
                 // a comma decimal separator the service receives values such as "13,75".
-                load_fault_Data(device_current_lat.ToString(), device_current_lng.ToString());
                 FnSetUpGoogleMap();
+                load_fault_Data(device_current_lat.ToString(), device_current_lng.ToString());
 
             }
             catch (Exception e)
@@ -490,6 +489,8 @@ namespace CyviMex.Fragments
         {
             try
             {
+                // Once the page holds the map (after the node switch), its own handler opens taps.
+                if (((PageTUFault)Activity).map_faultPage != null) return;
                 // Uses the marker title as the ticket number; see FnMarkFaultOnMap.
                 CreateFaultDetailDialog f = new CreateFaultDetailDialog(e.Marker.Title);
                 Android.App.FragmentTransaction transaction = Activity.FragmentManager.BeginTransaction();

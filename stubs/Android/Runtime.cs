@@ -118,9 +118,9 @@ namespace StandIn
 
         public static void Back()
         {
-            if (Dialogs.Count > 0)
+            if (ShownDialogs.Count > 0)
             {
-                var d = Dialogs[Dialogs.Count - 1];
+                var d = ShownDialogs.Last();
                 if (d.Cancelable) d.Cancel();
                 return;
             }

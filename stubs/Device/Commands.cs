@@ -64,7 +64,7 @@ namespace Device
                     Search(Rest(line, 1));
                     return;
                 case "dialog":
-                    var d = Host.Dialogs.LastOrDefault() ?? throw new InvalidOperationException("no dialog");
+                    var d = Host.ShownDialogs.LastOrDefault() ?? throw new InvalidOperationException("no dialog");
                     if (!d.Press(w[1])) Host.Print("the dialog has no " + w[1]);
                     return;
                 case "tab":
@@ -136,7 +136,7 @@ namespace Device
         /// <summary>The views now on screen: the top dialog's, else the action mode's and the activity's.</summary>
         IEnumerable<View> Roots()
         {
-            var dialog = Host.Dialogs.LastOrDefault();
+            var dialog = Host.ShownDialogs.LastOrDefault();
             if (dialog != null)
             {
                 if (dialog.ContentView != null) yield return dialog.ContentView;
@@ -179,7 +179,7 @@ namespace Device
                 var item = nav.Menu.FindItem(id);
                 if (item != null) { nav.SelectItem(item); return; }
             }
-            if (Host.Dialogs.LastOrDefault() is AlertDialog a && a.ContentView != null && a.Press(idName)) return;
+            if (Host.ShownDialogs.LastOrDefault() is AlertDialog a && a.ContentView != null && a.Press(idName)) return;
             throw new InvalidOperationException("no view " + idName + " on screen");
         }
 

@@ -36,7 +36,7 @@ namespace Device
             var menu = top.OptionsMenu?.Items.Where(i => i.IsVisible).ToList();
             if (menu != null && menu.Count > 0) sb.AppendLine("menu: " + string.Join(", ", menu.Select(i => Host.IdName(i.ItemId) + (string.IsNullOrEmpty(i.TitleFormatted) ? "" : " \"" + i.TitleFormatted + "\""))));
             foreach (var mode in Host.ActionModes) sb.AppendLine("action mode: " + mode.Title + " | " + string.Join(", ", mode.Menu.Items.Select(i => Host.IdName(i.ItemId))));
-            foreach (var d in Host.Dialogs)
+            foreach (var d in Host.ShownDialogs)
             {
                 sb.AppendLine("-- dialog" + (d.TitleText != null && !(d is AlertDialog) ? ": " + d.TitleText : ""));
                 foreach (var l in d.Describe()) sb.AppendLine("   " + l);

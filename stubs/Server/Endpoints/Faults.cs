@@ -22,14 +22,14 @@ namespace Backend
             // #99: ticket markers with appointment and KPI state.
             app.Serve(store, sp + "getFaultMarkerItem1.22.php", ctx => Http.List(Nearby(store, ctx).Select(f => Marker(store, f.t))));
 
-            // #100: one marker per node: count, oldest ticket age, FTTx or not.
-            app.Serve(store, sp + "getFaultMarkerItemByNode1.22.php", ctx => Http.List(Nearby(store, ctx).GroupBy(f => Kit.T(Loc(store, f.t)?["Location"])).Where(g => g.Key != "").Select(g =>
+            // #100: one marker per node and line type (FTTx or copper): count, oldest ticket age.
+            app.Serve(store, sp + "getFaultMarkerItemByNode1.22.php", ctx => Http.List(Nearby(store, ctx).GroupBy(f => (code: Kit.T(Loc(store, f.t)?["Location"]), fttx: Fttx(store, f.t))).Where(g => g.Key.code != "").Select(g =>
             {
-                var loc = store.Find("networkLocations", "Location", g.Key);
+                var loc = store.Find("networkLocations", "Location", g.Key.code);
                 return new JsonObject
                 {
-                    ["LocationCode"] = g.Key, ["Latitude"] = Kit.Num(loc?["Latitude"]), ["Longitude"] = Kit.Num(loc?["Longitude"]),
-                    ["IsFTTX"] = g.Any(f => Fttx(store, f.t) == 1) ? 1 : 0, ["UserTime"] = g.Max(f => Age(f.t)), ["countFault"] = g.Count(),
+                    ["LocationCode"] = g.Key.code, ["Latitude"] = Kit.Num(loc?["Latitude"]), ["Longitude"] = Kit.Num(loc?["Longitude"]),
+                    ["IsFTTX"] = g.Key.fttx, ["UserTime"] = g.Max(f => Age(f.t)), ["countFault"] = g.Count(),
                 };
             })));
 
