@@ -59,8 +59,8 @@ namespace CyviMex
 
         AndroidX.RecyclerView.Widget.RecyclerView recyclerview_Fault;
         /// <summary>
-        /// The adapter builds its rows from this raw JSON. The parsed list below is what the click
-        /// handler indexes.
+        /// The adapter builds its rows from this raw JSON; the click handler indexes the adapter's
+        /// list.
         /// </summary>
         string fault_json;
          List<FaultItem> _myFaultItem;
@@ -277,8 +277,8 @@ namespace CyviMex
         }
 
         /// <summary>
-        /// A tapped row opens the full-screen detail of its ticket, looked up in _myFaultItem by
-        /// row position.
+        /// A tapped row opens the full-screen detail of its ticket, looked up in the adapter's
+        /// shown (filtered) list by row position.
         /// </summary>
         void SetRecyclerClickListener(AndroidX.RecyclerView.Widget.RecyclerView myrecyclerView)
         {
@@ -287,9 +287,9 @@ namespace CyviMex
                 myrecyclerView.SetItemClickListener((rv, position, view) =>
                 {
                     // Rejects both null and empty ticket numbers.
-                    if (_myFaultItem[position].TicketNo != "" && _myFaultItem[position].TicketNo != null)
+                    if (_adapter._items[position].TicketNo != "" && _adapter._items[position].TicketNo != null)
                     {
-                        CreateFaultDetailDialog dialog = new CreateFaultDetailDialog(_myFaultItem[position].TicketNo);
+                        CreateFaultDetailDialog dialog = new CreateFaultDetailDialog(_adapter._items[position].TicketNo);
                         FragmentTransaction ft = FragmentManager.BeginTransaction();
                         // The style is set before Show, because the dialog fragment applies it
                         // when its dialog is created.

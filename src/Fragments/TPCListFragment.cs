@@ -128,8 +128,7 @@ namespace CyviMex.Fragments
             try
             {
                 // The adapter parses tpc_json again on its own, so its list is a separate copy
-                // from _myTPCItem; click positions index _myTPCItem, which only matches while the
-                // adapter is not filtered.
+                // from _myTPCItem; click positions index the adapter's shown (filtered) list.
                 TPC._adapter = new TPCRecyclerViewAdapter(recyclerView.Context, tpc_json, Activity.Resources, recyclerView);
                 recyclerView.SetLayoutManager(new LinearLayoutManager(recyclerView.Context));
                 recyclerView.SetAdapter(TPC._adapter);
@@ -142,14 +141,14 @@ namespace CyviMex.Fragments
                         Intent intent = new Intent(Context, typeof(TPCFaultList));
                         // ToString() throws if TeamCode, WorkType or LicensePlate is null, so
                         // those fields are expected in every item.
-                        intent.PutExtra("teamCode", _myTPCItem[position].TeamCode.ToString());
-                        intent.PutExtra("workType", _myTPCItem[position].WorkType.ToString());
-                        intent.PutExtra("LicensePlate", _myTPCItem[position].LicensePlate.ToString());
+                        intent.PutExtra("teamCode", TPC._adapter._items[position].TeamCode.ToString());
+                        intent.PutExtra("workType", TPC._adapter._items[position].WorkType.ToString());
+                        intent.PutExtra("LicensePlate", TPC._adapter._items[position].LicensePlate.ToString());
                         // A stored coordinate of exactly 0 is treated as missing and replaced by
                         // the device position; for example lat 0 with device_current_lat 13.75
                         // sends "13.75".
-                        intent.PutExtra("lat", _myTPCItem[position].lat == 0 ? device_current_lat.ToString() : _myTPCItem[position].lat.ToString());
-                        intent.PutExtra("lng", _myTPCItem[position].lng == 0 ? device_current_lng.ToString() : _myTPCItem[position].lng.ToString());
+                        intent.PutExtra("lat", TPC._adapter._items[position].lat == 0 ? device_current_lat.ToString() : TPC._adapter._items[position].lat.ToString());
+                        intent.PutExtra("lng", TPC._adapter._items[position].lng == 0 ? device_current_lng.ToString() : TPC._adapter._items[position].lng.ToString());
                         StartActivity(intent);
                     });
 
@@ -173,7 +172,7 @@ namespace CyviMex.Fragments
             private readonly TypedValue mTypedValue = new TypedValue();
             int mBackground;
             private List<ModelTPCTeam> _originalData;
-            private List<ModelTPCTeam> _items;
+            internal List<ModelTPCTeam> _items;
             private Resources mResource;
 
             private Context mcontext;
@@ -373,15 +372,13 @@ namespace CyviMex.Fragments
                     if (constraint == null)
                         return returnObj;
 
-                    // Only the item's team code is lower-cased; the constraint is used as given,
-                    // so an uppercase query finds nothing.
                     if (_adapter._originalData != null && _adapter._originalData.Any())
                     {
                         // Compare constraint to all names lower cased. 
                         // It they are contained they are added to results.
                         filtered.AddRange(_adapter._originalData.Where(
                             filItem => (filItem.TeamCode ?? "")
-                                        .ToLower().Contains(constraint.ToString())));
+                                        .ToLower().Contains(constraint.ToString().ToLower())));
                     }
 
                     // Nasty piece of .NET to Java wrapping, be careful with this!

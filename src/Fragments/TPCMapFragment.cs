@@ -83,8 +83,8 @@ namespace CyviMex.Fragments
             }
         }
         /// <summary>
-        /// Both loads start before the map is set up. Their results are drawn later on the UI
-        /// thread when the responses arrive.
+        /// The map is asked for before both loads start, so it is ready when their results are
+        /// drawn on the UI thread.
         /// </summary>
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -92,10 +92,10 @@ namespace CyviMex.Fragments
             {
                 //set view
                 var mView = inflater.Inflate(CyviMex.Resource.Layout.fragment_map_tpc, container, false);
-                load_car_Data(province_init);
-                load_fault_Data(province_init);
                 //Setup google map         
                 FnSetUpGoogleMap();
+                load_car_Data(province_init);
+                load_fault_Data(province_init);
 
                 return mView;
             }

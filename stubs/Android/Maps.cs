@@ -222,13 +222,17 @@ namespace Android.Gms.Maps
         public void SetPadding(int l, int t, int r, int b) { }
         public void SetMapStyle(Java.Lang.Object style) { }
 
-        internal void ShowInfoWindow(Marker m) { InfoWindowMarker = m; }
+        View infoView;
 
-        /// <summary>The view the info window of the open marker shows (the adapter's, else title and snippet).</summary>
-        public View InfoWindowView()
+        /// <summary>Opens the marker's info window: the adapter is asked for its view once, as Android renders it once.</summary>
+        internal void ShowInfoWindow(Marker m) { InfoWindowMarker = m; infoView = MakeInfoView(m); }
+
+        /// <summary>The view the info window of the open marker shows.</summary>
+        public View InfoWindowView() { return InfoWindowMarker == null ? null : infoView; }
+
+        /// <summary>The adapter's view, else title and snippet.</summary>
+        View MakeInfoView(Marker m)
         {
-            var m = InfoWindowMarker;
-            if (m == null) return null;
             var v = infoAdapter?.GetInfoWindow(m) ?? infoAdapter?.GetInfoContents(m);
             if (v != null) return v;
             var box = new LinearLayout(Context);
