@@ -73,7 +73,7 @@ namespace CyviMex
 
         Helpers.newMyloading my_progressDialogMainMap = new Helpers.newMyloading();
 
-        GoogleMap map_install;
+        internal GoogleMap map_install;
 
         string install_json_main = null;
 
@@ -514,7 +514,7 @@ namespace CyviMex
 
         /// <summary>
         /// The adapter gets the raw JSON string, not the parsed list. The click handler indexes
-        /// _myInstallItem_main by adapter position, so both must hold the same order.
+        /// the adapter's shown list by adapter position.
         /// </summary>
         void SetUpRecyclerView(RecyclerView recyclerView)
         {
@@ -532,7 +532,7 @@ namespace CyviMex
                 {
 
                     Intent _Install_Detial = new Intent(view.Context, typeof(DialogFragments.PageInstallDetail));
-                    _Install_Detial.PutExtra("RequestNo", _myInstallItem_main[position].RequestNo);
+                    _Install_Detial.PutExtra("RequestNo", _adapter._items[position].RequestNo);
                     // Coordinates are passed as strings. The detail page must parse them back.
                     _Install_Detial.PutExtra("device_current_lat", device_current_location.Latitude.ToString());
                     _Install_Detial.PutExtra("device_current_lng", device_current_location.Longitude.ToString());
@@ -697,7 +697,7 @@ namespace CyviMex
                     return false;
                 }
 
-                MapFragment mapFrag = (MapFragment)FragmentManager.FindFragmentById(Resource.Id.map);
+                MapFragment mapFrag = (MapFragment)FragmentManager.FindFragmentById(Resource.Id.map_install);
                 OnMapReadyClass _onMapReadyClass = new OnMapReadyClass();
                 _onMapReadyClass.MapReadyAction += (GoogleMap googleMap) =>
                 {

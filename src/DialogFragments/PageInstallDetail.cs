@@ -147,7 +147,7 @@ namespace CyviMex.DialogFragments
                 img_btnLinePerformance = FindViewById<ImageButton>(Resource.Id.img_btnLinePerformance);
                 img_btnGoogleMap = FindViewById<ImageButton>(Resource.Id.img_btnGoogleMap);
                 btnEditNetwork = FindViewById<Button>(Resource.Id.btnEditNetwork);
-                // The button starts hidden; the loaded record below only decides whether it is
+                // The button starts hidden; a loaded record shows it and decides whether it is
                 // enabled.
                 btnEditNetwork.Visibility = ViewStates.Gone;
 
@@ -223,6 +223,7 @@ namespace CyviMex.DialogFragments
                     // button handler is attached.
                     if (_Item_Detail.RequestNo != "")
                     {
+                        btnEditNetwork.Visibility = ViewStates.Visible;
                         txtViewInsRequestNo.Text = _Item_Detail.RequestNo;
                         txtViewInsContactName.Text = _Item_Detail.CustName;
                         txtViewInsContactTel.Text = _Item_Detail.CustTelNo;

@@ -153,12 +153,11 @@ namespace CyviMex.Fragments
                 PageInstallation._adapter = new InstallRecyclerViewAdapter(recyclerView.Context, install_json, Activity.Resources, recyclerView);
                 recyclerView.SetLayoutManager(new LinearLayoutManager(recyclerView.Context));
                 recyclerView.SetAdapter(PageInstallation._adapter);
-                // The click position indexes the unfiltered _myInstallItem, while the adapter
-                // shows its filtered _items; after a search the two indices differ.
+                // The click position indexes the adapter's shown (filtered) _items.
                 recyclerView.SetItemClickListener(delegate (RecyclerView rv, int position, View view)
                 {
                     Intent intent = new Intent(view.Context, typeof(PageInstallDetail));
-                    intent.PutExtra("RequestNo", _myInstallItem[position].RequestNo);
+                    intent.PutExtra("RequestNo", PageInstallation._adapter._items[position].RequestNo);
                     intent.PutExtra("device_current_lat", device_current_lat.ToString());
                     intent.PutExtra("device_current_lng", device_current_lng.ToString());
                     StartActivity(intent);
@@ -197,7 +196,7 @@ namespace CyviMex.Fragments
     {
         int mBackground;
         private List<InstallItem> _originalData;
-        private List<InstallItem> _items;
+        internal List<InstallItem> _items;
 
         Android.Content.Res.Resources mResource;
         Context mcontext;
@@ -243,8 +242,7 @@ namespace CyviMex.Fragments
                 if (constraint == null) return returnObj;
 
 
-                // Only the fields are lowered, not the constraint, so a typed upper-case letter
-                // matches nothing in a lowered field. Null fields count as empty.
+                // Fields and constraint are lowered. Null fields count as empty.
                 if (_adapter._originalData != null && _adapter._originalData.Any())
                 {
                     // Compare constraint to all names lowercased. 
@@ -252,15 +250,15 @@ namespace CyviMex.Fragments
                     filteredList.AddRange(
                         _adapter._originalData.Where(
                             InboxItems =>
-                            ((InboxItems.CustName ?? "").ToLower().Contains(constraint.ToString()))
+                            ((InboxItems.CustName ?? "").ToLower().Contains(constraint.ToString().ToLower()))
                             ||
-                            ((InboxItems.RequestNo ?? "").ToLower().Contains(constraint.ToString()))
+                            ((InboxItems.RequestNo ?? "").ToLower().Contains(constraint.ToString().ToLower()))
                             ||
-                            ((InboxItems.Dummy ?? "").ToLower().Contains(constraint.ToString()))
+                            ((InboxItems.Dummy ?? "").ToLower().Contains(constraint.ToString().ToLower()))
                             ||
-                            ((InboxItems.TeamCode ?? "").ToLower().Contains(constraint.ToString()))
+                            ((InboxItems.TeamCode ?? "").ToLower().Contains(constraint.ToString().ToLower()))
                             ||
-                            ((InboxItems.DSLAM ?? "").ToLower().Contains(constraint.ToString()))
+                            ((InboxItems.DSLAM ?? "").ToLower().Contains(constraint.ToString().ToLower()))
                             ));
                 }
                 // Nasty piece of .NET to Java wrapping, be careful with this!

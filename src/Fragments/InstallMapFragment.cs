@@ -103,11 +103,10 @@ namespace CyviMex.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             View view = inflater.Inflate(Resource.Layout.InstallMap_Fragment, container, false);
-            // The request starts before the map is requested. Markers are only placed if the map
-            // callback has already set map_install when the response arrives; otherwise
-            // FnMarkInstallOnMap throws and the error is logged.
-            load_install_Data(device_current_lat.ToString(), device_current_lng.ToString());
+            // The map is requested before the request starts, so the map callback has set
+            // map_install when the response arrives and the markers are placed.
             FnSetUpGoogleMap();
+            load_install_Data(device_current_lat.ToString(), device_current_lng.ToString());
 
             return view;
         }
@@ -301,6 +300,8 @@ namespace CyviMex.Fragments
         {
             try
             {
+                // The page holds the same map and opens the tapped job itself.
+                if (((PageInstallation)Activity).map_install != null) return;
                 Intent StartTimeActivity = new Intent(Context, typeof(DialogFragments.PageInstallDetail));
                 StartTimeActivity.PutExtra("RequestNo", e.Marker.Title);
                 StartTimeActivity.PutExtra("device_current_lat", device_current_lat.ToString());
