@@ -9,7 +9,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using Java.Net;
 using Newtonsoft.Json;
 using ZXing.Mobile;
 using AlertDialog = AndroidX.AppCompat.App.AlertDialog;

@@ -292,12 +292,6 @@ namespace Android.App
 
     public interface IDialogInterfaceOnDismissListener { void OnDismiss(IDialogInterface dialog); }
 
-    public partial class DialogClickEventArgs : EventArgs
-    {
-        public int Which { get; }
-        public DialogClickEventArgs(int which) { Which = which; }
-    }
-
     /// <summary>An alert: title, message, up to three buttons, a list of items or a custom view.</summary>
     public partial class AlertDialog : Dialog
     {
