@@ -8,6 +8,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Core.Content;
 using AndroidX.Core.Content.Resources;
+using CyviMex.Helpers;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

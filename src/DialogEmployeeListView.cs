@@ -16,7 +16,7 @@ using SearchView = AndroidX.AppCompat.Widget.SearchView;
 namespace CyviMex
 {
     /// <summary>
-    /// Carries the five label texts of the tapped row in label order, label through label5.
+    /// Carries the five label texts of the tapped row in row order, name through city.
     /// </summary>
     internal class DialogEmployeeListViewEventArgs : EventArgs
     {
@@ -124,11 +124,11 @@ namespace CyviMex
             lv.ItemClick += (s, e) =>
             {
 
-                string txtVal1 = e.View.FindViewById<TextView>(Resource.Id.label).Text;
-                string txtVal2 = e.View.FindViewById<TextView>(Resource.Id.label2).Text;
-                string txtVal3 = e.View.FindViewById<TextView>(Resource.Id.label3).Text;
-                string txtVal4 = e.View.FindViewById<TextView>(Resource.Id.label4).Text;
-                string txtVal5 = e.View.FindViewById<TextView>(Resource.Id.label5).Text;
+                string txtVal1 = e.View.FindViewById<TextView>(Resource.Id.contact_atuocompleteView_name).Text;
+                string txtVal2 = e.View.FindViewById<TextView>(Resource.Id.contact_atuocompleteView_position).Text;
+                string txtVal3 = e.View.FindViewById<TextView>(Resource.Id.contact_atuocompleteView_dept).Text;
+                string txtVal4 = e.View.FindViewById<TextView>(Resource.Id.contact_atuocompleteView_ro).Text;
+                string txtVal5 = e.View.FindViewById<TextView>(Resource.Id.contact_atuocompleteView_city).Text;
 
                 // No null check on itemSelect; tapping a row with no subscriber throws inside the
                 // click handler.

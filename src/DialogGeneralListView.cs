@@ -114,9 +114,9 @@ namespace CyviMex
             lv.ItemClick += (s, e) =>
             {
 
-                string txtVal1 = e.View.FindViewById<TextView>(Resource.Id.label).Text;
-                string txtVal2 = e.View.FindViewById<TextView>(Resource.Id.label2).Text;
-                string txtVal3 = e.View.FindViewById<TextView>(Resource.Id.label3).Text;
+                string txtVal1 = e.View.FindViewById<TextView>(Resource.Id.Text1).Text;
+                string txtVal2 = e.View.FindViewById<TextView>(Resource.Id.Text2).Text;
+                string txtVal3 = e.View.FindViewById<TextView>(Resource.Id.Text3).Text;
 
                 // Raised without a null check, so a caller must subscribe before any row can be
                 // tapped.

@@ -508,6 +508,7 @@ namespace Android.Views
                     ActionViewClass = (string)e.Attribute(app + "actionViewClass") ?? (string)e.Attribute(a + "actionViewClass")
                 };
                 if (item.ActionViewClass != null) item.ActionView = (View)Activator.CreateInstance(LayoutInflater.ViewType(item.ActionViewClass), context);
+                if (item.ActionView != null && item.ActionView.Id <= 0) item.ActionView.Id = item.ItemId;
                 var sub = e.Elements().FirstOrDefault(x => x.Name.LocalName == "menu");
                 if (sub != null)
                 {
