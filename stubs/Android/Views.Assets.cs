@@ -53,3 +53,18 @@ namespace AndroidX.RecyclerView.Widget
         public int GetChildPosition(Android.Views.View child) { return GetChildAdapterPosition(child); }
     }
 }
+
+namespace AndroidX.AppCompat.Widget
+{
+    public partial class SearchView
+    {
+        Android.Widget.EditText srcText;
+
+        /// <summary>The search box's own text field (search_src_text), as the pickers look it up.</summary>
+        public override Android.Views.View Find(Func<Android.Views.View, bool> match)
+        {
+            srcText ??= new Android.Widget.EditText(Context) { Id = Host.ResValue("Id", "search_src_text") };
+            return base.Find(match) ?? (match(srcText) ? srcText : null);
+        }
+    }
+}

@@ -139,18 +139,33 @@ namespace Backend.Endpoints
             });
         }
 
-        /// <summary>The region's assets for the round, by holder (queryTypeID 1) or location (3), check result and asset type.</summary>
+        /// <summary>The region's assets for the round, by holder (queryTypeID 1) or location (3), check result and asset type,
+        /// with the extra assets found in the round (by their new holder or location; they have no type).</summary>
         static IEnumerable<(JsonObject asset, JsonObject check)> Filter(Store store, HttpContext ctx)
         {
             string type = Http.Field(ctx, "queryTypeID"), value = Http.Field(ctx, "queryValue").Trim(), region = Http.Field(ctx, "region");
-            string key = type == "3" ? value.Split('|')[0].Trim() : value.Split(' ')[0];
+            string key = type == "3" ? value.Split('|')[0].Trim() : value.Split(' ')[0], term = Http.Field(ctx, "round"), year = Http.Field(ctx, "year");
             bool On(string f) => Http.Field(ctx, f).Equals("True", StringComparison.OrdinalIgnoreCase);
+            var extra = store.Where("avsChecks", "Region", region)
+                .Where(c => Store.Int(c["IsNew"]) == 1 && Store.Text(c["RTermsNo"]) == term && Store.Text(c["RoundYear"]) == year)
+                .Select(c => (asset: Extra(c), check: c));
             return store.Where("assets", "Region", region)
-                .Where(a => type == "1" ? Store.Text(a["EmpID"]) == key : type != "3" || Store.Text(a["LocationCode"]) == key)
                 .Where(a => On("type" + Store.Text(a["AssetType"])))
-                .Select(a => (asset: a, check: Check(store, Store.Text(a["Tag"]), Http.Field(ctx, "round"), Http.Field(ctx, "year"), region, false)))
+                .Select(a => (asset: a, check: Check(store, Store.Text(a["Tag"]), term, year, region, false)))
+                .Concat(extra)
+                .Where(x => type == "1" ? Store.Text(x.asset["EmpID"]) == key : type != "3" || Store.Text(x.asset["LocationCode"]) == key)
                 .Where(x => Store.Text(x.check?["IsFound"]) switch { Found => On("result1"), NotFound => On("result2"), _ => On("result3") })
                 .ToList();
+        }
+
+        /// <summary>An extra-found asset as an asset row: its holder and location taken from the check.</summary>
+        static JsonObject Extra(JsonObject check)
+        {
+            var a = Store.Copy(check, "Serial", "Brand", "Model", "Category");
+            a["Tag"] = Store.Text(check["AssetNo"]);
+            a["EmpID"] = Store.Text(check["NewOwner"]).Split(' ')[0];
+            a["LocationCode"] = Store.Text(check["Location"]).Split('|')[0].Trim();
+            return a;
         }
 
         /// <summary>A ModelTagAll row: the asset's fields with its holder and location names, plus a check's result.</summary>
