@@ -38,11 +38,11 @@ namespace CyviMex
             // Inflates a new row on every call and ignores convertView, so rows are never reused.
             convertView = mContext.LayoutInflater.Inflate(Resource.Layout.ModifiedDeviceLayout, null);
             // A null itemTag, itemDescription, itemName or amount throws on ToString.
-            convertView.FindViewById<TextView>(Resource.Id.itemTag).Text = item.itemTag.ToString();
+            convertView.FindViewById<TextView>(Resource.Id.txtListPimTag).Text = item.itemTag.ToString();
             convertView.FindViewById<TextView>(Resource.Id.itemDescription).Text = item.itemDescription.ToString();
             convertView.FindViewById<TextView>(Resource.Id.itemName).Text = item.itemName.ToString();
 
-            convertView.FindViewById<TextView>(Resource.Id.amount).Text = item.amount.ToString();
+            convertView.FindViewById<TextView>(Resource.Id.txtListPimAmount).Text = item.amount.ToString();
             // The lookup's result is discarded, so the qty field is neither read nor filled.
             convertView.FindViewById<EditText>(Resource.Id.qty);
                 return convertView;

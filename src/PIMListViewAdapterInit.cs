@@ -38,7 +38,7 @@ namespace CyviMex
             // A new row is inflated on every call; convertView is never reused.
             convertView = mContext.LayoutInflater.Inflate(Resource.Layout.ModifiedDeviceLayoutInit, null);
             // Calling ToString on a null itemTag, itemDescription or itemName throws.
-            convertView.FindViewById<TextView>(Resource.Id.itemTag).Text = item.itemTag.ToString();
+            convertView.FindViewById<TextView>(Resource.Id.txtListPimT).Text = item.itemTag.ToString();
             convertView.FindViewById<TextView>(Resource.Id.itemDescription).Text = item.itemDescription.ToString();
             convertView.FindViewById<TextView>(Resource.Id.itemName).Text = item.itemName.ToString();
 

@@ -86,7 +86,7 @@ namespace CyviMex
             mcontext = context;
             Filter = new PIMFilter(this);
             bottomNavigationPIM = context.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigationPIM);
-            swrl = context.FindViewById<SwipeRefreshLayout>(Resource.Id.swrlPIM);
+            swrl = context.FindViewById<SwipeRefreshLayout>(Resource.Id.swipeRefreshLayout);
             // The bar is slid down and hidden at construction, so it only appears once something
             // is selected.
             hideBottomNavigationView(bottomNavigationPIM);

@@ -162,7 +162,7 @@ namespace Android.App
         public virtual void Finish() { Host.Finish(this); }
         public void FinishAffinity() { foreach (var a in Host.Stack.ToList()) Host.Finish(a); }
         public void FinishAndRemoveTask() { FinishAffinity(); }
-        public void Recreate() { }
+        public void Recreate() { Host.Recreate(this); }
         public bool MoveTaskToBack(bool nonRoot) { return true; }
         public void RequestPermissions(string[] permissions, int requestCode)
         {

@@ -306,6 +306,7 @@ namespace Android.Widget
         {
             if (bm == null || bm.IsRecycled) throw new Java.Lang.RuntimeException("Canvas: trying to use a recycled or null bitmap");
             Bitmap = bm;
+            Drawable = new Android.Graphics.Drawables.BitmapDrawable(bm);
         }
 
         public void SetImageResource(int resId) { ImageResource = resId; Bitmap = null; }

@@ -10,9 +10,16 @@ namespace Backend.Endpoints
 
         public void Map(WebApplication app, Store store)
         {
-            app.Serve(store, SPs + "getQREmp.php", ctx => Http.List(Items(store, Http.Field(ctx, "EmpID")).Select(i => Item(store, i, true))));
+            // Every PIM call is served on both bases: the app lists and adds on SPs, and moves items on SP.
+            void Both(string name, Func<HttpContext, IResult> handler)
+            {
+                app.Serve(store, SP + name, handler);
+                app.Serve(store, SPs + name, handler);
+            }
 
-            app.Serve(store, SP + "getQRCategory.php", ctx =>
+            Both("getQREmp.php", ctx => Http.List(Items(store, Http.Field(ctx, "EmpID")).Select(i => Item(store, i, true))));
+
+            Both("getQRCategory.php", ctx =>
             {
                 return Http.List(store.Table("pimCategories").OfType<JsonObject>().Select(c => new JsonObject
                 {
@@ -22,14 +29,14 @@ namespace Backend.Endpoints
                 }));
             });
 
-            app.Serve(store, SP + "getQRLocation.php", ctx =>
+            Both("getQRLocation.php", ctx =>
             {
                 string region = Http.Field(ctx, "region");
                 return Http.List(store.Table("pimLocations").OfType<JsonObject>().Where(l => region == "" || Store.Text(l["Region"]) == region)
                     .Select(l => Store.Copy(l, "SHOP_CODE", "SHOP_NAME")));
             });
 
-            app.Serve(store, SP + "getQREmployee.php", ctx =>
+            Both("getQREmployee.php", ctx =>
             {
                 string region = Http.Field(ctx, "region");
                 return Http.List(store.Table("employees").OfType<JsonObject>()
@@ -38,7 +45,7 @@ namespace Backend.Endpoints
             });
 
             // pimid -1 adds an item (with photo, location and count); any other pimid edits the owner's item.
-            app.Serve(store, SPs + "saveQRAsset.php", ctx =>
+            Both("saveQRAsset.php", ctx =>
             {
                 string emp = Http.Field(ctx, "employee_id"), id = Http.Field(ctx, "pimid"), image = Http.Field(ctx, "image");
                 string[] cat = Http.Field(ctx, "selCategory").Split('|');
@@ -69,13 +76,13 @@ namespace Backend.Endpoints
             });
 
             // Adds numRefill[i] to the employee's item TagList[i].
-            app.Serve(store, SP + "saveQRRefill.php", ctx =>
+            Both("saveQRRefill.php", ctx =>
             {
                 return Moves(store, ctx, "TagList", "numRefill", (item, n) => n > 0, (item, n) => item["amount"] = Store.Int(item["amount"]) + n, "refill");
             });
 
             // Hands numTransfer[i] of each item to the target employee at the target shop (all of it = the item itself moves).
-            app.Serve(store, SP + "saveQRTransfer.php", ctx =>
+            Both("saveQRTransfer.php", ctx =>
             {
                 string emp = Http.Field(ctx, "EmpID"), target = Http.Field(ctx, "selTargetEmployeeNo"), shop = Http.Field(ctx, "selTargetLocation");
                 var to = store.Employee(target);
@@ -101,13 +108,13 @@ namespace Backend.Endpoints
             });
 
             // NewNum[i] is the quantity used, taken off the item's amount.
-            app.Serve(store, SP + "saveQRUseage.php", ctx =>
+            Both("saveQRUseage.php", ctx =>
             {
                 return Moves(store, ctx, "Tag", "NewNum", (item, n) => n > 0 && n <= Store.Int(item["amount"]), (item, n) => item["amount"] = Store.Int(item["amount"]) - n, "use");
             });
 
             // Rejected items go back to the employee who transferred them, else leave the inventory.
-            app.Serve(store, SP + "saveQRReject.php", ctx =>
+            Both("saveQRReject.php", ctx =>
             {
                 return Moves(store, ctx, "Tag", "Amount", (item, n) => true, (item, n) =>
                 {
@@ -122,20 +129,20 @@ namespace Backend.Endpoints
                 }, "reject");
             });
 
-            app.Serve(store, SP + "getQRAll.php", ctx =>
+            Both("getQRAll.php", ctx =>
             {
                 string tag = Http.Field(ctx, "tag").Trim();
                 return Http.List(Live(store).Where(i => Store.Text(i["itemTag"]) == tag || Store.Text(i["itemTag"]) == Inv + tag).Select(i => Item(store, i, false)));
             });
 
             // The holder of a scanned employee QR (EmployeeNO "" = none).
-            app.Serve(store, SP + "getQRAllEmp.php", ctx =>
+            Both("getQRAllEmp.php", ctx =>
             {
                 var e = store.Employee(Http.Field(ctx, "tag").Trim().Replace(Emp, ""));
                 return Http.Json(Item(store, new JsonObject { ["EmployeeNO"] = Store.Text(e?["EmployeeNo"]) }, false));
             });
 
-            app.Serve(store, SP + "getQREmployeeID.php", ctx => Http.List(Items(store, Http.Field(ctx, "EmpID").Trim().Replace(Emp, "")).Select(i => Item(store, i, false))));
+            Both("getQREmployeeID.php", ctx => Http.List(Items(store, Http.Field(ctx, "EmpID").Trim().Replace(Emp, "")).Select(i => Item(store, i, false))));
 
             // Photos the app loads from the company's other hosts (the device points them here).
             app.Serve(store, "/pim/showInventoryPhoto.php", ctx =>
