@@ -20,8 +20,6 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.AppCompat.App;
 using Android.Graphics;
 using AndroidX.SwipeRefreshLayout.Widget;
-using Microcharts.Droid;
-using Entry = Microcharts.ChartEntry;
 using SkiaSharp;
 using System.Collections.Specialized;
 using Xamarin.Essentials;

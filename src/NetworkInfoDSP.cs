@@ -20,10 +20,8 @@ using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
 using Java.Lang;
 using Newtonsoft.Json;
-using Square.Picasso;
 using CyviMex.Helpers;
 using CyviMex.Models;
-using CyviMex.Services;
 using ObjectExtensions = CyviMex.Helpers.ObjectExtensions;
 using SearchView = AndroidX.AppCompat.Widget.SearchView;
 

@@ -247,6 +247,8 @@ namespace CyviMex
                                 // once more per reload.
                                 expandableListView.ChildClick -= ExpandableListView_ChildClick;
                                 expandableListView.ChildClick += ExpandableListView_ChildClick;
+                                expandableListView.GroupClick -= ExpandableListView_GroupClick;
+                                expandableListView.GroupClick += ExpandableListView_GroupClick;
                             }
                         }
                         catch (Exception ex)

@@ -18,7 +18,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
-using AndroidX.AppCompat.Content.Res;
 using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
@@ -28,7 +27,6 @@ using CyviMex.Helpers;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 using SearchView = AndroidX.AppCompat.Widget.SearchView;
 using static Android.Graphics.Color;
-using Android.Telephony;
 using Xamarin.Essentials;
 
 namespace CyviMex

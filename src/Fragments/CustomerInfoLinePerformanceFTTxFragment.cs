@@ -9,7 +9,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Newtonsoft.Json;
-using CyviMex.Adapters;
 using CyviMex.Helpers;
 using CyviMex.Models;
 using AndroidX.Fragment.App;

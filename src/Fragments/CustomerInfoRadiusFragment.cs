@@ -17,7 +17,6 @@ using Newtonsoft.Json;
 using CyviMex.Models;
 using CyviMex.Helpers;
 
-using Square.Picasso;
 using Android.OS;
 using AndroidX.Fragment.App;
 

@@ -120,7 +120,7 @@ namespace Android.App
         }
 
         public T FindViewById<T>(int id) where T : View { return (T)FindViewById(id); }
-        public View FindViewById(int id) { return content?.FindViewById(id); }
+        public View FindViewById(int id) { return content?.FindViewById(id) ?? OptionsMenu?.Items.Select(i => i.ActionView?.FindViewById(id)).FirstOrDefault(v => v != null); }
 
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnStart() { }

@@ -38,7 +38,7 @@ namespace Android.Content
         public virtual string PackageName => "it.ralsatec.cyvimex";
         public virtual PackageManager PackageManager => PackageManager.Instance;
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
-        public virtual Resources.Theme Theme => null;
+        public virtual Resources.Theme Theme { get; } = new Resources.Theme();
 
         public virtual void StartActivity(Intent intent) { Host.Start(this, intent, -1); }
         public virtual void StartActivity(Type type) { StartActivity(new Intent(this, type)); }

@@ -177,6 +177,7 @@ namespace StandIn
                 case Context.LayoutInflaterService: return LayoutInflater.From(c);
                 case Context.ClipboardService: return new ClipboardManager();
                 case Context.VibratorService: return new Vibrator();
+                case Context.SearchService: return new SearchManager();
             }
             return null;
         }
@@ -184,6 +185,7 @@ namespace StandIn
         public static void BuildOptionsMenu(Activity a)
         {
             var menu = new MenuImpl();
+            a.OptionsMenu = menu;
             a.OnCreateOptionsMenu(menu);
             foreach (var f in Fragments(a).Where(f => f.HasOptionsMenu && f.IsAdded)) f.OnCreateOptionsMenu(menu, a.MenuInflater);
             a.OnPrepareOptionsMenu(menu);

@@ -507,6 +507,7 @@ namespace Android.Views
                     ActionViewClass = (string)e.Attribute(app + "actionViewClass") ?? (string)e.Attribute(a + "actionViewClass")
                 };
                 if (item.ActionViewClass != null) item.ActionView = (View)Activator.CreateInstance(LayoutInflater.ViewType(item.ActionViewClass), context);
+                if (item.ActionView != null && item.ActionView.Id <= 0) item.ActionView.Id = item.ItemId;
                 var sub = e.Elements().FirstOrDefault(x => x.Name.LocalName == "menu");
                 if (sub != null)
                 {
@@ -621,7 +622,7 @@ namespace Android.Util
 
     public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
 
-    public static partial class TypedValue
+    public partial class TypedValue
     {
         public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) { return value * metrics.Density; }
     }
