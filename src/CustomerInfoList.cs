@@ -11,6 +11,7 @@ using AndroidX.Core.Content.Resources;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
 using Newtonsoft.Json;
+using Square.Picasso;
 using CyviMex.Helpers;
 using System;
 using System.Collections.Generic;

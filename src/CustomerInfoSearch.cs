@@ -10,6 +10,7 @@ using AndroidX.AppCompat.App;
 using AndroidX.AppCompat.Widget;
 using Android.Views;
 using Android.Widget;
+using ZXing.Mobile;
 using System.Net.Http;
 
 namespace CyviMex

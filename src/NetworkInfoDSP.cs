@@ -20,6 +20,7 @@ using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
 using Java.Lang;
 using Newtonsoft.Json;
+using Square.Picasso;
 using CyviMex.Helpers;
 using CyviMex.Models;
 using ObjectExtensions = CyviMex.Helpers.ObjectExtensions;

@@ -17,6 +17,7 @@ using Newtonsoft.Json;
 using CyviMex.Models;
 using CyviMex.Helpers;
 
+using Square.Picasso;
 using Android.OS;
 using AndroidX.Fragment.App;
 

@@ -8,7 +8,7 @@ namespace CyviMex.Tests
         {
             var s = new Session("DEV-0001");
             s.Pin("123456");
-            s.Run("tab 2");
+            s.Run("wait", "tab 2");
             return s;
         }
 
