@@ -96,6 +96,7 @@ namespace Android.App
         public ScreenOrientation RequestedOrientation { get; set; }
         public Window Window { get; } = new Window();
         public string Title { get; set; }
+        public string LocalClassName => GetType().FullName.Replace("CyviMex.", "");
         public virtual Activity Parent => null;
         public FragmentManager FragmentManager => fragmentManager ??= new FragmentManager(this);
         FragmentManager fragmentManager;
@@ -162,7 +163,7 @@ namespace Android.App
         public virtual void Finish() { Host.Finish(this); }
         public void FinishAffinity() { foreach (var a in Host.Stack.ToList()) Host.Finish(a); }
         public void FinishAndRemoveTask() { FinishAffinity(); }
-        public void Recreate() { }
+        public void Recreate() { Host.Recreate(this); }
         public bool MoveTaskToBack(bool nonRoot) { return true; }
         public void RequestPermissions(string[] permissions, int requestCode)
         {
