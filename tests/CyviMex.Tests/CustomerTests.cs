@@ -16,7 +16,9 @@ namespace CyviMex.Tests
         public void CustomerLookupShowsTheAccountsTabs()
         {
             using var s = SignedIn();
-            s.Run("item main_viewpager 0", "type edtName สมศักดิ์", "tap btnName", "item recycler_view 0");
+            Assert.Contains("[recycler_view: 2 rows]", s.Run("item main_viewpager 0", "type edtName วงศ์", "tap btnName"));
+            Assert.Contains("[recycler_view: 1 rows]", s.Run("search 0012345"));
+            s.Run("item recycler_view 0");
             Assert.Contains("[TextView txtDebt] \"631.30\"", s.Screen);
             Assert.Contains("[TextView txtRouterSN] \"SN110012345\"", s.Run("tab 1"));
             Assert.Contains("[TextView txtAddressInstall] \"55/2 ซ.จุฬา 5", s.Run("tab 2"));
