@@ -190,7 +190,6 @@ namespace StandIn
             a.OnCreateOptionsMenu(menu);
             foreach (var f in Fragments(a).Where(f => f.HasOptionsMenu && f.IsAdded)) f.OnCreateOptionsMenu(menu, a.MenuInflater);
             a.OnPrepareOptionsMenu(menu);
-            a.OptionsMenu = menu;
         }
 
         public static IEnumerable<FragmentCore> Fragments(Activity a)
