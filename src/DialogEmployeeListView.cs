@@ -16,7 +16,7 @@ using SearchView = AndroidX.AppCompat.Widget.SearchView;
 namespace CyviMex
 {
     /// <summary>
-    /// Carries the five label texts of the tapped row in label order, label through label5.
+    /// Carries the five label texts of the tapped row in row order, name through city.
     /// </summary>
     internal class DialogEmployeeListViewEventArgs : EventArgs
     {

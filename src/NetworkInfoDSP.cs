@@ -23,7 +23,6 @@ using Newtonsoft.Json;
 using Square.Picasso;
 using CyviMex.Helpers;
 using CyviMex.Models;
-using CyviMex.Services;
 using ObjectExtensions = CyviMex.Helpers.ObjectExtensions;
 using SearchView = AndroidX.AppCompat.Widget.SearchView;
 

@@ -121,7 +121,7 @@ namespace Android.App
         }
 
         public T FindViewById<T>(int id) where T : View { return (T)FindViewById(id); }
-        public View FindViewById(int id) { return content?.FindViewById(id); }
+        public View FindViewById(int id) { return content?.FindViewById(id) ?? OptionsMenu?.Items.Select(i => i.ActionView?.FindViewById(id)).FirstOrDefault(v => v != null); }
 
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnStart() { }
@@ -163,7 +163,7 @@ namespace Android.App
         public virtual void Finish() { Host.Finish(this); }
         public void FinishAffinity() { foreach (var a in Host.Stack.ToList()) Host.Finish(a); }
         public void FinishAndRemoveTask() { FinishAffinity(); }
-        public void Recreate() { }
+        public void Recreate() { Host.Recreate(this); }
         public bool MoveTaskToBack(bool nonRoot) { return true; }
         public void RequestPermissions(string[] permissions, int requestCode)
         {

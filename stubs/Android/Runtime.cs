@@ -119,9 +119,9 @@ namespace StandIn
 
         public static void Back()
         {
-            if (Dialogs.Count > 0)
+            if (ShownDialogs.Count > 0)
             {
-                var d = Dialogs[Dialogs.Count - 1];
+                var d = ShownDialogs.Last();
                 if (d.Cancelable) d.Cancel();
                 return;
             }
@@ -186,10 +186,10 @@ namespace StandIn
         public static void BuildOptionsMenu(Activity a)
         {
             var menu = new MenuImpl();
+            a.OptionsMenu = menu;
             a.OnCreateOptionsMenu(menu);
             foreach (var f in Fragments(a).Where(f => f.HasOptionsMenu && f.IsAdded)) f.OnCreateOptionsMenu(menu, a.MenuInflater);
             a.OnPrepareOptionsMenu(menu);
-            a.OptionsMenu = menu;
         }
 
         public static IEnumerable<FragmentCore> Fragments(Activity a)
