@@ -13,12 +13,6 @@ using StandIn;
 
 namespace Android.Content
 {
-    public partial class DialogClickEventArgs : EventArgs
-    {
-        public int Which { get; }
-        public DialogClickEventArgs(int which) { Which = which; }
-    }
-
     public enum FileCreationMode { Private = 0, Append = 32768, WorldReadable = 1, WorldWriteable = 2 }
 
     [Flags]

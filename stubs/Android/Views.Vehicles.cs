@@ -1,6 +1,7 @@
-// Stand-in for Android.Views/Util, AndroidX.Core.View and Material's BottomSheet pieces the vehicle,
-// accident and safety screens call: theme attributes, touch hooks of a swipe-locked pager, the map
-// picker's bottom sheet; and Android namespaces those screens name only in using lines.
+// Stand-in for the Android.Views, AndroidX.Core.View, Material (tabs, bottom sheet), Locations and
+// ProgressDialog members the vehicle, accident, safety and HR screens call: the touch hooks of the
+// swipe-locked inspection pager, tab icons, the map picker's bottom sheet; and namespaces those
+// screens name only in using lines.
 using Android.Content;
 using Android.Views;
 
@@ -9,7 +10,6 @@ namespace Android.Views
     public partial class View
     {
         public virtual bool OnTouchEvent(MotionEvent e) { return false; }
-        public Android.OS.IBinder WindowToken => null;
     }
 
     public partial class ViewGroup
@@ -37,21 +37,6 @@ namespace Google.Android.Material.Tabs
     }
 }
 
-namespace AndroidX.AppCompat.Widget
-{
-    public partial class SearchView
-    {
-        Android.Widget.EditText srcText;
-
-        /// <summary>The box's own text field (search_src_text), as the library's layout holds it.</summary>
-        public override Android.Views.View Find(System.Func<Android.Views.View, bool> match)
-        {
-            srcText ??= new Android.Widget.EditText(Context) { Id = StandIn.Host.ResValue("Id", "search_src_text") };
-            return match(srcText) ? srcText : base.Find(match);
-        }
-    }
-}
-
 namespace AndroidX.Core.View
 {
     public static partial class MotionEventCompat
@@ -64,14 +49,12 @@ namespace Google.Android.Material.BottomSheet
 {
     public partial class BottomSheetBehavior : Java.Lang.Object
     {
-        public const int StateExpanded = 3, StateCollapsed = 4, StateHidden = 5;
         public int PeekHeight { get; set; }
         public bool Hideable { get; set; }
-        public int State { get; set; } = StateCollapsed;
-        BottomSheetCallback callback;
+        public BottomSheetCallback Callback { get; private set; }
 
         public static BottomSheetBehavior From(View view) { return new BottomSheetBehavior(); }
-        public void SetBottomSheetCallback(BottomSheetCallback cb) { callback = cb; }
+        public void SetBottomSheetCallback(BottomSheetCallback cb) { Callback = cb; }
 
         public abstract partial class BottomSheetCallback : Java.Lang.Object
         {
@@ -93,21 +76,7 @@ namespace Android.App
 {
     public partial class ProgressDialog
     {
-        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate) { return Show(context, title, message, indeterminate, false); }
         public static ProgressDialog Show(Context context, Java.Lang.ICharSequence title, Java.Lang.ICharSequence message, bool indeterminate) { return Show(context, title?.ToString(), message?.ToString(), indeterminate, false); }
-    }
-
-    public partial class DialogFragment
-    {
-        public void Show(FragmentTransaction transaction, string tag) { Core.Show(transaction.Manager, tag, () => OnCreateDialog(null)); }
-    }
-}
-
-namespace StandIn
-{
-    public abstract partial class FragmentTransactionCore
-    {
-        internal FragmentManagerCore Manager => manager;
     }
 }
 
