@@ -4,7 +4,7 @@ using Android.Content;
 namespace CyviMex.Helpers
 {
     /// <summary>
-    /// Shares a text to another app through the system's "share to" chooser.
+    /// Hands a text to another app through the system's share chooser.
     /// </summary>
     public static class shareToOtherApp
     {

@@ -402,8 +402,8 @@ namespace AndroidX.AppCompat.Widget
     /// <summary>The AppCompat search box: "search TEXT" types into it and submits.</summary>
     public partial class SearchView : LinearLayoutCompat
     {
-        public SearchView(Context context) : base(context) { AddQueryField(context); }
-        public SearchView(Context context, IAttributeSet attrs) : base(context) { AddQueryField(context); }
+        public SearchView(Context context) : base(context) { }
+        public SearchView(Context context, IAttributeSet attrs) : base(context) { }
         public string Query { get; private set; } = "";
         public string QueryHint { get; set; }
         public bool Iconified { get; set; }
@@ -544,7 +544,8 @@ namespace Google.Android.Material.Tabs
             public Tab SetTag(Java.Lang.Object t) { Tag = t; return this; }
             public void Select() { Parent?.Select(Position); }
             public bool IsSelected => Parent != null && Parent.SelectedTabPosition == Position;
-            public TabView View { get; } = null;
+            TabView view;
+            public TabView View => view ??= new TabView(Parent?.Context);
         }
 
         public partial class TabView : LinearLayout
@@ -677,6 +678,8 @@ namespace AndroidX.Core.App
             public Builder SetVisibility(int v) { return this; }
             public Builder SetCategory(string c) { return this; }
             public Builder SetNumber(int c) { return this; }
+            public Builder SetColor(int c) { return this; }
+            public Builder SetWhen(long w) { return this; }
             public Builder AddAction(Action a) { return this; }
             public Builder AddAction(int icon, string title, PendingIntent p) { return this; }
             public Notification Build() { return n; }

@@ -96,6 +96,7 @@ namespace Android.App
         public ScreenOrientation RequestedOrientation { get; set; }
         public Window Window { get; } = new Window();
         public string Title { get; set; }
+        public string LocalClassName => GetType().FullName.Replace("CyviMex.", "");
         public virtual Activity Parent => null;
         public FragmentManager FragmentManager => fragmentManager ??= new FragmentManager(this);
         FragmentManager fragmentManager;
@@ -120,7 +121,7 @@ namespace Android.App
         }
 
         public T FindViewById<T>(int id) where T : View { return (T)FindViewById(id); }
-        public View FindViewById(int id) { return content?.FindViewById(id); }
+        public View FindViewById(int id) { return content?.FindViewById(id) ?? OptionsMenu?.Items.Select(i => i.ActionView?.FindViewById(id)).FirstOrDefault(v => v != null); }
 
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnStart() { }
@@ -162,7 +163,7 @@ namespace Android.App
         public virtual void Finish() { Host.Finish(this); }
         public void FinishAffinity() { foreach (var a in Host.Stack.ToList()) Host.Finish(a); }
         public void FinishAndRemoveTask() { FinishAffinity(); }
-        public void Recreate() { }
+        public void Recreate() { Host.Recreate(this); }
         public bool MoveTaskToBack(bool nonRoot) { return true; }
         public void RequestPermissions(string[] permissions, int requestCode)
         {
@@ -291,12 +292,6 @@ namespace Android.App
     }
 
     public interface IDialogInterfaceOnDismissListener { void OnDismiss(IDialogInterface dialog); }
-
-    public partial class DialogClickEventArgs : EventArgs
-    {
-        public int Which { get; }
-        public DialogClickEventArgs(int which) { Which = which; }
-    }
 
     /// <summary>An alert: title, message, up to three buttons, a list of items or a custom view.</summary>
     public partial class AlertDialog : Dialog

@@ -224,13 +224,14 @@ namespace Android.Gms.Maps
 
         View infoView;
 
-        /// <summary>As on Android, the adapter draws the window once, when it is shown.</summary>
-        internal void ShowInfoWindow(Marker m) { InfoWindowMarker = m; infoView = DrawInfoWindow(m); }
+        /// <summary>Opens the marker's info window: the adapter is asked for its view once, as Android renders it once.</summary>
+        internal void ShowInfoWindow(Marker m) { InfoWindowMarker = m; infoView = MakeInfoView(m); }
 
-        /// <summary>The view the info window of the open marker shows (the adapter's, else title and snippet).</summary>
+        /// <summary>The view the info window of the open marker shows.</summary>
         public View InfoWindowView() { return InfoWindowMarker == null ? null : infoView; }
 
-        View DrawInfoWindow(Marker m)
+        /// <summary>The adapter's view, else title and snippet.</summary>
+        View MakeInfoView(Marker m)
         {
             var v = infoAdapter?.GetInfoWindow(m) ?? infoAdapter?.GetInfoContents(m);
             if (v != null) return v;

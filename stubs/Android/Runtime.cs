@@ -26,6 +26,7 @@ namespace StandIn
             {
                 throw new ActivityNotFoundException("Unable to find explicit activity class {" + intent.ClassName + "}; have you declared this activity in your AndroidManifest.xml?");
             }
+            if (type == null && AskPicture(from as Activity ?? Top, intent, requestCode, fragment)) return;
             if (type == null)
             {
                 OutsideIntents.Add(intent);
@@ -118,9 +119,9 @@ namespace StandIn
 
         public static void Back()
         {
-            if (Dialogs.Count > 0)
+            if (ShownDialogs.Count > 0)
             {
-                var d = Dialogs[Dialogs.Count - 1];
+                var d = ShownDialogs.Last();
                 if (d.Cancelable) d.Cancel();
                 return;
             }
@@ -185,10 +186,10 @@ namespace StandIn
         public static void BuildOptionsMenu(Activity a)
         {
             var menu = new MenuImpl();
+            a.OptionsMenu = menu;
             a.OnCreateOptionsMenu(menu);
             foreach (var f in Fragments(a).Where(f => f.HasOptionsMenu && f.IsAdded)) f.OnCreateOptionsMenu(menu, a.MenuInflater);
             a.OnPrepareOptionsMenu(menu);
-            a.OptionsMenu = menu;
         }
 
         public static IEnumerable<FragmentCore> Fragments(Activity a)
@@ -266,6 +267,7 @@ namespace Android.App
     public partial class NotificationManager : Java.Lang.Object
     {
         public static readonly NotificationManager Instance = new NotificationManager();
+        public static NotificationManager FromContext(Context context) { return Instance; }
         public readonly Dictionary<string, NotificationChannel> Channels = new Dictionary<string, NotificationChannel>();
         public void CreateNotificationChannel(NotificationChannel channel) { Channels[channel.Id] = channel; }
         public void Notify(int id, Notification notification) { StandIn.Host.Notify(id, notification); }
@@ -364,13 +366,14 @@ namespace Android.Content
     public partial class ClipData : Java.Lang.Object
     {
         public string Text { get; private set; }
-        public static ClipData NewPlainText(string label, string text) { return new ClipData { Text = text }; }
-        public int ItemCount => 0;
-        public Item GetItemAt(int i) { return new Item { Text = Text }; }
+        public static ClipData NewPlainText(string label, string text) { var c = new ClipData { Text = text }; c.items.Add(new Item { Text = text }); return c; }
+        public int ItemCount => items.Count;
+        public Item GetItemAt(int i) { return items[i]; }
 
         public partial class Item : Java.Lang.Object
         {
             public Android.Net.Uri Uri { get; set; }
+            public string Text { get; set; }
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Android.Views
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
     [Flags]
-    public enum GravityFlags { NoGravity = 0, Center = 17, CenterVertical = 16, CenterHorizontal = 1, Top = 48, Bottom = 80, Left = 3, Right = 5, Start = 8388611, End = 8388613, FillHorizontal = 7 }
+    public enum GravityFlags { NoGravity = 0, Center = 17, CenterVertical = 16, CenterHorizontal = 1, Top = 48, Bottom = 80, Left = 3, Right = 5, Start = 8388611, End = 8388613, FillHorizontal = 7, Fill = 119 }
 
     public enum Keycode { Back = 4, Enter = 66, Del = 67, Menu = 82, Search = 84 }
     public enum KeyEventActions { Down = 0, Up = 1 }
@@ -488,8 +488,9 @@ namespace Android.Views
 
         public void Inflate(int menuRes, IMenu menu)
         {
-            string name = Host.ResName("Menu", menuRes);
-            string file = Path.Combine(Host.ResDir, "menu", name + ".xml");
+            string name = Host.ResName("Menu", menuRes), dir = "menu";
+            if (name == null) { name = Host.ResName("Layout", menuRes); dir = "layout"; }
+            string file = Path.Combine(Host.ResDir, dir, name + ".xml");
             if (!File.Exists(file)) throw new InflateException("menu " + name + " not found");
             Read(XDocument.Load(file).Root, (MenuImpl)menu);
         }
@@ -507,6 +508,7 @@ namespace Android.Views
                     ActionViewClass = (string)e.Attribute(app + "actionViewClass") ?? (string)e.Attribute(a + "actionViewClass")
                 };
                 if (item.ActionViewClass != null) item.ActionView = (View)Activator.CreateInstance(LayoutInflater.ViewType(item.ActionViewClass), context);
+                if (item.ActionView != null && item.ActionView.Id <= 0) item.ActionView.Id = item.ItemId;
                 var sub = e.Elements().FirstOrDefault(x => x.Name.LocalName == "menu");
                 if (sub != null)
                 {

@@ -1,4 +1,4 @@
-// Stand-in for AndroidX.Core's ResourcesCompat (fonts the network map and coordinator list set).
+// Stand-in for AndroidX.Core.Content.Resources: fonts from the app's resources (the inbox rows' font).
 using Android.Content;
 using Android.Graphics;
 
