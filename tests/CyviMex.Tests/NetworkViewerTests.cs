@@ -35,6 +35,8 @@ namespace CyviMex.Tests
             Assert.Contains("[TextView text_EQ] \"BKK-PTW01 : ตู้ FDP หน้าสยามสแควร์\"", s.Screen);
             Assert.Contains("[TextView txt_Route] \"196\"", s.Screen);
             Assert.Contains("polyline: 3 points", s.Screen);
+            s.Run("check chkSatelliteMode");
+            Assert.Contains("[Map] camera 13.7485,100.532 satellite", s.Screen);
         }
 
         [Fact]
