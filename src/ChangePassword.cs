@@ -6,7 +6,6 @@ using Android.Widget;
 using System;
 using System.Diagnostics;
 using Android.Content.PM;
-using AndroidX.Core.View;
 using CyviMex.Helpers;
 using Android.Views;
 using Android.Content;

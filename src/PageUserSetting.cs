@@ -1,5 +1,4 @@
 using Android;
-using Android.AccessibilityServices;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -7,7 +6,6 @@ using Android.Runtime;
 using Android.Widget;
 using AndroidX.AppCompat;
 using Plugin.Permissions;
-using Plugin.Permissions.Abstractions;
 using System;
 using System.Collections.Specialized;
 using System.IO;

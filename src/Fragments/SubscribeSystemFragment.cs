@@ -27,6 +27,7 @@ namespace CyviMex.Fragments
     using AndroidX.SwipeRefreshLayout.Widget;
     using AndroidX.ViewPager.Widget;
     using Google.Android.Material.Tabs;
+    using Activity = Android.App.Activity;
     public class SubscribeSystemFragment : AndroidX.Fragment.App.Fragment
     {
         private string pageCode = "M304-3";

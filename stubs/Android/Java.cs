@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Java.Lang
 {
-    public interface ICharSequence
+    public interface ICharSequence : IDisposable
     {
     }
 

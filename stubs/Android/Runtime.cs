@@ -177,6 +177,7 @@ namespace StandIn
                 case Context.LayoutInflaterService: return LayoutInflater.From(c);
                 case Context.ClipboardService: return new ClipboardManager();
                 case Context.VibratorService: return new Vibrator();
+                case Context.SearchService: return new SearchManager();
             }
             return null;
         }

@@ -621,7 +621,7 @@ namespace Android.Util
 
     public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
 
-    public static partial class TypedValue
+    public partial class TypedValue : Java.Lang.Object
     {
         public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) { return value * metrics.Density; }
     }

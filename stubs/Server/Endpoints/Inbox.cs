@@ -12,6 +12,9 @@ namespace Backend.Endpoints
             // "My" channels are the user channels, the "Application" tab lists the system channels.
             app.Serve(store, SP + "getSubscribeItems.php", ctx => Http.List(Subscribe(store, ctx, "user")));
             app.Serve(store, SP + "getsysSubscribeItems.php", ctx => Http.List(Subscribe(store, ctx, "system")));
+            // Channels the employee has been invited to (any region); accepting is setSubscribeTool.php.
+            app.Serve(store, SP + "getinvSubscribeItems.php", ctx => Http.List(store.Where("invitations", "EmployeeNo", Http.Field(ctx, "emp"))
+                .Select(i => store.Find("channels", "channelID", Store.Text(i["channelID"]))).Where(c => c != null).Select(c => Channel(store, c, Http.Field(ctx, "emp")))));
 
             app.Serve(store, SP + "setSubscribeTool.php", ctx =>
             {
