@@ -111,7 +111,7 @@ namespace CyviMex
                         int selectedValue = ((Button)sender2).Id;
                         // The digit is read from the button's resource entry name, not its text,
                         // so renaming the btn_0 to btn_9 ids changes which digit a key enters.
-                        String selectedName = Android.App.Application.Context.Resources.GetResourceName(selectedValue).Split('/')[1].Substring(6, 1);
+                        String selectedName = Android.App.Application.Context.Resources.GetResourceName(selectedValue).Split('/')[1].Substring(4, 1);
 
                         NumberClick(int.Parse(selectedName));
                     };

@@ -17,6 +17,7 @@ using CyviMex.Models;
 using Google.Android.Material.FloatingActionButton;
 using Google.Android.Material.Tabs;
 using Newtonsoft.Json;
+using Plugin.DeviceInfo;
 
 namespace CyviMex
 {
@@ -55,8 +56,15 @@ namespace CyviMex
                 FindViewById<FloatingActionButton>(Resource.Id.fabFavorite1).Click += (sender, e) => StartByName("CyviMex.FavoriteTool");
                 FindViewById<Button>(Resource.Id.action_inbox).Click += (sender, e) => StartByName("CyviMex.PageInboxGroup");
 
-                TrackDevice();
-                LoadMenu();
+                if (string.IsNullOrEmpty(GlobalVariable.UserRegion))
+                {
+                    LoadProfile();
+                }
+                else
+                {
+                    TrackDevice();
+                    LoadMenu();
+                }
                 OpenDeepLink();
             }
             catch (Exception ex)
@@ -83,6 +91,59 @@ namespace CyviMex
                 GlobalVariable.firstLatitude = location.Latitude;
                 GlobalVariable.firstLongitude = location.Longitude;
             }
+        }
+
+        /// <summary>
+        /// The web sign-in and PIN-registration pages open the menu without the profile the PIN
+        /// path fills in: the device check names the device's employee, oauthExist the profile.
+        /// </summary>
+        void LoadProfile()
+        {
+            WebClient client = new WebClient();
+            NameValueCollection parameters = new NameValueCollection();
+            parameters.Add("UUID", GlobalVariable.UUID);
+            parameters.Add("DeviceModel", CrossDeviceInfo.Current.Model);
+            parameters.Add("Brand", CrossDeviceInfo.Current.Manufacturer);
+            parameters.Add("DeviceType", CrossDeviceInfo.Current.Idiom.ToString());
+            parameters.Add("Version", GlobalVariable.AppVersion);
+            parameters.Add("FCMToken", GlobalVariable.DeviceFCMToken);
+            parameters.Add("AndroidVersion", GlobalVariable.DeviceAndroidVersion);
+            client.UploadValuesAsync(new Uri(GlobalVariable.ServicePath + "checkDeviceAuthorized.php"), parameters);
+            client.UploadValuesCompleted += (o, e) => RunOnUiThread(() =>
+            {
+                try
+                {
+                    GlobalVariable.UserEmployeeNo = JsonConvert.DeserializeObject<ModelDeviceAuthorized>(Encoding.UTF8.GetString(e.Result)).EmployeeNo;
+                    WebClient profileClient = new WebClient();
+                    NameValueCollection profileParameters = new NameValueCollection();
+                    profileParameters.Add("employeeNo", GlobalVariable.UserEmployeeNo);
+                    profileClient.UploadValuesAsync(new Uri(GlobalVariable.ServicePath + "oauthExist.php"), profileParameters);
+                    profileClient.UploadValuesCompleted += (o2, e2) => RunOnUiThread(() =>
+                    {
+                        try
+                        {
+                            ModelOauthExist profile = JsonConvert.DeserializeObject<ModelOauthExist>(Encoding.UTF8.GetString(e2.Result));
+                            GlobalVariable.EmployeeImage = profile.Image;
+                            GlobalVariable.UserEmployeeName = profile.ThaiFullName;
+                            GlobalVariable.UserWorkPlace = profile.Workplace;
+                            GlobalVariable.UserEmployeePosition = profile.Position;
+                            GlobalVariable.UserEmployeeDepartment = profile.Department;
+                            GlobalVariable.UserEmail = profile.Email;
+                            GlobalVariable.UserRegion = profile.Region;
+                            TrackDevice();
+                            LoadMenu();
+                        }
+                        catch (Exception ex)
+                        {
+                            SendErrorException(ex);
+                        }
+                    });
+                }
+                catch (Exception ex)
+                {
+                    SendErrorException(ex);
+                }
+            });
         }
 
         /// <summary>

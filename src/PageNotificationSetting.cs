@@ -52,7 +52,7 @@ namespace CyviMex
                 SupportActionBar.SetHomeAsUpIndicator(Resource.Drawable.action_left);
                 SupportActionBar.SetDisplayHomeAsUpEnabled(true);
 
-                MainMenu.ThedeiceTracker.FunctionUsedName = "SubscribeTool";
+                MainMenu.ThedeiceTracker.FunctionUsedName = "PageNotificationSetting";
 
                 notify_Switch = FindViewById<Switch>(Resource.Id.switch1);
 

@@ -120,7 +120,7 @@ namespace Android.App
         }
 
         public T FindViewById<T>(int id) where T : View { return (T)FindViewById(id); }
-        public View FindViewById(int id) { return content?.FindViewById(id); }
+        public View FindViewById(int id) { return content?.FindViewById(id) ?? OptionsMenu?.Items.Select(i => i.ActionView?.FindViewById(id)).FirstOrDefault(v => v != null); }
 
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnStart() { }
@@ -216,7 +216,7 @@ namespace Android.App
     {
         public abstract IBinder OnBind(Intent intent);
         public virtual void OnCreate() { }
-        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) { return StartCommandResult.NotSticky; }
+        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) { OnStart(intent, startId); return StartCommandResult.Sticky; }
         [Obsolete]
         public virtual void OnStart(Intent intent, int startId) { }
         public virtual void OnDestroy() { }

@@ -38,7 +38,7 @@ namespace Android.Content
         public virtual string PackageName => "it.ralsatec.cyvimex";
         public virtual PackageManager PackageManager => PackageManager.Instance;
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
-        public virtual Resources.Theme Theme => null;
+        public virtual Resources.Theme Theme { get; } = new Resources.Theme();
 
         public virtual void StartActivity(Intent intent) { Host.Start(this, intent, -1); }
         public virtual void StartActivity(Type type) { StartActivity(new Intent(this, type)); }
@@ -47,7 +47,7 @@ namespace Android.Content
         public virtual ComponentName StartForegroundService(Intent service) { return Host.StartService(this, service); }
         public virtual bool StopService(Intent service) { return Host.StopService(service); }
         public virtual void SendBroadcast(Intent intent) { Host.Print("broadcast: " + intent); }
-        public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Host.Receivers.Add((receiver, filter)); return null; }
+        public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Host.Receivers.Add((receiver, filter)); Host.ReceiverOwners.AddOrUpdate(receiver, this); return null; }
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, string permission, Handler scheduler) { return RegisterReceiver(receiver, filter); }
         public virtual Java.Lang.ICharSequence GetText(int resId) { return new Java.Lang.String(GetString(resId)); }
         public virtual void UnregisterReceiver(BroadcastReceiver receiver) { Host.Receivers.RemoveAll(r => r.Item1 == receiver); }

@@ -134,6 +134,7 @@ namespace StandIn
             Notifications.Clear();
             Snackbars.Clear();
             PendingTimers = 0;
+            FcmToken = null;
             Application.Context = new Application();
         }
 

@@ -118,7 +118,7 @@ namespace Firebase.Iid
     {
         public static FirebaseInstanceId Instance { get; } = new FirebaseInstanceId();
         /// <summary>The device's push token, made from its id.</summary>
-        public string Token => "fcm-" + Host.DeviceId;
+        public string Token => Host.FcmToken ?? "fcm-" + Host.DeviceId;
     }
 
     public partial class FirebaseInstanceIdService : Service

@@ -1,9 +1,19 @@
 // Stand-in for the Android pieces the profile and settings screens call (profile hub, photo,
-// favourites, change PIN, subscriptions): theme attributes, fonts, the media store.
+// favourites, change PIN, subscriptions, read-aloud service): theme attributes, fonts, the media
+// store, and which context registered a receiver (a stopped service's receivers go with it).
+using System.Runtime.CompilerServices;
 using System.IO;
 using Android.Content;
 using Android.Graphics;
 using StandIn;
+
+namespace StandIn
+{
+    public static partial class Host
+    {
+        public static readonly ConditionalWeakTable<BroadcastReceiver, Context> ReceiverOwners = new ConditionalWeakTable<BroadcastReceiver, Context>();
+    }
+}
 
 namespace Android.Content
 {

@@ -155,6 +155,7 @@ namespace StandIn
         {
             if (!Services.Remove(s.GetType())) return false;
             s.OnDestroy();
+            Receivers.RemoveAll(r => ReceiverOwners.TryGetValue(r.Item1, out var owner) && owner == s);
             return true;
         }
 
@@ -185,6 +186,7 @@ namespace StandIn
         public static void BuildOptionsMenu(Activity a)
         {
             var menu = new MenuImpl();
+            a.OptionsMenu = menu;
             a.OnCreateOptionsMenu(menu);
             foreach (var f in Fragments(a).Where(f => f.HasOptionsMenu && f.IsAdded)) f.OnCreateOptionsMenu(menu, a.MenuInflater);
             a.OnPrepareOptionsMenu(menu);

@@ -454,7 +454,7 @@ namespace Android.Views
         public IMenuItem SetTitle(string title) { TitleFormatted = title; return this; }
         public IMenuItem SetIcon(int resId) { return this; }
         public IMenuItem SetShowAsAction(ShowAsAction action) { return this; }
-        public IMenuItem SetActionView(View view) { ActionView = view; return this; }
+        public IMenuItem SetActionView(View view) { ActionView = view; if (view != null && view.Id == -1 && ItemId > 0) view.Id = ItemId; return this; }
         public bool ExpandActionView() { return true; }
         public bool CollapseActionView() { return true; }
         public override string ToString() { return TitleFormatted; }
@@ -506,7 +506,7 @@ namespace Android.Views
                     IsVisible = (string)e.Attribute(a + "visible") != "false",
                     ActionViewClass = (string)e.Attribute(app + "actionViewClass") ?? (string)e.Attribute(a + "actionViewClass")
                 };
-                if (item.ActionViewClass != null) item.ActionView = (View)Activator.CreateInstance(LayoutInflater.ViewType(item.ActionViewClass), context);
+                if (item.ActionViewClass != null) item.SetActionView((View)Activator.CreateInstance(LayoutInflater.ViewType(item.ActionViewClass), context));
                 var sub = e.Elements().FirstOrDefault(x => x.Name.LocalName == "menu");
                 if (sub != null)
                 {

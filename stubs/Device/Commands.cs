@@ -98,6 +98,9 @@ namespace Device
                 case "push":
                     Host.Push(w.Skip(1).Select(p => p.Split('=', 2)).ToDictionary(p => p[0], p => p.Length > 1 ? p[1].Replace('_', ' ') : ""));
                     return;
+                case "token":
+                    Host.RefreshToken(w[1]);
+                    return;
                 case "gps":
                     Host.Latitude = double.Parse(w[1], CultureInfo.InvariantCulture);
                     Host.Longitude = double.Parse(w[2], CultureInfo.InvariantCulture);
