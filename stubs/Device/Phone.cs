@@ -41,6 +41,8 @@ namespace Device
             // The app's personal folder (SpecialFolder.Personal) is HOME/Documents on this host.
             Environment.SetEnvironmentVariable("HOME", settings.DataDir);
             Directory.CreateDirectory(Path.Combine(settings.DataDir, "Documents"));
+            // A launch is a fresh app process: the app's globals start from their initial values.
+            typeof(CyviMex.GlobalVariable).TypeInitializer?.Invoke(null, null);
             PointAt(app, settings.BackendUrl.TrimEnd('/'));
             Type main = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Host.Ui.Post(_ => Host.Start(Application.Context, new Android.Content.Intent(Application.Context, main), -1), null);

@@ -11,6 +11,57 @@ namespace CyviMex.Tests
             Assert.True(s.Screen.Contains("== MainActivity"), s.Screen);
             Assert.True(s.Screen.Contains("url: " + s.Url + "/Webservices/SyncMobile4/services/pinCreate.php?UUID=DEV-NEW"), s.Screen);
             Assert.Contains("form post", s.Screen);
+            // Registering through the page ends on the menu, with the profile of the employee named there.
+            Assert.Contains("== MainMenu", s.Run("submit employeeNo=100002 pin=222222 pin2=222222"));
+            Assert.Contains("\"100002 สมหญิง รักงาน\"", s.Run("tap fabProfileSetting"));
+        }
+
+        [Fact]
+        public void RegisteredDeviceSignsInWithItsPin()
+        {
+            using var s = new Session("DEV-0001");
+            Assert.Contains("[TextView textEmail] \"SOMCHAI\"", s.Screen);
+            Assert.Contains("== MainMenu", s.Pin("123456"));
+        }
+
+        [Fact]
+        public void WrongPinIsRefusedWithTheServersMessageAndForgotOpensRegistration()
+        {
+            using var s = new Session("DEV-0001");
+            s.Pin("999999");
+            Assert.Contains("toast: รหัส PIN ไม่ถูกต้อง", s.Screen);
+            Assert.Contains("[Button pin_a6] \"\" (disabled)", s.Screen);
+            Assert.Contains("pinCreate.php?UUID=DEV-0001", s.Run("tap numberForgot"));
+        }
+
+        [Fact]
+        public void MenuShowsTheRegionsTabsAndAnItemStartsItsActivity()
+        {
+            using var s = new Session("DEV-0001");
+            s.Pin("123456");
+            Assert.Contains("M207 แม่แบบหน้าจอ", s.Run("tab 1"));
+            Assert.Equal(("100001", "DEV-0001"), (MainMenu.ThedeiceTracker.EmployeeNO, MainMenu.ThedeiceTracker.UUID));
+            Assert.Contains("== PageUserSetting", s.Run("tab 4", "item main_viewpager 1"));
+            var other = s.Launch("DEV-0003", 13.7, 100.5, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")));
+            "111111".ToList().ForEach(d => other.Run("tap number" + d));
+            string tab = other.Run("tab 1");
+            Assert.Contains("M308 เลือกพิกัดจากแผนที่", tab);
+            Assert.DoesNotContain("M207", tab);
+        }
+
+        [Fact]
+        public void ProfileHubShowsTheEmployeeAndSignOutIsRecorded()
+        {
+            using var s = new Session("DEV-0001");
+            s.Pin("123456");
+            s.Run("tap fabProfileSetting");
+            Assert.Contains("[TextView textView59] \"100001 สมชาย ใจดี\"", s.Screen);
+            Assert.Contains("[TextView textView61] \"วิศวกรโครงข่าย\"", s.Screen);
+            Assert.Contains("-Version : 1.00.37", s.Run("tap btnAboutApp"));
+            Assert.Contains("(no activity: the app is closed)", s.Run("dialog positive", "tap btnSingOut", "dialog positive"));
+            Assert.Equal("", GlobalVariable.UserEmployeeNo);
+            s.Launch("DEV-0001", 13.7, 100.5, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")));
+            Assert.Contains("pinCreate.php?UUID=DEV-0001", s.Screen);
         }
     }
 }
