@@ -134,7 +134,6 @@ namespace StandIn
             Notifications.Clear();
             Snackbars.Clear();
             PendingTimers = 0;
-            FcmToken = null;
             Application.Context = new Application();
         }
 

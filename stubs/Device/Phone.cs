@@ -26,6 +26,7 @@ namespace Device
     public partial class Phone
     {
         readonly PhoneSettings settings;
+        static Dictionary<FieldInfo, object> initialGlobals;
         int printed;
 
         public Phone(PhoneSettings settings) { this.settings = settings; }
@@ -42,7 +43,8 @@ namespace Device
             Environment.SetEnvironmentVariable("HOME", settings.DataDir);
             Directory.CreateDirectory(Path.Combine(settings.DataDir, "Documents"));
             // A launch is a fresh app process: the app's globals start from their initial values.
-            typeof(CyviMex.GlobalVariable).TypeInitializer?.Invoke(null, null);
+            initialGlobals ??= typeof(CyviMex.GlobalVariable).GetFields(BindingFlags.Static | BindingFlags.Public).ToDictionary(f => f, f => f.GetValue(null));
+            foreach (var g in initialGlobals) g.Key.SetValue(null, g.Value);
             PointAt(app, settings.BackendUrl.TrimEnd('/'));
             Type main = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Host.Ui.Post(_ => Host.Start(Application.Context, new Android.Content.Intent(Application.Context, main), -1), null);

@@ -99,5 +99,15 @@ namespace CyviMex.Tests
             var phone = s.Launch("DEV-0001", 13.7, 100.5, StandIn.Host.DataDir);
             Assert.DoesNotContain("speak:", phone.Run("push message=still_quiet"));
         }
+
+        [Fact]
+        public void PushedNotificationOpensTheInboxAndARefreshedTokenIsKept()
+        {
+            using var s = SignedIn();
+            Assert.Contains("notification: New notice | Maintenance at 22:00", s.Run("push title=New_notice body=Maintenance_at_22:00"));
+            Assert.Contains("== PageInboxGroup", s.Run("notification 0"));
+            s.Run("token fcm-renewed-42");
+            Assert.Equal("fcm-renewed-42", GlobalVariable.DeviceFCMToken);
+        }
     }
 }

@@ -13,7 +13,8 @@ namespace CyviMex.Tests
             Assert.Contains("form post", s.Screen);
             // Registering through the page ends on the menu, with the profile of the employee named there.
             Assert.Contains("== MainMenu", s.Run("submit employeeNo=100002 pin=222222 pin2=222222"));
-            Assert.Contains("\"100002 สมหญิง รักงาน\"", s.Run("tap fabProfileSetting"));
+            s.Run("tap fabProfileSetting");
+            Assert.True(s.Screen.Contains("\"100002 สมหญิง รักงาน\""), s.Screen);
         }
 
         [Fact]
