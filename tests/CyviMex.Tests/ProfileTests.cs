@@ -22,7 +22,7 @@ namespace CyviMex.Tests
         public void NewPhotoIsCroppedSavedAndServedFromThenOn()
         {
             using var s = SignedIn();
-            string file = Path.Combine(NewData() + ".png");
+            string file = NewData() + ".png";
             File.WriteAllBytes(file, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAACgAAAAeCAIAAADRv8uKAAAAK0lEQVR4nO3NMQ0AAAgDsMlBIhKRhQw4mvRvputExGKxWCwWi8VisVj8N17V/ZfbssFANwAAAABJRU5ErkJggg=="));
             s.Run("tap fabProfileSetting", "tap imgCamera", "tap buttonupload", "tap buttonAlbum", "photo " + file);
             Assert.Contains("[ImageView imageuploadsummary] bitmap 500x500", s.Run("tap btncrop"));
