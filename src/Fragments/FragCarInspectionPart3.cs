@@ -18,11 +18,11 @@ namespace CyviMex.Fragments
     using System.Collections.Generic;
     using System.Collections.Specialized;
     using System.Diagnostics;
+    using Activity = Android.App.Activity;
     using System.Globalization;
     using System.IO;
     using System.Text;
     using CyviMex.Helpers;
-    using CyviMex.WCFMobileServices;
     using static System.Net.Mime.MediaTypeNames;
     using Stream = System.IO.Stream;
 

@@ -4,7 +4,6 @@ using Android.Content.Res;
 using Android.Gms.Common;
 using Android.Gms.Maps;
 using Android.Gms.Maps.Model;
-using Android.Gms.Tasks;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Locations;
@@ -26,7 +25,6 @@ using CyviMex;
 using CyviMex.DialogFragments;
 using CyviMex.Models;
 using AndroidX.Core.Content;
-using Environment = Android.OS.Environment;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using Uri = System.Uri;
 using static Android.Gms.Maps.GoogleMap;
@@ -85,8 +83,8 @@ namespace CyviMex.Fragments
             }
         }
         /// <summary>
-        /// Both loads start before the map is set up. Their results are drawn later on the UI
-        /// thread when the responses arrive.
+        /// The map is asked for before both loads start, so it is ready when their results are
+        /// drawn on the UI thread.
         /// </summary>
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -94,10 +92,10 @@ namespace CyviMex.Fragments
             {
                 //set view
                 var mView = inflater.Inflate(CyviMex.Resource.Layout.fragment_map_tpc, container, false);
-                load_car_Data(province_init);
-                load_fault_Data(province_init);
                 //Setup google map         
                 FnSetUpGoogleMap();
+                load_car_Data(province_init);
+                load_fault_Data(province_init);
 
                 return mView;
             }

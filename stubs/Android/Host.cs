@@ -42,9 +42,10 @@ namespace StandIn
         public override void OperationCompleted() { Interlocked.Decrement(ref operations); lock (queue) Monitor.PulseAll(queue); }
         public override SynchronizationContext CreateCopy() { return this; }
 
-        /// <summary>Runs queued work until nothing is queued or pending, or until the queue has been
-        /// quiet for quietMs while something still waits (a scan, a timer), or maxMs has passed.</summary>
-        public void Pump(int maxMs = 15000, int quietMs = 1500)
+        /// <summary>Runs queued work until nothing is queued or pending, or the app waits for the
+        /// device's input (a scan, a photo), or the queue has been quiet for quietMs while something
+        /// still runs, or maxMs has passed.</summary>
+        public void Pump(int maxMs = 15000, int quietMs = 8000)
         {
             DateTime end = DateTime.UtcNow.AddMilliseconds(maxMs);
             DateTime lastWork = DateTime.UtcNow;
@@ -59,7 +60,7 @@ namespace StandIn
                     if (!has)
                     {
                         if (Volatile.Read(ref operations) <= 0 && Host.PendingTimers == 0) return;
-                        if ((DateTime.UtcNow - lastWork).TotalMilliseconds > quietMs) return;
+                        if (Host.WaitingForInput || (DateTime.UtcNow - lastWork).TotalMilliseconds > quietMs) return;
                         Monitor.Wait(queue, 20);
                         continue;
                     }
@@ -109,6 +110,7 @@ namespace StandIn
         }
 
         public static Activity Top => Stack.Count > 0 ? Stack[Stack.Count - 1] : null;
+        public static bool WaitingForInput => Dialogs.Any(d => d is WaitingDialog);
 
         /// <summary>Prepares the UI thread: the calling thread becomes it.</summary>
         public static void Init(Assembly app, string resDir, string dataDir)

@@ -119,9 +119,9 @@ namespace StandIn
 
         public static void Back()
         {
-            if (Dialogs.Count > 0)
+            if (ShownDialogs.Count > 0)
             {
-                var d = Dialogs[Dialogs.Count - 1];
+                var d = ShownDialogs.Last();
                 if (d.Cancelable) d.Cancel();
                 return;
             }
@@ -191,7 +191,6 @@ namespace StandIn
             a.OnCreateOptionsMenu(menu);
             foreach (var f in Fragments(a).Where(f => f.HasOptionsMenu && f.IsAdded)) f.OnCreateOptionsMenu(menu, a.MenuInflater);
             a.OnPrepareOptionsMenu(menu);
-            a.OptionsMenu = menu;
         }
 
         public static IEnumerable<FragmentCore> Fragments(Activity a)
@@ -368,13 +367,14 @@ namespace Android.Content
     public partial class ClipData : Java.Lang.Object
     {
         public string Text { get; private set; }
-        public static ClipData NewPlainText(string label, string text) { return new ClipData { Text = text }; }
-        public int ItemCount => 0;
-        public Item GetItemAt(int i) { return new Item(); }
+        public static ClipData NewPlainText(string label, string text) { var c = new ClipData { Text = text }; c.items.Add(new Item { Text = text }); return c; }
+        public int ItemCount => items.Count;
+        public Item GetItemAt(int i) { return items[i]; }
 
         public partial class Item : Java.Lang.Object
         {
             public Android.Net.Uri Uri { get; set; }
+            public string Text { get; set; }
         }
     }
 }

@@ -64,11 +64,12 @@ namespace Device
                     Search(Rest(line, 1));
                     return;
                 case "dialog":
-                    var d = Host.Dialogs.LastOrDefault() ?? throw new InvalidOperationException("no dialog");
+                    var d = Host.ShownDialogs.LastOrDefault() ?? throw new InvalidOperationException("no dialog");
                     if (!d.Press(w[1])) Host.Print("the dialog has no " + w[1]);
                     return;
                 case "tab":
                     var tabs = Visible().OfType<Google.Android.Material.Tabs.TabLayout>().FirstOrDefault() ?? throw new InvalidOperationException("no tabs");
+                    if (tabs.GetTabAt(int.Parse(w[1]))?.View.Enabled == false) { Host.Print("tab " + w[1] + " is disabled"); return; }
                     tabs.Select(int.Parse(w[1]));
                     return;
                 case "refresh":
@@ -139,7 +140,7 @@ namespace Device
         /// <summary>The views now on screen: the top dialog's, else the action mode's and the activity's.</summary>
         IEnumerable<View> Roots()
         {
-            var dialog = Host.Dialogs.LastOrDefault();
+            var dialog = Host.ShownDialogs.LastOrDefault();
             if (dialog != null)
             {
                 if (dialog.ContentView != null) yield return dialog.ContentView;
@@ -182,7 +183,7 @@ namespace Device
                 var item = nav.Menu.FindItem(id);
                 if (item != null) { nav.SelectItem(item); return; }
             }
-            if (Host.Dialogs.LastOrDefault() is AlertDialog a && a.ContentView != null && a.Press(idName)) return;
+            if (Host.ShownDialogs.LastOrDefault() is AlertDialog a && a.ContentView != null && a.Press(idName)) return;
             throw new InvalidOperationException("no view " + idName + " on screen");
         }
 
@@ -191,6 +192,15 @@ namespace Device
             switch (v)
             {
                 case TextView t: t.Text = text; break;
+                case DatePicker dp:
+                    var day = DateTime.ParseExact(text, "d/M/yyyy", CultureInfo.InvariantCulture);
+                    dp.UpdateDate(day.Year, day.Month - 1, day.Day);
+                    break;
+                case TimePicker tp:
+                    var hm = TimeSpan.ParseExact(text, @"h\:mm", CultureInfo.InvariantCulture);
+                    tp.Hour = hm.Hours;
+                    tp.Minute = hm.Minutes;
+                    break;
                 case AndroidX.AppCompat.Widget.SearchView s: s.SetQuery(text, false); break;
                 case Android.Widget.SearchView s2: s2.SetQuery(text, false); break;
                 default: throw new InvalidOperationException("cannot type into " + v.GetType().Name);

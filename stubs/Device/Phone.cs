@@ -77,7 +77,7 @@ namespace Device
             try
             {
                 Host.Ui.Post(_ => Execute(w, line.Trim()), null);
-                Host.Ui.Pump(w[0] == "wait" ? 30000 : 15000, w[0] == "wait" ? 3000 : 1500);
+                Host.Ui.Pump(w[0] == "wait" ? 30000 : 15000, w[0] == "wait" ? 10000 : 8000);
             }
             catch (Exception ex)
             {
