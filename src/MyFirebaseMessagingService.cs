@@ -76,10 +76,8 @@ namespace CyviMex
                 var intent = new Intent(this, typeof(PageInboxGroup));
                 intent.AddFlags(ActivityFlags.ClearTop);
 
-                // The names are swapped: the payload title is shown as the content title and the
-                // body as the text.
-                var title = messageBody;
-                var body = mTitle;
+                var title = mTitle;
+                var body = messageBody;
 
                 // OneShot with a fixed request code, so each new notification replaces the earlier
                 // pending intent.
@@ -87,13 +85,13 @@ namespace CyviMex
                 Android.Net.Uri defaultSound = RingtoneManager.GetDefaultUri(RingtoneType.Notification);
                 Bitmap icon = BitmapFactory.DecodeResource(this.Resources, Resource.Drawable.icon);
                 var bigTextStyle = new NotificationCompat.BigTextStyle();
-                bigTextStyle.BigText(title);
+                bigTextStyle.BigText(body);
                 Android.App.Notification.BigPictureStyle s = new Android.App.Notification.BigPictureStyle();
 
                 // The second SetStyle replaces the first, so bigTextStyle is the one shown.
                 var notificationBuilder = new NotificationCompat.Builder(this, MainActivity.CHANNEL_ID)
-                    .SetContentTitle(body)
-                    .SetContentText(title)
+                    .SetContentTitle(title)
+                    .SetContentText(body)
                     .SetStyle(new NotificationCompat.BigTextStyle())
                     .SetPriority(NotificationCompat.PriorityHigh)
                     .SetLargeIcon(icon)
