@@ -5,9 +5,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
-using Google.Android.Material.Dialog;
 using Newtonsoft.Json;
-using CyviMex.FunctionClass;
 using CyviMex.Models;
 using CyviMex.SyncService;
 using System;
@@ -54,7 +52,7 @@ namespace CyviMex
                 SupportActionBar.SetHomeAsUpIndicator(Resource.Drawable.action_left);
                 SupportActionBar.SetDisplayHomeAsUpEnabled(true);
 
-                MainMenu.ThedeiceTracker.FunctionUsedName = "SubscribeTool";
+                MainMenu.ThedeiceTracker.FunctionUsedName = "PageNotificationSetting";
 
                 notify_Switch = FindViewById<Switch>(Resource.Id.switch1);
 

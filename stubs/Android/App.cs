@@ -217,7 +217,7 @@ namespace Android.App
     {
         public abstract IBinder OnBind(Intent intent);
         public virtual void OnCreate() { }
-        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) { return StartCommandResult.NotSticky; }
+        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) { OnStart(intent, startId); return StartCommandResult.Sticky; }
         [Obsolete]
         public virtual void OnStart(Intent intent, int startId) { }
         public virtual void OnDestroy() { }

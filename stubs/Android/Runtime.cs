@@ -156,6 +156,7 @@ namespace StandIn
         {
             if (!Services.Remove(s.GetType())) return false;
             s.OnDestroy();
+            Receivers.RemoveAll(r => ReceiverOwners.TryGetValue(r.Item1, out var owner) && owner == s);
             return true;
         }
 
