@@ -21,6 +21,9 @@ namespace Device
         public double Latitude = double.Parse(Environment.GetEnvironmentVariable("CYVIMEX_LAT") ?? "13.7563", CultureInfo.InvariantCulture);
         public double Longitude = double.Parse(Environment.GetEnvironmentVariable("CYVIMEX_LNG") ?? "100.5018", CultureInfo.InvariantCulture);
         public string DataDir = Environment.GetEnvironmentVariable("CYVIMEX_DATA") ?? Path.Combine(Path.GetTempPath(), "cyvimex-device");
+        /// <summary>A link the app is opened with (ACTION_VIEW), or text shared to it (ACTION_SEND).</summary>
+        public string Open = Environment.GetEnvironmentVariable("CYVIMEX_OPEN");
+        public string Share = Environment.GetEnvironmentVariable("CYVIMEX_SHARE");
     }
 
     public partial class Phone
@@ -47,7 +50,10 @@ namespace Device
             foreach (var g in initialGlobals) g.Key.SetValue(null, g.Value);
             PointAt(app, settings.BackendUrl.TrimEnd('/'));
             Type main = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            Host.Ui.Post(_ => Host.Start(Application.Context, new Android.Content.Intent(Application.Context, main), -1), null);
+            var launch = new Android.Content.Intent(Application.Context, main);
+            if (settings.Open != null) launch.SetAction(Android.Content.Intent.ActionView).SetData(Android.Net.Uri.Parse(settings.Open));
+            if (settings.Share != null) launch.SetAction(Android.Content.Intent.ActionSend).SetType("text/plain").PutExtra(Android.Content.Intent.ExtraText, settings.Share);
+            Host.Ui.Post(_ => Host.Start(Application.Context, launch, -1), null);
             Host.Ui.Pump();
             return Screen();
         }

@@ -14,18 +14,18 @@ namespace CyviMex.Tests
         public readonly string Url;
         public string Screen;
 
-        public Session(string device = "DEV-0001", double lat = 13.7563, double lng = 100.5018)
+        public Session(string device = "DEV-0001", double lat = 13.7563, double lng = 100.5018, string open = null, string share = null)
         {
             server = BackendApp.Build("http://127.0.0.1:0");
             Task.Run(() => server.StartAsync()).GetAwaiter().GetResult();
             Url = BackendApp.Address(server);
-            Phone = Launch(device, lat, lng, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")));
+            Phone = Launch(device, lat, lng, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")), open, share);
         }
 
         /// <summary>Starts the app (again) on a phone with this device id, against this backend.</summary>
-        public Phone Launch(string device, double lat, double lng, string dataDir)
+        public Phone Launch(string device, double lat, double lng, string dataDir, string open = null, string share = null)
         {
-            var phone = new Phone(new PhoneSettings { BackendUrl = Url, DeviceId = device, Latitude = lat, Longitude = lng, DataDir = dataDir });
+            var phone = new Phone(new PhoneSettings { BackendUrl = Url, DeviceId = device, Latitude = lat, Longitude = lng, DataDir = dataDir, Open = open, Share = share });
             Screen = phone.Start();
             return phone;
         }

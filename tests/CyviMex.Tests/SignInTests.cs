@@ -64,5 +64,16 @@ namespace CyviMex.Tests
             s.Launch("DEV-0001", 13.7, 100.5, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")));
             Assert.Contains("pinCreate.php?UUID=DEV-0001", s.Screen);
         }
+
+        [Fact]
+        public void LinkAndSharedTextOpenTheirScreensAfterThePin()
+        {
+            using var s = new Session(open: "gps://portal.example/?scode=NET&lat=13.7485&lng=100.532");
+            Assert.Contains("พิกัด : 13.7485, 100.532", s.Pin("123456"));
+            using var t = new Session(share: "110012345");
+            t.Pin("123456");
+            Assert.Contains("== CustomerInfo", t.Screen);
+            Assert.Contains("0810012345", t.Screen);
+        }
     }
 }
