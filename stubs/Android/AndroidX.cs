@@ -10,6 +10,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using StandIn;
+using Android.Graphics;
 
 namespace AndroidX.Activity
 {
@@ -253,5 +254,56 @@ namespace AndroidX.Core.Content
     public static partial class FileProvider
     {
         public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) { return Android.Net.Uri.FromFile(file); }
+    }
+}
+
+// Stand-in for AndroidX.Core.Content.Resources: fonts from the app's resources (the inbox rows' font).
+namespace AndroidX.Core.Content.Resources
+{
+    public static partial class ResourcesCompat
+    {
+        public static Typeface GetFont(Context context, int id) { return Typeface.Default; }
+    }
+}
+
+// Stand-in for the AndroidX/Material pieces the personal-inventory screens use: the application
+// of an activity, underlined text, and the AppCompat/Material namespaces they import.
+namespace AndroidX.AppCompat.Content.Res
+{
+    public static partial class AppCompatResources
+    {
+    }
+}
+
+namespace Google.Android.Material.AppBar
+{
+    public partial class AppBarLayout : global::Android.Widget.LinearLayout
+    {
+        public AppBarLayout(Context context) : base(context) { }
+        public AppBarLayout(Context context, IAttributeSet attrs) : base(context) { }
+    }
+}
+
+namespace Android.App
+{
+    public partial class Activity
+    {
+        public global::Android.App.Application Application => (global::Android.App.Application)global::Android.App.Application.Context;
+    }
+}
+
+namespace Android.Widget
+{
+    public partial class TextView
+    {
+        public Android.Graphics.Paint Paint { get; } = new Android.Graphics.Paint();
+    }
+}
+
+namespace Android.Graphics
+{
+    public partial class Paint
+    {
+        public bool UnderlineText { get; set; }
     }
 }

@@ -10,6 +10,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using StandIn;
+using Android.App;
 
 namespace Android.App
 {
@@ -414,5 +415,39 @@ namespace Android.App
             return d;
         }
         public override IEnumerable<string> Describe() { yield return "progress: " + (Message ?? TitleText); }
+    }
+}
+
+// Stand-in for the Android.App members the asset screens call: the four-argument
+// ProgressDialog.Show and DialogFragment.Show on a transaction.
+namespace Android.App
+{
+    public partial class ProgressDialog
+    {
+        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate) { return Show(context, title, message, indeterminate, false); }
+    }
+
+    public partial class DialogFragment
+    {
+        public int Show(FragmentTransaction transaction, string tag) { Core.Show(transaction.Manager, tag, () => OnCreateDialog(null)); return 0; }
+    }
+}
+
+namespace StandIn
+{
+    public abstract partial class FragmentTransactionCore
+    {
+        internal FragmentManagerCore Manager => manager;
+    }
+}
+
+// Stand-in for the window stack: a dialog belongs to its activity's window, so an activity started
+// over it (as the fault ticket's History and Line-performance buttons do) covers it until it returns.
+namespace StandIn
+{
+    public static partial class Host
+    {
+        /// <summary>The dialogs on screen: those of the top activity and those of no activity.</summary>
+        public static List<Dialog> ShownDialogs => Dialogs.Where(d => !(d.Context is Activity a) || a == Top).ToList();
     }
 }

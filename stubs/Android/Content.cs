@@ -10,6 +10,7 @@ using Android.Content.Res;
 using Android.OS;
 using Android.Views;
 using StandIn;
+using Android.Content;
 
 namespace Android.Content
 {
@@ -459,5 +460,51 @@ namespace Android.Net
         }
 
         public override string ToString() { return text; }
+    }
+}
+
+// Stand-in for Android.Content.DialogClickEventArgs (the dialog button click arguments live in
+// Android.Content, as the asset filter names them).
+namespace Android.Content
+{
+    public partial class DialogClickEventArgs : System.EventArgs
+    {
+        public int Which { get; }
+        public DialogClickEventArgs(int which) { Which = which; }
+    }
+}
+
+// Stand-in for Android.Content's search service and an activity's component name (the inbox and channel screens' search boxes).
+namespace Android.Content
+{
+    public abstract partial class Context
+    {
+        public const string SearchService = "search";
+    }
+}
+
+namespace Android.App
+{
+    public partial class Activity
+    {
+        public ComponentName ComponentName => new ComponentName(PackageName, GetType().FullName);
+    }
+}
+
+// Stand-in for the installed-apps list (Android.Content.PM) the product list can ask for.
+namespace Android.Content.PM
+{
+    public partial class ApplicationInfo : Java.Lang.Object
+    {
+        public string PackageName { get; set; }
+    }
+
+    public partial class PackageManager
+    {
+        /// <summary>Only this app is installed on the console phone.</summary>
+        public IList<ApplicationInfo> GetInstalledApplications(PackageInfoFlags flags)
+        {
+            return new List<ApplicationInfo> { new ApplicationInfo { PackageName = Android.App.Application.Context.PackageName } };
+        }
     }
 }

@@ -8,6 +8,7 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using StandIn;
+using System.IO;
 
 namespace Firebase.Messaging
 {
@@ -116,5 +117,29 @@ namespace Java.Lang
         internal Class(Type t) { type = t; }
         public string Name => type.FullName;
         public string SimpleName => type.Name;
+    }
+}
+
+// Stand-in for Firebase instance-id token refresh: the device's "token VALUE" gives the device a
+// new push token (kept in its data folder) and tells the app's instance-id services, as Firebase
+// does when it renews one.
+namespace StandIn
+{
+    public static partial class Host
+    {
+        static string TokenFile => Path.Combine(DataDir, "fcm_token");
+
+        public static string FcmToken => File.Exists(TokenFile) ? File.ReadAllText(TokenFile) : null;
+
+        public static void RefreshToken(string token)
+        {
+            File.WriteAllText(TokenFile, token);
+            foreach (var t in AppAssembly.GetTypes().Where(t => typeof(Firebase.Iid.FirebaseInstanceIdService).IsAssignableFrom(t)))
+            {
+                var s = (Firebase.Iid.FirebaseInstanceIdService)Activator.CreateInstance(t);
+                s.OnCreate();
+                s.OnTokenRefresh();
+            }
+        }
     }
 }

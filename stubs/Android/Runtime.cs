@@ -10,6 +10,7 @@ using Android.Content;
 using Android.OS;
 using Android.Views;
 using StandIn;
+using System.Runtime.CompilerServices;
 
 namespace StandIn
 {
@@ -452,4 +453,65 @@ namespace Android.Media
     }
 
     public enum RingtoneType { Notification = 2, Ringtone = 1, Alarm = 4 }
+}
+
+// Stand-in for the notification channel settings the push-notification service sets (badge, do
+// not disturb): a console phone has neither.
+namespace Android.App
+{
+    public partial class NotificationChannel
+    {
+        public bool CanShowBadge() { return true; }
+        public void SetBypassDnd(bool bypass) { }
+    }
+}
+
+// Stand-in for Activity.recreate(): after the current message the activity is torn down (its
+// dialogs and action modes go with it) and a new instance of it is created with the same intent.
+namespace StandIn
+{
+    public static partial class Host
+    {
+        public static void Recreate(Activity a)
+        {
+            Ui.Post(_ =>
+            {
+                int at = Stack.IndexOf(a);
+                if (at < 0) return;
+                Dialogs.RemoveAll(d => d.Context == a);
+                ActionModes.RemoveAll(m => m.Owner == a);
+                if (a.State == 3) a.OnPause();
+                if (a.State >= 2) a.OnStop();
+                a.State = 5;
+                a.IsDestroyed = true;
+                a.OnDestroy();
+                var fresh = (Activity)Activator.CreateInstance(a.GetType());
+                fresh.Intent = a.Intent;
+                fresh.Caller = a.Caller;
+                fresh.RequestCode = a.RequestCode;
+                fresh.ResultFragment = a.ResultFragment;
+                Stack[at] = fresh;
+                fresh.State = 1;
+                fresh.OnCreate(null);
+                if (fresh.IsFinishing) return;
+                fresh.OnPostCreate(null);
+                fresh.State = 2;
+                fresh.OnStart();
+                BuildOptionsMenu(fresh);
+                if (Top != fresh) { fresh.OnStop(); fresh.State = 4; return; }
+                fresh.State = 3;
+                fresh.OnResume();
+            }, null);
+        }
+    }
+}
+
+// Stand-in for which context registered a broadcast receiver: as on Android, a stopped service's
+// receivers are unregistered with it (the read-aloud service's push receiver).
+namespace StandIn
+{
+    public static partial class Host
+    {
+        public static readonly ConditionalWeakTable<BroadcastReceiver, Context> ReceiverOwners = new ConditionalWeakTable<BroadcastReceiver, Context>();
+    }
 }

@@ -10,6 +10,7 @@ using Android.Content;
 using Android.OS;
 using Android.Util;
 using StandIn;
+using Android.Views;
 
 namespace Android.Views
 {
@@ -646,4 +647,214 @@ namespace Android.Util
 
     [Flags]
     public enum Base64Flags { Default = 0, NoWrap = 2, NoPadding = 1, UrlSafe = 8 }
+}
+
+// Stand-in for the view members the asset screens call: a view's window token and right edge, a
+// text field's compound drawables (read from its layout's drawableLeft/Top/Right/Bottom), a
+// drawable's bounds and alpha, and RecyclerView's child position.
+namespace Android.Views
+{
+    public partial class View
+    {
+        sealed class WindowBinder : Android.OS.IBinder { }
+        static readonly Android.OS.IBinder window = new WindowBinder();
+        public Android.OS.IBinder WindowToken => window;
+        public int Right => Left + Width;
+    }
+}
+
+namespace Android.Widget
+{
+    public partial class TextView : Android.Views.IXmlConfigured
+    {
+        readonly Android.Graphics.Drawables.Drawable[] compound = new Android.Graphics.Drawables.Drawable[4];
+        public Android.Graphics.Drawables.Drawable[] GetCompoundDrawables() { return compound; }
+
+        void Android.Views.IXmlConfigured.Configure(XElement e, Func<string, string> resolve)
+        {
+            XNamespace a = "http://schemas.android.com/apk/res/android";
+            string[][] sides = { new[] { "drawableLeft", "drawableStart" }, new[] { "drawableTop" }, new[] { "drawableRight", "drawableEnd" }, new[] { "drawableBottom" } };
+            for (int i = 0; i < 4; i++)
+            {
+                string d = sides[i].Select(n => (string)e.Attribute(a + n)).FirstOrDefault(s => s != null);
+                if (d != null) compound[i] = Android.Content.Res.Resources.Instance.GetDrawable(Host.ResValue("Drawable", d.Split('/')[1]));
+            }
+        }
+    }
+}
+
+namespace Android.Graphics.Drawables
+{
+    public partial class Drawable
+    {
+        public Rect Bounds => new Rect(0, 0, IntrinsicWidth, IntrinsicHeight);
+        public void SetAlpha(int alpha) { Alpha = alpha; }
+    }
+}
+
+namespace AndroidX.RecyclerView.Widget
+{
+    public partial class RecyclerView
+    {
+        public int GetChildPosition(Android.Views.View child) { return GetChildAdapterPosition(child); }
+    }
+}
+
+namespace AndroidX.AppCompat.Widget
+{
+    public partial class SearchView
+    {
+        Android.Widget.EditText srcText;
+
+        /// <summary>The search box's own text field (search_src_text), as the pickers look it up.</summary>
+        public override Android.Views.View Find(Func<Android.Views.View, bool> match)
+        {
+            srcText ??= new Android.Widget.EditText(Context) { Id = Host.ResValue("Id", "search_src_text") };
+            return base.Find(match) ?? (match(srcText) ? srcText : null);
+        }
+    }
+}
+
+// Stand-in for Android.Util.TypedValue, theme attribute lookup, and the view members the inbox rows use (minimum height, posted runnables, image state, the search box IME action).
+namespace Android.Util
+{
+    public partial class TypedValue
+    {
+        public int ResourceId { get; set; }
+    }
+}
+
+namespace Android.Content.Res
+{
+    public partial class Resources
+    {
+        public partial class Theme
+        {
+            public bool ResolveAttribute(int resid, Android.Util.TypedValue outValue, bool resolveRefs)
+            {
+                outValue.ResourceId = resid;
+                return true;
+            }
+        }
+    }
+}
+
+namespace Android.Views
+{
+    public partial class View
+    {
+        public int MinimumHeight { get; set; }
+        public bool Post(Java.Lang.Runnable r) { return Post(r.Run); }
+    }
+}
+
+namespace Android.Widget
+{
+    public partial class ImageView
+    {
+        public void SetImageState(int[] state, bool merge) { }
+    }
+}
+
+namespace AndroidX.AppCompat.Widget
+{
+    public partial class SearchView
+    {
+        public int ImeOptions { get; set; }
+    }
+}
+
+// Stand-in for the Android.Views, AndroidX.Core.View, Material (tabs, bottom sheet), Locations and
+// ProgressDialog members the vehicle, accident, safety and HR screens call: the touch hooks of the
+// swipe-locked inspection pager, tab icons, the map picker's bottom sheet; and namespaces those
+// screens name only in using lines.
+namespace Android.Views
+{
+    public partial class View
+    {
+        public virtual bool OnTouchEvent(MotionEvent e) { return false; }
+    }
+
+    public partial class ViewGroup
+    {
+        public virtual bool OnInterceptTouchEvent(MotionEvent ev) { return false; }
+    }
+}
+
+namespace AndroidX.ViewPager.Widget
+{
+    public partial class ViewPager
+    {
+        public const int ScrollStateIdle = 0, ScrollStateDragging = 1, ScrollStateSettling = 2;
+    }
+}
+
+namespace Google.Android.Material.Tabs
+{
+    public partial class TabLayout
+    {
+        public partial class Tab
+        {
+            public Tab SetIcon(global::Android.Graphics.Drawables.Drawable icon) { return this; }
+        }
+    }
+}
+
+namespace AndroidX.Core.View
+{
+    public static partial class MotionEventCompat
+    {
+        public static int GetActionMasked(MotionEvent e) { return (int)e.Action; }
+    }
+}
+
+namespace Google.Android.Material.BottomSheet
+{
+    public partial class BottomSheetBehavior : Java.Lang.Object
+    {
+        public int PeekHeight { get; set; }
+        public bool Hideable { get; set; }
+        public BottomSheetCallback Callback { get; private set; }
+
+        public static BottomSheetBehavior From(View view) { return new BottomSheetBehavior(); }
+        public void SetBottomSheetCallback(BottomSheetCallback cb) { Callback = cb; }
+
+        public abstract partial class BottomSheetCallback : Java.Lang.Object
+        {
+            public abstract void OnSlide(View bottomSheet, float slideOffset);
+            public abstract void OnStateChanged(View bottomSheet, int newState);
+        }
+    }
+}
+
+namespace Android.Locations
+{
+    public partial class Address
+    {
+        public string SubThoroughfare { get; set; } = "";
+    }
+}
+
+namespace Android.App
+{
+    public partial class ProgressDialog
+    {
+        public static ProgressDialog Show(Context context, Java.Lang.ICharSequence title, Java.Lang.ICharSequence message, bool indeterminate) { return Show(context, title?.ToString(), message?.ToString(), indeterminate, false); }
+    }
+}
+
+namespace Android.Icu.Text
+{
+    public partial class ListFormatter : Java.Lang.Object { }
+}
+
+namespace Android.Preferences { internal class NamedOnly { } }
+namespace Android.Database { internal class NamedOnly { } }
+namespace Java.Interop { internal class NamedOnly { } }
+namespace MikePhil.Charting.Animation { internal class NamedOnly { } }
+namespace MikePhil.Charting.Highlight { internal class NamedOnly { } }
+
+namespace Java.Lang
+{
+    public static partial class Math { }
 }
