@@ -271,11 +271,8 @@ namespace Android.Content.PM
 
 namespace Android.Content.Res
 {
-    public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2 }
-
     public partial class Configuration : Java.Lang.Object
     {
-        public Orientation Orientation { get; set; } = Orientation.Portrait;
     }
 
     /// <summary>The app's resources: names come from its Resource class, strings and colours from
