@@ -68,6 +68,7 @@ namespace StandIn
             }
             var act = (Activity)Activator.CreateInstance(type);
             act.Intent = intent;
+            act.Title = attr.Label != null && attr.Label.StartsWith("@string/") ? Android.Content.Res.Resources.Instance.GetString(ResValue("String", attr.Label.Substring(8))) : attr.Label;
             act.Caller = requestCode >= 0 ? caller : null;
             act.RequestCode = requestCode;
             act.ResultFragment = fragment;

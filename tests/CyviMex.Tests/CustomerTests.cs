@@ -50,7 +50,7 @@ namespace CyviMex.Tests
             Assert.Contains("[TextView gpon] \"0/1/1\"", s.Run("item expandableListView 1"));
             Assert.Contains("[TextView txt_account_num] \"110012345\"", s.Run("item recyclerView 1"));
             Assert.Contains("[TextView txtAccountNo] \"110012345\"", s.Run("item my_recycler_view 0"));
-            Assert.StartsWith("== NetworkInfo\n", s.Run("menu menuSearch_AccessNumberPopup", "dialog positive").Replace("\r", ""));
+            Assert.StartsWith("== NetworkInfo |", s.Run("menu menuSearch_AccessNumberPopup", "dialog positive"));
         }
 
         [Fact]
