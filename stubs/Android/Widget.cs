@@ -149,7 +149,8 @@ namespace Android.Widget
         public override bool PerformClick()
         {
             if (!(this is RadioButton) || !Checked) Toggle();
-            return base.PerformClick();
+            base.PerformClick();
+            return true;
         }
 
         public partial class CheckedChangeEventArgs : EventArgs
