@@ -7,10 +7,7 @@ namespace CyviMex.Tests
     {
         static Session Open(int row, string device = "DEV-0001", string pin = "123456")
         {
-            var s = new Session(device);
-            s.Pin(pin);
-            s.Run("tab 3", "item main_viewpager " + row);
-            return s;
+            return Session.SignedIn(device, pin, "tab 3", "item main_viewpager " + row);
         }
 
         /// <summary>An accident report filled in up to its last field, not yet sent.</summary>
@@ -46,7 +43,7 @@ namespace CyviMex.Tests
             Assert.Contains("[EditText txtViewSection] \"แผนกธุรการ\"", s.Screen);
             s.Run("tap txtMap", "drag 0 13.7601 100.5102", "check confirmLocation", "dialog positive");
             Assert.Contains("[EditText txtViewLat] \"13.7601\"", s.Screen);
-            s.Run("tap btnSubmitInf", "dialog positive", "tap btnImage", "photo " + Photo(255, 0, 0) + " " + Photo(0, 0, 255));
+            s.Run("tap btnSubmitInf", "dialog positive", "tap btnImage", "photo " + Session.Photo(255, 0, 0) + " " + Session.Photo(0, 0, 255));
             Assert.Contains("[LinearLayout statusImg2] (tap)", s.Screen);
             s.Run("tap statusImg2");
             Assert.Contains("[ImageView GoProDialogImage] bitmap 8x6", s.Screen);
@@ -65,7 +62,7 @@ namespace CyviMex.Tests
             s.Run("tap textShowPlace");
             Assert.Contains("[recyclerViewSafetyFire: 3 rows]", s.Screen);
             s.Run("item recyclerViewSafetyFire 1 ibtnCheck", "type txtSFEC_UserCheck 100002", "longtap txtSFEC_UserCheck", "item EmployeeList 0",
-                "check rdoSFEC_W2", "type txtSFEC_R2 สลักหลวม", "tap imgSFEC_Up", "photo " + Photo(0, 255, 0), "tap btnSave", "dialog positive");
+                "check rdoSFEC_W2", "type txtSFEC_R2 สลักหลวม", "tap imgSFEC_Up", "photo " + Session.Photo(0, 255, 0), "tap btnSave", "dialog positive");
             Assert.Contains("การบันทึกเสร็จสิ้น", s.Screen);
             s.Run("dialog positive", "item recyclerViewSafetyFire 1 ibtnHistory");
             Assert.Contains("[recyclerView1: 1 rows]", s.Screen);
@@ -95,7 +92,7 @@ namespace CyviMex.Tests
             using var s = Open(2);
             s.Run("tap btnVehicle", "item recyclerViewSafetyFire 2 ibtnCheck", "tap btnSave", "dialog positive");
             Assert.Contains("toast: กรุณาอัพโหลดรูปภาพ", s.Screen);
-            s.Run("tap imgSFEC_Up", "photo " + Photo(5, 5, 5), "type txtSFEC_UserCheck 100002", "tap btnSave", "dialog positive");
+            s.Run("tap imgSFEC_Up", "photo " + Session.Photo(5, 5, 5), "type txtSFEC_UserCheck 100002", "tap btnSave", "dialog positive");
             Assert.Contains("toast: ผู้ตรวจไม่ถูกต้อง", s.Screen);
             s.Run("longtap txtSFEC_UserCheck", "item EmployeeList 0", "check rdoSFEC_W1", "tap btnSave", "dialog positive");
             Assert.Contains("toast: กรุณาระบุเหตุผล", s.Screen);

@@ -6,10 +6,7 @@ namespace CyviMex.Tests
     {
         static Session AssetMenu(string device = "DEV-0001", string pin = "123456", string tab = "tab 1")
         {
-            var s = new Session(device);
-            s.Pin(pin);
-            s.Run(tab, "item main_viewpager 0");
-            return s;
+            return Session.SignedIn(device, pin, tab, "item main_viewpager 0");
         }
 
         /// <summary>Sets the filter dialog's result and type boxes (they keep the last filter's state) and searches.</summary>
@@ -66,7 +63,7 @@ namespace CyviMex.Tests
             Assert.Contains("[EditText txtViewAssetNewOwner] \"100002 สมหญิง รักงาน\"", s.Screen);
             Assert.Contains("[TextView txtViewTagSUserAV] \"100001 สมชาย ใจดี\"", s.Screen);
 
-            var owner = s.Launch("DEV-0002", 13.7563, 100.5018, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")));
+            var owner = s.Launch("DEV-0002", 13.7563, 100.5018);
             foreach (var d in "654321") owner.Run("tap number" + d);
             Assert.Contains("\"แจ้งเตือนจากระบบ\"", owner.Run("tap action_inbox"));
         }

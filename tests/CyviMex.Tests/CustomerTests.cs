@@ -6,10 +6,7 @@ namespace CyviMex.Tests
     {
         static Session SignedIn()
         {
-            var s = new Session("DEV-0001");
-            s.Pin("123456");
-            s.Run("wait", "tab 2");
-            return s;
+            return Session.SignedIn("DEV-0001", "123456", "wait", "tab 2");
         }
 
         [Fact]

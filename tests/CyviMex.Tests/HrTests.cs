@@ -19,7 +19,7 @@ namespace CyviMex.Tests
             s.Run("back", "dialog positive", "item main_viewpager 0");
             Assert.Contains("[PieChart pcLate] \"3 of 10\"", s.Screen);
 
-            var other = s.Launch("DEV-0003", 18.7883, 98.9853, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")));
+            var other = s.Launch("DEV-0003", 18.7883, 98.9853);
             foreach (var c in "111111".Select(d => "tap number" + d).Concat(new[] { "tab 4", "item main_viewpager 0", "submit password=hr200001" })) other.Run(c);
             var screen = other.Run("screen");
             Assert.Contains("[PieChart pcLate] \"1 of 8\"", screen);

@@ -4,17 +4,10 @@ namespace CyviMex.Tests
 {
     public class InboxTests
     {
-        static Session SignedIn(string device = "DEV-0001", string pin = "123456")
-        {
-            var s = new Session(device);
-            s.Pin(pin);
-            return s;
-        }
-
         [Fact]
         public void ReadPageAndDeleteInboxMessages()
         {
-            using var s = SignedIn();
+            using var s = Session.SignedIn();
             var screen = s.Run("tap action_inbox");
             Assert.Contains("[TextView txtchannelName] \"ประกาศบริษัท\" [TextView txt_ChannelDescription] \"ข่าวประกาศจากสำนักงานใหญ่\" [TextView txtItemCountTotal] \"11\"", screen);
 
@@ -42,7 +35,7 @@ namespace CyviMex.Tests
         [Fact]
         public void PostToMyChannelShowsInLogAndSubscriberInbox()
         {
-            using var s = SignedIn();
+            using var s = Session.SignedIn();
             s.Run("tab 1", "item main_viewpager 2");
             Assert.Contains("[TextView txtChanel] \"ข่าวทีมภาค 1\"", s.Screen);
             s.Run("item My_recycler_view 0", "type edtMessage ประชุมด่วนบ่ายนี้", "tap imgSend");
@@ -50,7 +43,7 @@ namespace CyviMex.Tests
             s.Run("back", "dialog positive");
             Assert.Contains("== CMChanelList", s.Screen);
 
-            var subscriber = s.Launch("DEV-0002", 13.7563, 100.5018, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")));
+            var subscriber = s.Launch("DEV-0002", 13.7563, 100.5018);
             foreach (var d in "654321") subscriber.Run("tap number" + d);
             subscriber.Run("tap action_inbox");
             var screen = subscriber.Run("item exListViewInboxGroup 4");
@@ -60,7 +53,7 @@ namespace CyviMex.Tests
         [Fact]
         public void SelectAllThenBackLeavesSelectMode()
         {
-            using var s = SignedIn();
+            using var s = Session.SignedIn();
             s.Run("tap action_inbox", "item exListViewInboxGroup 1", "search สุขภาพ", "longitem recyclerView 0");
             Assert.Contains("action mode: กรุณาเลือกรายการ", s.Screen);
             Assert.DoesNotContain("bottomNavigationInbox", s.Screen);

@@ -8,10 +8,7 @@ namespace CyviMex.Tests
         /// <summary>The network map (M206) with its pin moved to a point through the coordinate dialog.</summary>
         static Session MapAt(string lat, string lng)
         {
-            var s = new Session();
-            s.Pin("123456");
-            s.Run("tab 2", "item main_viewpager 1", "menu mapSearchPlace", "type cSearch_Address_Lat " + lat, "type cSearch_Address_Lng " + lng, "tap cSearchAddressSubmit");
-            return s;
+            return Session.SignedIn("DEV-0001", "123456", "tab 2", "item main_viewpager 1", "menu mapSearchPlace", "type cSearch_Address_Lat " + lat, "type cSearch_Address_Lng " + lng, "tap cSearchAddressSubmit");
         }
 
         /// <summary>Taps the marker with this title (the three searches finish in any order).</summary>

@@ -6,10 +6,7 @@ namespace CyviMex.Tests
     {
         static Session Pim()
         {
-            var s = new Session("DEV-0001");
-            s.Pin("123456");
-            s.Run("tab 1", "item main_viewpager 1");
-            return s;
+            return Session.SignedIn("DEV-0001", "123456", "tab 1", "item main_viewpager 1");
         }
 
         static string Row(string tag, string name, int amount)
@@ -92,8 +89,7 @@ namespace CyviMex.Tests
         [Fact]
         public void AddedItemNeedsEveryFieldThenShowsInMyList()
         {
-            string photo = Path.Combine(Path.GetTempPath(), "pim-" + Guid.NewGuid().ToString("N") + ".png");
-            File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="));
+            string photo = Session.Photo(1, 1, 1);
             using var s = Pim();
             s.Run("tap btnPim2", "menu action_plus", "pick spnQRCategory 3", "type txtQRAssetName สาย LAN Cat5e", "type txtQRAssetDesc ม้วน 100 เมตร",
                 "type txtQRAssetAmount 4", "type txtQRPerPiece 900", "tap imgQRUpload", "tap btnPicImaRO", "photo " + photo, "tap btnQRUpload");

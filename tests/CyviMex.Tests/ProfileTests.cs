@@ -4,38 +4,28 @@ namespace CyviMex.Tests
 {
     public class ProfileTests
     {
-        static Session SignedIn(string device = "DEV-0001", string pin = "123456")
-        {
-            var s = new Session(device);
-            s.Pin(pin);
-            return s;
-        }
-
         static string Keys(Session s, string digits)
         {
             return s.Run(digits.Select(d => "tap btn_" + d).ToArray());
         }
 
-        static string NewData() => Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N"));
-
         [Fact]
         public void NewPhotoIsCroppedSavedAndServedFromThenOn()
         {
-            using var s = SignedIn();
-            string file = NewData() + ".png";
-            File.WriteAllBytes(file, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAACgAAAAeCAIAAADRv8uKAAAAK0lEQVR4nO3NMQ0AAAgDsMlBIhKRhQw4mvRvputExGKxWCwWi8VisVj8N17V/ZfbssFANwAAAABJRU5ErkJggg=="));
+            using var s = Session.SignedIn();
+            string file = Session.Photo(40, 30, 20);
             s.Run("tap fabProfileSetting", "tap imgCamera", "tap buttonupload", "tap buttonAlbum", "photo " + file);
             Assert.Contains("[ImageView imageuploadsummary] bitmap 500x500", s.Run("tap btncrop"));
             Assert.Contains("toast: UPLOAD SUCCESS", s.Run("tap buttonuploadsave"));
             Assert.Contains("[RoundedImageView imgEmployee] bitmap 200x200", s.Screen);
-            s.Launch("DEV-0001", 13.7, 100.5, NewData());
+            s.Launch("DEV-0001", 13.7, 100.5);
             Assert.Contains("[RoundedImageView image_employee] bitmap 200x200", s.Screen);
         }
 
         [Fact]
         public void FavouritesStopAtFourAndTheMenuFollowsTheServer()
         {
-            using var s = SignedIn();
+            using var s = Session.SignedIn();
             s.Run("tap fabFavorite1", "item recyclerViewMain 3", "item recyclerViewMain 4");
             Assert.Contains("toast: Limit reached ( 4 items max )", s.Run("item recyclerViewMain 5"));
             Assert.Contains("[TextView txtButtonTitleEN] \"Personal Inventory\"", s.Run("search inv"));
@@ -49,14 +39,14 @@ namespace CyviMex.Tests
         [Fact]
         public void ChangedPinIsTheOnlyOneThatSignsIn()
         {
-            using var s = SignedIn();
+            using var s = Session.SignedIn();
             s.Run("tap fabProfileSetting", "tap btnChangePassword");
             Assert.Contains("\"New Password\"", Keys(s, "123456"));
             Assert.Contains("ไม่สามารถตั้งเหมือนรหัสเดิมได้", Keys(s, "123456"));
             s.Run("dialog positive");
             Keys(s, "654321");
             Assert.Contains("toast: เปลี่ยนรหัสผ่านใหม่สำเร็จ", Keys(s, "654321"));
-            var phone = s.Launch("DEV-0001", 13.7, 100.5, NewData());
+            var phone = s.Launch("DEV-0001", 13.7, 100.5);
             Assert.Contains("toast: รหัส PIN ไม่ถูกต้อง", string.Concat("123456".Select(d => phone.Run("tap number" + d))));
             Assert.Contains("== MainMenu", string.Concat("654321".Select(d => phone.Run("tap number" + d))));
         }
@@ -64,7 +54,7 @@ namespace CyviMex.Tests
         [Fact]
         public void ChangePinRefusesAWrongCurrentPinAndAMismatchedConfirmation()
         {
-            using var s = SignedIn();
+            using var s = Session.SignedIn();
             s.Run("tap fabProfileSetting", "tap btnChangePassword");
             Assert.Contains("รหัสผ่านไม่ถูกต้อง", Keys(s, "111111"));
             s.Run("dialog positive");
@@ -77,7 +67,7 @@ namespace CyviMex.Tests
         [Fact]
         public void InvitationIsAcceptedAndChannelsFollowTheirSwitches()
         {
-            using var s = SignedIn();
+            using var s = Session.SignedIn();
             s.Run("tap fabProfileSetting", "tap btnSubScribe");
             Assert.Contains("\"ข่าวทีมภาค 1\"", s.Screen);
             Assert.Contains("[Switch mSwitch] \"ติดตาม\" (disabled, checked)", s.Run("tab 1"));
@@ -92,7 +82,7 @@ namespace CyviMex.Tests
         [Fact]
         public void ReadAloudFollowsTheSettingAcrossLaunches()
         {
-            using var s = SignedIn();
+            using var s = Session.SignedIn();
             Assert.Contains("speak: hello there", s.Run("push message=hello_there"));
             s.Run("tap fabProfileSetting", "tap btnNotificationSetting", "check switch1");
             Assert.DoesNotContain("speak:", s.Run("push message=quiet"));
@@ -103,7 +93,7 @@ namespace CyviMex.Tests
         [Fact]
         public void PushedNotificationOpensTheInboxAndARefreshedTokenIsKept()
         {
-            using var s = SignedIn();
+            using var s = Session.SignedIn();
             Assert.Contains("notification: New notice | Maintenance at 22:00", s.Run("push title=New_notice body=Maintenance_at_22:00"));
             Assert.Contains("== PageInboxGroup", s.Run("notification 0"));
             s.Run("token fcm-renewed-42");

@@ -6,10 +6,7 @@ namespace CyviMex.Tests
     {
         static Session Menu(string tab, string row, string device = "DEV-0001", string pin = "123456")
         {
-            var s = new Session(device);
-            s.Pin(pin);
-            s.Run("tab " + tab, "item main_viewpager " + row);
-            return s;
+            return Session.SignedIn(device, pin, "tab " + tab, "item main_viewpager " + row);
         }
 
         /// <summary>OCS coordinator search with the province (and zone) picked in the filter dialog.</summary>

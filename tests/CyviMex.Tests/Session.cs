@@ -2,6 +2,7 @@
 using Backend;
 using Device;
 using Microsoft.AspNetCore.Builder;
+using SkiaSharp;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -19,13 +20,35 @@ namespace CyviMex.Tests
             server = BackendApp.Build("http://127.0.0.1:0");
             Task.Run(() => server.StartAsync()).GetAwaiter().GetResult();
             Url = BackendApp.Address(server);
-            Phone = Launch(device, lat, lng, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")), open, share);
+            Phone = Launch(device, lat, lng, null, open, share);
         }
 
-        /// <summary>Starts the app (again) on a phone with this device id, against this backend.</summary>
-        public Phone Launch(string device, double lat, double lng, string dataDir, string open = null, string share = null)
+        /// <summary>A phone signed in with its PIN, then the given commands run.</summary>
+        public static Session SignedIn(string device = "DEV-0001", string pin = "123456", params string[] then)
         {
-            var phone = new Phone(new PhoneSettings { BackendUrl = Url, DeviceId = device, Latitude = lat, Longitude = lng, DataDir = dataDir, Open = open, Share = share });
+            var s = new Session(device);
+            s.Pin(pin);
+            s.Run(then);
+            return s;
+        }
+
+        public static string NewData() => Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>A real 8x6 PNG of one colour in a temp file, as the gallery would hand it over.</summary>
+        public static string Photo(byte r, byte g, byte b)
+        {
+            string file = NewData() + ".png";
+            using var bitmap = new SKBitmap(8, 6);
+            bitmap.Erase(new SKColor(r, g, b));
+            using var f = File.Create(file);
+            bitmap.Encode(f, SKEncodedImageFormat.Png, 100);
+            return file;
+        }
+
+        /// <summary>Starts the app (again) on a phone with this device id, against this backend (a new data folder unless one is given).</summary>
+        public Phone Launch(string device, double lat, double lng, string dataDir = null, string open = null, string share = null)
+        {
+            var phone = new Phone(new PhoneSettings { BackendUrl = Url, DeviceId = device, Latitude = lat, Longitude = lng, DataDir = dataDir ?? NewData(), Open = open, Share = share });
             Screen = phone.Start();
             return phone;
         }

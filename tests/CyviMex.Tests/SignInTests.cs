@@ -43,7 +43,7 @@ namespace CyviMex.Tests
             Assert.Contains("M207 แม่แบบหน้าจอ", s.Run("tab 1"));
             Assert.Equal(("100001", "DEV-0001"), (MainMenu.ThedeiceTracker.EmployeeNO, MainMenu.ThedeiceTracker.UUID));
             Assert.Contains("== PageUserSetting", s.Run("tab 4", "item main_viewpager 1"));
-            var other = s.Launch("DEV-0003", 13.7, 100.5, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")));
+            var other = s.Launch("DEV-0003", 13.7, 100.5);
             "111111".ToList().ForEach(d => other.Run("tap number" + d));
             string tab = other.Run("tab 1");
             Assert.Contains("M308 เลือกพิกัดจากแผนที่", tab);
@@ -61,7 +61,7 @@ namespace CyviMex.Tests
             Assert.Contains("-Version : 1.00.37", s.Run("tap btnAboutApp"));
             Assert.Contains("(no activity: the app is closed)", s.Run("dialog positive", "tap btnSingOut", "dialog positive"));
             Assert.Equal("", GlobalVariable.UserEmployeeNo);
-            s.Launch("DEV-0001", 13.7, 100.5, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")));
+            s.Launch("DEV-0001", 13.7, 100.5);
             Assert.Contains("pinCreate.php?UUID=DEV-0001", s.Screen);
         }
 

@@ -1,5 +1,4 @@
 using Android.Views;
-using SkiaSharp;
 using StandIn;
 using Xunit;
 
@@ -7,23 +6,9 @@ namespace CyviMex.Tests
 {
     public class VehicleTests
     {
-        /// <summary>A real 8x6 PNG of one colour in a temp file, as the gallery would hand it over.</summary>
-        internal static string Photo(byte r, byte g, byte b)
-        {
-            string file = Path.Combine(Path.GetTempPath(), "cyvimex-photo-" + Guid.NewGuid().ToString("N") + ".png");
-            using var bitmap = new SKBitmap(8, 6);
-            bitmap.Erase(new SKColor(r, g, b));
-            using var f = File.Create(file);
-            bitmap.Encode(f, SKEncodedImageFormat.Png, 100);
-            return file;
-        }
-
         internal static Session Car(string plate, string device = "DEV-0001", string pin = "123456")
         {
-            var s = new Session(device);
-            s.Pin(pin);
-            s.Run("tab 3", "item main_viewpager 0", "search " + plate, "item recyclerViewCar 0");
-            return s;
+            return Session.SignedIn(device, pin, "tab 3", "item main_viewpager 0", "search " + plate, "item recyclerViewCar 0");
         }
 
         [Fact]
@@ -50,7 +35,7 @@ namespace CyviMex.Tests
             Assert.Contains("*1:เครื่องยนต์", s.Screen);
             s.Run("check chkConfirm", "dialog positive");
             Assert.Contains("*2:ตัวรถรอบคัน", s.Screen);
-            var sides = new[] { ("1", Photo(255, 0, 0)), ("2", Photo(0, 255, 0)), ("3", Photo(0, 0, 255)), ("4", Photo(255, 255, 0)) };
+            var sides = new[] { ("1", Session.Photo(255, 0, 0)), ("2", Session.Photo(0, 255, 0)), ("3", Session.Photo(0, 0, 255)), ("4", Session.Photo(255, 255, 0)) };
             foreach (var (n, file) in sides) s.Run("tap ibtCarInsImag" + n, "photo " + file);
             Assert.Contains("[ImageButton ibtCarInsImagShow4]", s.Screen);
             s.Run("tap ibtCarInsImagShow2");
@@ -83,7 +68,7 @@ namespace CyviMex.Tests
             Assert.Contains("[TextView viewOBNameDiv] \"ฝ่ายปฏิบัติการโครงข่าย ภาค 1\"", s.Screen);
             string today = DateTime.Today.ToString("d/M/yyyy", System.Globalization.CultureInfo.InvariantCulture);
             s.Run("tap viewOBDateOilFill", "type datePicker_dl " + today, "tap dl_UpdateButton", "type editOBCarMile 45210",
-                "tap iBUpOilBillImage", "photo " + Photo(200, 200, 200), "tap btnCarInsClose", "dialog positive");
+                "tap iBUpOilBillImage", "photo " + Session.Photo(200, 200, 200), "tap btnCarInsClose", "dialog positive");
             Assert.Contains("การบันทึกเสร็จสิ้น", s.Screen);
             s.Run("dialog positive");
             Assert.Contains("[recyclerView: 1 rows]", s.Screen);
@@ -116,7 +101,7 @@ namespace CyviMex.Tests
             Assert.Contains("toast: กรุณาระบุเหตุผล", s.Screen);
             Assert.Contains("*0:ระบบทั่วไป", s.Screen);
             s.Run("check rdoCarInsN1", "check chkConfirm", "dialog positive", "check chkConfirm", "dialog positive",
-                "tap ibtCarInsImag1", "photo " + Photo(1, 2, 3), "check chkConfirmPart3", "dialog positive");
+                "tap ibtCarInsImag1", "photo " + Session.Photo(1, 2, 3), "check chkConfirmPart3", "dialog positive");
             Assert.Contains("toast: กรุณาอัพโหลลดรูปภาพให้ครบถ้วน", s.Screen);
             Assert.DoesNotContain("สิ้นสุดการตรวจสอบ", s.Screen);
         }
@@ -127,10 +112,10 @@ namespace CyviMex.Tests
             using var s = Car("3ขง");
             s.Run("tap btnBillFuel", "tap fab_add", "tap viewOBDateOilFill", "tap dl_UpdateButton", "type editOBCarMile 1200", "tap btnCarInsClose", "dialog positive");
             Assert.Contains("toast: กรุณาอัพโหลลดรูปภาพบิลน้ำมัน", s.Screen);
-            s.Run("tap iBUpOilBillImage", "photo " + Photo(9, 9, 9), "tap btnCarInsClose", "dialog positive", "dialog positive");
+            s.Run("tap iBUpOilBillImage", "photo " + Session.Photo(9, 9, 9), "tap btnCarInsClose", "dialog positive", "dialog positive");
             Assert.Contains("[ImageButton btndelete_OBT]", s.Screen);
 
-            var other = s.Launch("DEV-0002", 13.7563, 100.5018, Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N")));
+            var other = s.Launch("DEV-0002", 13.7563, 100.5018);
             foreach (var d in "654321") other.Run("tap number" + d);
             foreach (var c in new[] { "tab 2", "item main_viewpager 0", "search 3ขง", "item recyclerViewCar 0" }) other.Run(c);
             var screen = other.Run("tap btnBillFuel");
