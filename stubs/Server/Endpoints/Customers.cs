@@ -19,7 +19,7 @@ namespace Backend
             {
                 string by = Kit.F(ctx, "passCon"), q = Kit.F(ctx, "passVal").ToLowerInvariant();
                 var rows = q == "" ? Enumerable.Empty<JsonObject>() : Kit.Rows(store, "customers")
-                    .Where(c => Kit.T(c[by == "byAcc" ? "AccountNo" : "AccountName"]).ToLowerInvariant().Contains(q))
+                    .Where(c => Store.Text(c[by == "byAcc" ? "AccountNo" : "AccountName"]).ToLowerInvariant().Contains(q))
                     .Select(c => Store.Copy(c, "AccountNo", "AccountName", "Dummy", "Province", "RequestNo", "Address", "IsFTTX"));
                 return Kit.StatusList(rows, "ไม่พบข้อมูลลูกค้า");
             });
@@ -35,17 +35,17 @@ namespace Backend
             app.Serve(store, sp + "getCustomerInfoRouter.php", ctx =>
             {
                 var c = store.Find("customers", "AccountNo", Kit.F(ctx, "AccountNo")) ?? store.Find("customers", "UserName", Kit.F(ctx, "UserName"));
-                if (c == null || Kit.T(c["RouterModel"]) == "") return Http.Json(Kit.Status("404", "ไม่พบข้อมูล Router"));
-                var m = store.Find("routerModels", "RouterModel", Kit.T(c["RouterModel"]));
+                if (c == null || Store.Text(c["RouterModel"]) == "") return Http.Json(Kit.Status("404", "ไม่พบข้อมูล Router"));
+                var m = store.Find("routerModels", "RouterModel", Store.Text(c["RouterModel"]));
                 var o = Store.Copy(c, "RouterBrand", "RouterSN", "RouterModel", "RouterSoftwareVer", "RouterMAC");
                 o["StatusCode"] = "200";
-                o["RouterEthernetPort"] = Kit.T(m?["EthernetPort"]);
-                o["RouterVoicePort"] = Kit.T(m?["VoicePort"]);
+                o["RouterEthernetPort"] = Store.Text(m?["EthernetPort"]);
+                o["RouterVoicePort"] = Store.Text(m?["VoicePort"]);
                 foreach (var (f, label) in new[] { ("NewFirmwareV", "FirmwareV"), ("NewFirmwareV5", "FirmwareV5"), ("FirmwareGPON", "FirmwareGPON") })
                 {
-                    string latest = Kit.T(m?[label]);
+                    string latest = Store.Text(m?[label]);
                     o[f] = latest == "" ? "-" : latest;
-                    o[f + "Label"] = latest == "" || latest == "-" ? "ไม่รองรับ" : latest == Kit.T(c["RouterSoftwareVer"]) ? "เป็นเวอร์ชันล่าสุด" : "ควรอัปเดต Firmware";
+                    o[f + "Label"] = latest == "" || latest == "-" ? "ไม่รองรับ" : latest == Store.Text(c["RouterSoftwareVer"]) ? "เป็นเวอร์ชันล่าสุด" : "ควรอัปเดต Firmware";
                 }
                 return Http.Json(o);
             });
@@ -61,15 +61,15 @@ namespace Backend
             app.Serve(store, sp + "radiusCheck.php", ctx => Http.List(Sessions(store, Kit.F(ctx, "UserName")).Select(s =>
             {
                 var o = Session(s);
-                o["Status"] = Kit.T(s["Endtime"]) == "" ? "Online" : "Offline";
+                o["Status"] = Store.Text(s["Endtime"]) == "" ? "Online" : "Offline";
                 return o;
             })));
 
             // #95, #96 and the contacts tab (new: getCustomerInfoContact.php).
             app.Serve(store, sp + "getCustomerInfoDebtFollow.php", ctx => Http.List(store.Where("customerDebtFollows", "AccountNo", Kit.F(ctx, "AccountNo"))
-                .OrderByDescending(r => Kit.T(r["DateFollow"])).Select(r => Store.Copy(r, "DateFollow", "Method", "Operator", "Remark"))));
+                .OrderByDescending(r => Store.Text(r["DateFollow"])).Select(r => Store.Copy(r, "DateFollow", "Method", "Operator", "Remark"))));
             app.Serve(store, sp + "getCustomerInfoInvoice.php", ctx => Http.List(store.Where("customerInvoices", "AccountNo", Kit.F(ctx, "AccountNo"))
-                .OrderByDescending(r => Kit.T(r["DueDate"])).Select(r => Store.Copy(r, "Invoice", "MonthYear", "BillTotal", "BillPaid", "BillValue", "PaidDate", "DueDate"))));
+                .OrderByDescending(r => Store.Text(r["DueDate"])).Select(r => Store.Copy(r, "Invoice", "MonthYear", "BillTotal", "BillPaid", "BillValue", "PaidDate", "DueDate"))));
             app.Serve(store, sp + "getCustomerInfoContact.php", ctx => Http.List(store.Where("customerContacts", "AccountNo", Kit.F(ctx, "AccountNo"))
                 .Select(r => Store.Copy(r, "ContactName", "ContactTel", "ContactEmail", "ContactType"))));
         }
@@ -78,38 +78,38 @@ namespace Backend
         public static JsonObject General(Store store, JsonObject c)
         {
             var o = Store.Copy(c, Fields);
-            var node = store.Find("networkNodes", "Dslam", Kit.T(c["Dslam"]));
-            var point = store.Find("networkPoints", "DSP", Kit.T(c["DSP"]));
+            var node = store.Find("networkNodes", "Dslam", Store.Text(c["Dslam"]));
+            var point = store.Find("networkPoints", "DSP", Store.Text(c["DSP"]));
             o["StatusCode"] = "200";
             o["StatusDetail"] = "";
-            o["Location"] = Kit.T(node?["Location"]);
-            o["IP"] = Kit.T(node?["IP"]);
-            o["Model"] = Kit.T(node?["Model"]);
-            o["Module"] = Kit.T(node?["Module"]);
-            o["GPON"] = Kit.T(point?["Primary"]);
-            o["SubRackSlot"] = Kit.T(c["SubRack"]) + "/" + Kit.T(c["Slot"]);
-            o["IsFTTXText"] = Kit.T(c["IsFTTX"]) == "1" ? "FTTx (ไฟเบอร์)" : "ADSL (ทองแดง)";
-            var unpaid = store.Where("customerInvoices", "AccountNo", Kit.T(c["AccountNo"])).Sum(i => Kit.Num(i["BillTotal"]) - Kit.Num(i["BillPaid"]));
+            o["Location"] = Store.Text(node?["Location"]);
+            o["IP"] = Store.Text(node?["IP"]);
+            o["Model"] = Store.Text(node?["Model"]);
+            o["Module"] = Store.Text(node?["Module"]);
+            o["GPON"] = Store.Text(point?["Primary"]);
+            o["SubRackSlot"] = Store.Text(c["SubRack"]) + "/" + Store.Text(c["Slot"]);
+            o["IsFTTXText"] = Store.Text(c["IsFTTX"]) == "1" ? "FTTx (ไฟเบอร์)" : "ADSL (ทองแดง)";
+            var unpaid = store.Where("customerInvoices", "AccountNo", Store.Text(c["AccountNo"])).Sum(i => Kit.Num(i["BillTotal"]) - Kit.Num(i["BillPaid"]));
             o["Debt"] = unpaid.ToString("0.00", Kit.Inv);
-            int months = Kit.Day(Kit.T(c["PISDate"])) is DateTime pis ? (DateTime.Today.Year - pis.Year) * 12 + DateTime.Today.Month - pis.Month : 0;
+            int months = Kit.Day(Store.Text(c["PISDate"])) is DateTime pis ? (DateTime.Today.Year - pis.Year) * 12 + DateTime.Today.Month - pis.Month : 0;
             o["MemberPeriod"] = months / 12 + " ปี " + months % 12 + " เดือน";
-            o["Status"] = Sessions(store, Kit.T(c["UserName"])).Any(s => Kit.T(s["Endtime"]) == "") ? "UP" : "Down";
-            foreach (string a in new[] { "AddressContact", "AddressBill", "AddressInstall", "AddressTaxInvoice", "AddressIDCard" }) o[a] = Kit.T(c[a]) != "" ? Kit.T(c[a]) : Kit.T(c["Address"]);
+            o["Status"] = Sessions(store, Store.Text(c["UserName"])).Any(s => Store.Text(s["Endtime"]) == "") ? "UP" : "Down";
+            foreach (string a in new[] { "AddressContact", "AddressBill", "AddressInstall", "AddressTaxInvoice", "AddressIDCard" }) o[a] = Store.Text(c[a]) != "" ? Store.Text(c[a]) : Store.Text(c["Address"]);
             o["CustomerStatus"] = "ใช้งาน";
             return o;
         }
 
         public static IEnumerable<JsonObject> Sessions(Store store, string user)
         {
-            return user == "" ? Enumerable.Empty<JsonObject>() : store.Where("radiusSessions", "UserName", user).OrderByDescending(s => Kit.T(s["Starttime"]));
+            return user == "" ? Enumerable.Empty<JsonObject>() : store.Where("radiusSessions", "UserName", user).OrderByDescending(s => Store.Text(s["Starttime"]));
         }
 
         /// <summary>The radius fields of a session; Sessiontime is its length in seconds (to now while open).</summary>
         static JsonObject Session(JsonObject s)
         {
             var o = Store.Copy(s, "Starttime", "Endtime", "FramIp", "Ipv6", "Auth", "CallingStationID", "MacAddr", "Upload", "Download", "Uploadv6", "Downloadv6", "TerminateCause");
-            var st = Kit.Day(Kit.T(s["Starttime"]));
-            var en = Kit.Day(Kit.T(s["Endtime"])) ?? DateTime.Now;
+            var st = Kit.Day(Store.Text(s["Starttime"]));
+            var en = Kit.Day(Store.Text(s["Endtime"])) ?? DateTime.Now;
             o["Sessiontime"] = st == null ? "0" : Math.Max(0, (int)(en - st.Value).TotalSeconds).ToString();
             return o;
         }
@@ -118,10 +118,10 @@ namespace Backend
         public static JsonObject Line(Store store, string user, string account, string ip, string slot, string port)
         {
             var ids = new[] { user, account }.Where(s => s != "").ToList();
-            return Kit.Rows(store, "customers").FirstOrDefault(c => ids.Contains(Kit.T(c["UserName"])) || ids.Contains(Kit.T(c["AccountNo"])))
-                ?? Kit.Rows(store, "installJobs").FirstOrDefault(j => ids.Contains(Kit.T(j["UserRadius"])))
-                ?? Kit.Rows(store, "customers").FirstOrDefault(c => Kit.T(store.Find("networkNodes", "Dslam", Kit.T(c["Dslam"]))?["IP"]) == ip && ip != ""
-                    && Kit.T(c["Slot"]) == slot && Kit.T(c["Port"]) == port);
+            return Kit.Rows(store, "customers").FirstOrDefault(c => ids.Contains(Store.Text(c["UserName"])) || ids.Contains(Store.Text(c["AccountNo"])))
+                ?? Kit.Rows(store, "installJobs").FirstOrDefault(j => ids.Contains(Store.Text(j["UserRadius"])))
+                ?? Kit.Rows(store, "customers").FirstOrDefault(c => Store.Text(store.Find("networkNodes", "Dslam", Store.Text(c["Dslam"]))?["IP"]) == ip && ip != ""
+                    && Store.Text(c["Slot"]) == slot && Store.Text(c["Port"]) == port);
         }
 
         /// <summary>
@@ -132,20 +132,20 @@ namespace Backend
         {
             string S(double v) => v.ToString("0.0", Kit.Inv);
             string Ok(bool good) => good ? "ปกติ" : "ผิดปกติ";
-            string dslam = Kit.T(line["Dslam"]), user = Kit.T(line["UserName"]) != "" ? Kit.T(line["UserName"]) : Kit.T(line["UserRadius"]);
+            string dslam = Store.Text(line["Dslam"]), user = Store.Text(line["UserName"]) != "" ? Store.Text(line["UserName"]) : Store.Text(line["UserRadius"]);
             var node = store.Find("networkNodes", "Dslam", dslam);
             var sessions = Sessions(store, user).ToList();
-            bool online = sessions.Any(s => Kit.T(s["Endtime"]) == "");
-            bool fttx = Kit.T(line["IsFTTX"]) == "1" || Kit.T(line["IsFTTx"]) == "1";
-            string slot = Kit.T(line["Slot"]) != "" ? Kit.T(line["SubRack"]) + "/" + Kit.T(line["Slot"]) : Kit.T(line["SUBRACK_SLOT"]);
-            string port = Kit.T(line["Port"]) != "" ? Kit.T(line["Port"]) : Kit.T(line["PORT"]);
-            var drops = sessions.Where(s => Kit.T(s["TerminateCause"]) == "Lost-Carrier").ToList();
+            bool online = sessions.Any(s => Store.Text(s["Endtime"]) == "");
+            bool fttx = Store.Text(line["IsFTTX"]) == "1" || Store.Text(line["IsFTTx"]) == "1";
+            string slot = Store.Text(line["Slot"]) != "" ? Store.Text(line["SubRack"]) + "/" + Store.Text(line["Slot"]) : Store.Text(line["SUBRACK_SLOT"]);
+            string port = Store.Text(line["Port"]) != "" ? Store.Text(line["Port"]) : Store.Text(line["PORT"]);
+            var drops = sessions.Where(s => Store.Text(s["TerminateCause"]) == "Lost-Carrier").ToList();
             var o = new JsonObject
             {
-                ["NodeUp3"] = Kit.T(node?["Status"]) == "" ? "DOWN" : Kit.T(node?["Status"]), ["NodeUp5"] = dslam + " (" + Kit.T(node?["IP"]) + ")",
-                ["Port3"] = slot + "/" + port, ["Port5"] = Kit.T(node?["Model"]),
-                ["Profile3"] = Kit.T(line["ADSLProfile"]) != "" ? Kit.T(line["ADSLProfile"]) : "Install", ["Profile5"] = Kit.T(line["TrafficTable"]),
-                ["Quality4"] = Store.Now(), ["RadiusTimeOut5"] = drops.Count.ToString(), ["RadiusTimeOut6"] = Kit.T(drops.FirstOrDefault()?["Endtime"]),
+                ["NodeUp3"] = Store.Text(node?["Status"]) == "" ? "DOWN" : Store.Text(node?["Status"]), ["NodeUp5"] = dslam + " (" + Store.Text(node?["IP"]) + ")",
+                ["Port3"] = slot + "/" + port, ["Port5"] = Store.Text(node?["Model"]),
+                ["Profile3"] = Store.Text(line["ADSLProfile"]) != "" ? Store.Text(line["ADSLProfile"]) : "Install", ["Profile5"] = Store.Text(line["TrafficTable"]),
+                ["Quality4"] = Store.Now(), ["RadiusTimeOut5"] = drops.Count.ToString(), ["RadiusTimeOut6"] = Store.Text(drops.FirstOrDefault()?["Endtime"]),
             };
             if (fttx)
             {
@@ -162,10 +162,10 @@ namespace Backend
                     o[f + "5"] = v;
                     o[f + "7"] = std;
                 }
-                o["Vendorname5"] = Kit.T(line["RouterBrand"]);
-                o["Vendorname7"] = Kit.T(line["RouterModel"]);
+                o["Vendorname5"] = Store.Text(line["RouterBrand"]);
+                o["Vendorname7"] = Store.Text(line["RouterModel"]);
                 o["Moduletype5"] = "GPON ONT";
-                o["Moduletype7"] = Kit.T(node?["Module"]);
+                o["Moduletype7"] = Store.Text(node?["Module"]);
                 o["Modulesubtype5"] = "Class B+";
                 o["Modulesubtype7"] = "";
             }
@@ -173,7 +173,7 @@ namespace Backend
             {
                 double km = (Kit.Num(line["LineLength"]) + Kit.Num(line["DW"])) / 1000, atDown = km * 13.8, atUp = km * 7.5;
                 double maxDown = Math.Max(512, 24000 - atDown * 420), maxUp = Math.Max(256, 1400 - atUp * 40);
-                string digits = new string(Kit.T(line["ADSLProfile"]).Where(char.IsDigit).ToArray());
+                string digits = new string(Store.Text(line["ADSLProfile"]).Where(char.IsDigit).ToArray());
                 double plan = digits == "" ? 30000 : double.Parse(digits, Kit.Inv) * 1000, down = Math.Min(plan, maxDown), up = Math.Min(plan / 10, maxUp);
                 var values = new (string f, string v, bool ok, string std)[]
                 {

@@ -17,13 +17,13 @@ namespace Backend
 
             // #98: the same tickets grouped node by node.
             app.Serve(store, sp + "getFaultListItemByNode1.22.php", ctx => Http.List(Nearby(store, ctx)
-                .OrderBy(f => Kit.T(Loc(store, f.t)?["Location"])).ThenBy(f => f.d).Select(f => Item(store, f.t, f.d))));
+                .OrderBy(f => Store.Text(Loc(store, f.t)?["Location"])).ThenBy(f => f.d).Select(f => Item(store, f.t, f.d))));
 
             // #99: ticket markers with appointment and KPI state.
             app.Serve(store, sp + "getFaultMarkerItem1.22.php", ctx => Http.List(Nearby(store, ctx).Select(f => Marker(store, f.t))));
 
             // #100: one marker per node and line type (FTTx or copper): count, oldest ticket age.
-            app.Serve(store, sp + "getFaultMarkerItemByNode1.22.php", ctx => Http.List(Nearby(store, ctx).GroupBy(f => (code: Kit.T(Loc(store, f.t)?["Location"]), fttx: Fttx(store, f.t))).Where(g => g.Key.code != "").Select(g =>
+            app.Serve(store, sp + "getFaultMarkerItemByNode1.22.php", ctx => Http.List(Nearby(store, ctx).GroupBy(f => (code: Store.Text(Loc(store, f.t)?["Location"]), fttx: Fttx(store, f.t))).Where(g => g.Key.code != "").Select(g =>
             {
                 var loc = store.Find("networkLocations", "Location", g.Key.code);
                 return new JsonObject
@@ -37,7 +37,7 @@ namespace Backend
             app.Serve(store, sp + "getFaultListItemByLocationCode.php", ctx =>
             {
                 string code = Kit.F(ctx, "lcode"), fttx = Kit.F(ctx, "isfttx");
-                return Http.List(Open(store).Where(t => Kit.T(Loc(store, t)?["Location"]) == code && (fttx == "" || Fttx(store, t).ToString() == fttx))
+                return Http.List(Open(store).Where(t => Store.Text(Loc(store, t)?["Location"]) == code && (fttx == "" || Fttx(store, t).ToString() == fttx))
                     .Select(t => (t, d: Kit.From(ctx, Cust(store, t) ?? new JsonObject()))).OrderBy(f => f.d).Select(f => Item(store, f.t, f.d)));
             });
 
@@ -47,42 +47,42 @@ namespace Backend
                 var t = store.Find("faults", "TicketNo", Kit.F(ctx, "No"));
                 if (t == null) return Http.Json(new JsonObject { ["TicketNo"] = "", ["UserTime"] = 0, ["IsFTTx"] = 0 });
                 var c = Cust(store, t) ?? new JsonObject();
-                var node = store.Find("networkNodes", "Dslam", Kit.T(c["Dslam"]));
+                var node = store.Find("networkNodes", "Dslam", Store.Text(c["Dslam"]));
                 var o = Store.Copy(t, "TicketNo", "CONTACT_NAME", "SYMPTOM_DETAIL", "OPEN_DTM", "LAST_WG", "RECEIVE", "TeamCode", "APPOINT_START", "APPOINT_END", "PROCESS");
-                o["ACCOUNT_NUM"] = Kit.T(c["AccountNo"]);
-                o["CONTACT_TEL"] = Kit.T(c["Mobile"]);
-                o["PROVINCE"] = Kit.T(c["Province"]);
+                o["ACCOUNT_NUM"] = Store.Text(c["AccountNo"]);
+                o["CONTACT_TEL"] = Store.Text(c["Mobile"]);
+                o["PROVINCE"] = Store.Text(c["Province"]);
                 o["UserTime"] = Age(t);
                 o["IsFTTx"] = Fttx(store, t);
-                o["IP"] = Kit.T(node?["IP"]);
-                o["account_name"] = Kit.T(c["UserName"]);
-                o["slot"] = Kit.T(c["Slot"]);
-                o["sRack"] = Kit.T(c["SubRack"]);
-                o["PORT"] = Kit.T(c["Port"]);
-                o["ADSL"] = Kit.T(c["ADSLProfile"]);
-                o["TRAFFIC"] = Kit.T(c["TrafficTable"]);
-                o["DummyNo"] = Kit.T(c["Dummy"]);
-                o["CUSR_NAME"] = Kit.T(c["AccountName"]);
-                o["CUST_TYPE"] = Kit.T(c["CustomerType"]);
-                o["MOBILE"] = Kit.T(c["Mobile"]);
-                o["PACKAGE_NAME"] = Kit.T(c["Package"]);
-                o["LOCATION_CODE"] = Kit.T(node?["Location"]);
-                o["DOWN_EQUIP"] = Kit.T(c["Dslam"]) + " " + Kit.T(c["DSP"]);
-                o["DROP_WIRE"] = Kit.T(c["DW"]);
-                o["custAddress"] = Kit.T(c["Address"]);
+                o["IP"] = Store.Text(node?["IP"]);
+                o["account_name"] = Store.Text(c["UserName"]);
+                o["slot"] = Store.Text(c["Slot"]);
+                o["sRack"] = Store.Text(c["SubRack"]);
+                o["PORT"] = Store.Text(c["Port"]);
+                o["ADSL"] = Store.Text(c["ADSLProfile"]);
+                o["TRAFFIC"] = Store.Text(c["TrafficTable"]);
+                o["DummyNo"] = Store.Text(c["Dummy"]);
+                o["CUSR_NAME"] = Store.Text(c["AccountName"]);
+                o["CUST_TYPE"] = Store.Text(c["CustomerType"]);
+                o["MOBILE"] = Store.Text(c["Mobile"]);
+                o["PACKAGE_NAME"] = Store.Text(c["Package"]);
+                o["LOCATION_CODE"] = Store.Text(node?["Location"]);
+                o["DOWN_EQUIP"] = Store.Text(c["Dslam"]) + " " + Store.Text(c["DSP"]);
+                o["DROP_WIRE"] = Store.Text(c["DW"]);
+                o["custAddress"] = Store.Text(c["Address"]);
                 return Http.Json(o);
             });
 
             // #103: all tickets of an account, newest first.
-            app.Serve(store, sp + "getFaultHistory.php", ctx => Http.List(store.Where("faults", "ACCOUNT_NUM", Kit.F(ctx, "account")).OrderByDescending(t => Kit.T(t["OPEN_DTM"])).Select(t =>
+            app.Serve(store, sp + "getFaultHistory.php", ctx => Http.List(store.Where("faults", "ACCOUNT_NUM", Kit.F(ctx, "account")).OrderByDescending(t => Store.Text(t["OPEN_DTM"])).Select(t =>
             {
                 var o = Store.Copy(t, "TicketNo", "Invest", "CloseDate", "Status");
-                o["TicketNum"] = Kit.T(t["TicketNo"]);
-                o["TicketDetail"] = Kit.T(t["SYMPTOM_DETAIL"]);
-                o["CreateDate"] = Kit.T(t["OPEN_DTM"]);
-                o["WorkGroup"] = Kit.T(t["LAST_WG"]);
-                o["ReceiveBy"] = Kit.T(t["RECEIVE"]) == "" ? "-" : Kit.T(t["RECEIVE"]);
-                int min = Kit.Day(Kit.T(t["CloseDate"])) is DateTime end ? (int)(end - Opened(t)).TotalMinutes : Age(t);
+                o["TicketNum"] = Store.Text(t["TicketNo"]);
+                o["TicketDetail"] = Store.Text(t["SYMPTOM_DETAIL"]);
+                o["CreateDate"] = Store.Text(t["OPEN_DTM"]);
+                o["WorkGroup"] = Store.Text(t["LAST_WG"]);
+                o["ReceiveBy"] = Store.Text(t["RECEIVE"]) == "" ? "-" : Store.Text(t["RECEIVE"]);
+                int min = Kit.Day(Store.Text(t["CloseDate"])) is DateTime end ? (int)(end - Opened(t)).TotalMinutes : Age(t);
                 o["DurationTime"] = min / 60 + " ชม. " + min % 60 + " นาที";
                 return o;
             })));
@@ -97,25 +97,25 @@ namespace Backend
             // #105: provinces with TPC teams in the user's region.
             app.Serve(store, sp + "getParamTPCProvince.php", ctx =>
             {
-                string region = Kit.T(store.Employee(Kit.F(ctx, "emp"))?["Region"]);
-                return Http.List(Kit.Rows(store, "tpcTeams").Where(t => region == "" || Kit.T(t["Region"]) == region).GroupBy(t => Kit.T(t["Province"]))
-                    .Select(g => Kit.Item(g.Key, g.Count() + " ทีม", "ภาค " + Kit.T(g.First()["Region"]))));
+                string region = Store.Text(store.Employee(Kit.F(ctx, "emp"))?["Region"]);
+                return Http.List(Kit.Rows(store, "tpcTeams").Where(t => region == "" || Store.Text(t["Region"]) == region).GroupBy(t => Store.Text(t["Province"]))
+                    .Select(g => Kit.Item(g.Key, g.Count() + " ทีม", "ภาค " + Store.Text(g.First()["Region"]))));
             });
 
             // #106: a province's teams with their work counts, car position and members.
             app.Serve(store, sp + "getTPCTeam.php", ctx => Http.List(store.Where("tpcTeams", "Province", Kit.F(ctx, "province")).Select(t =>
             {
-                string code = Kit.T(t["TeamCode"]);
-                var car = store.Find("cars", "Whitelabel", Kit.T(t["LicensePlate"]));
+                string code = Store.Text(t["TeamCode"]);
+                var car = store.Find("cars", "Whitelabel", Store.Text(t["LicensePlate"]));
                 var o = Store.Copy(t, "TeamCode", "Province", "ZoneName", "WorkType", "LicensePlate");
-                o["TotalRun"] = Open(store).Count(f => Kit.T(f["TeamCode"]) == code);
-                o["TotalClosed"] = store.Where("faults", "TeamCode", code).Count(f => Kit.T(f["Status"]) == "closed");
+                o["TotalRun"] = Open(store).Count(f => Store.Text(f["TeamCode"]) == code);
+                o["TotalClosed"] = store.Where("faults", "TeamCode", code).Count(f => Store.Text(f["Status"]) == "closed");
                 o["lat"] = Kit.Num(car?["GpsLat"]);
                 o["lng"] = Kit.Num(car?["GpsLng"]);
                 o["empMembers"] = new JsonArray((t["Members"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(m =>
                 {
                     var r = Store.Copy(m, "EmployeeNo", "EmployeeName", "OwnerType");
-                    r["picUrl"] = Kit.Base(ctx) + "/lib/showIntranetPhoto.php?empID=" + Kit.T(m["EmployeeNo"]);
+                    r["picUrl"] = Kit.Base(ctx) + "/lib/showIntranetPhoto.php?empID=" + Store.Text(m["EmployeeNo"]);
                     return (JsonNode)r;
                 }).ToArray());
                 return o;
@@ -124,44 +124,44 @@ namespace Backend
             // #107: live car position of each team in the province.
             app.Serve(store, sp + "team_gps_realtime_now.php", ctx => Http.List(store.Where("tpcTeams", "Province", Kit.F(ctx, "province")).Select(t =>
             {
-                var car = store.Find("cars", "Whitelabel", Kit.T(t["LicensePlate"]));
+                var car = store.Find("cars", "Whitelabel", Store.Text(t["LicensePlate"]));
                 var o = car == null ? new JsonObject { ["name"] = "", ["activity"] = "error", ["chkstatus"] = "", ["latitude"] = 0, ["longitude"] = 0, ["rotation"] = "0" } : Vehicles.Gps(store, car);
-                foreach (string f in new[] { "TeamCode", "LicensePlate", "WorkType" }) o[f] = Kit.T(t[f]);
-                o["countWork"] = Open(store).Count(f => Kit.T(f["TeamCode"]) == Kit.T(t["TeamCode"]));
+                foreach (string f in new[] { "TeamCode", "LicensePlate", "WorkType" }) o[f] = Store.Text(t[f]);
+                o["countWork"] = Open(store).Count(f => Store.Text(f["TeamCode"]) == Store.Text(t["TeamCode"]));
                 return o;
             })));
 
             // #108: open tickets assigned to the province's teams.
             app.Serve(store, sp + "getFaultTPCMarkerItem.php", ctx =>
             {
-                var teams = store.Where("tpcTeams", "Province", Kit.F(ctx, "prv")).Select(t => Kit.T(t["TeamCode"])).ToList();
-                return Http.List(Open(store).Where(f => teams.Contains(Kit.T(f["TeamCode"]))).Select(f => Marker(store, f)));
+                var teams = store.Where("tpcTeams", "Province", Kit.F(ctx, "prv")).Select(t => Store.Text(t["TeamCode"])).ToList();
+                return Http.List(Open(store).Where(f => teams.Contains(Store.Text(f["TeamCode"]))).Select(f => Marker(store, f)));
             });
         }
 
         static IEnumerable<JsonObject> Open(Store store)
         {
-            return Kit.Rows(store, "faults").Where(f => Kit.T(f["Status"]) != "closed");
+            return Kit.Rows(store, "faults").Where(f => Store.Text(f["Status"]) != "closed");
         }
 
         static JsonObject Cust(Store store, JsonObject t)
         {
-            return store.Find("customers", "AccountNo", Kit.T(t["ACCOUNT_NUM"]));
+            return store.Find("customers", "AccountNo", Store.Text(t["ACCOUNT_NUM"]));
         }
 
         static JsonObject Loc(Store store, JsonObject t)
         {
-            return store.Find("networkNodes", "Dslam", Kit.T(Cust(store, t)?["Dslam"]));
+            return store.Find("networkNodes", "Dslam", Store.Text(Cust(store, t)?["Dslam"]));
         }
 
         static int Fttx(Store store, JsonObject t)
         {
-            return Kit.T(Cust(store, t)?["IsFTTX"]) == "1" ? 1 : 0;
+            return Store.Text(Cust(store, t)?["IsFTTX"]) == "1" ? 1 : 0;
         }
 
         static DateTime Opened(JsonObject t)
         {
-            return Kit.Day(Kit.T(t["OPEN_DTM"])) ?? DateTime.Now;
+            return Kit.Day(Store.Text(t["OPEN_DTM"])) ?? DateTime.Now;
         }
 
         /// <summary>Minutes since the ticket was opened.</summary>
@@ -174,7 +174,7 @@ namespace Backend
         static IEnumerable<(JsonObject t, double d)> Nearby(Store store, HttpContext ctx)
         {
             string team = Kit.F(ctx, "tu");
-            return Open(store).Where(t => team == "" || Kit.T(t["TeamCode"]) == team)
+            return Open(store).Where(t => team == "" || Store.Text(t["TeamCode"]) == team)
                 .Select(t => (t, d: Kit.From(ctx, Cust(store, t) ?? new JsonObject()))).Where(f => team != "" || f.d <= Near);
         }
 
@@ -184,8 +184,8 @@ namespace Backend
             var c = Cust(store, t);
             return new JsonObject
             {
-                ["TicketNo"] = Kit.T(t["TicketNo"]), ["CUSR_NAME"] = Kit.T(c?["AccountName"]), ["ACCOUNTNUM"] = Kit.T(t["ACCOUNT_NUM"]), ["LOCATION_CODE"] = Kit.T(Loc(store, t)?["Location"]),
-                ["PACKAGE"] = Kit.T(c?["Package"]), ["CONTACT_TEL"] = Kit.T(c?["Mobile"]), ["SYMPTOM_DETAIL"] = Kit.T(t["SYMPTOM_DETAIL"]), ["LAST_WG"] = Kit.T(t["LAST_WG"]),
+                ["TicketNo"] = Store.Text(t["TicketNo"]), ["CUSR_NAME"] = Store.Text(c?["AccountName"]), ["ACCOUNTNUM"] = Store.Text(t["ACCOUNT_NUM"]), ["LOCATION_CODE"] = Store.Text(Loc(store, t)?["Location"]),
+                ["PACKAGE"] = Store.Text(c?["Package"]), ["CONTACT_TEL"] = Store.Text(c?["Mobile"]), ["SYMPTOM_DETAIL"] = Store.Text(t["SYMPTOM_DETAIL"]), ["LAST_WG"] = Store.Text(t["LAST_WG"]),
                 ["IsFTTx"] = Fttx(store, t), ["distance"] = Math.Round(d), ["UserTime"] = Age(t),
             };
         }
@@ -194,12 +194,12 @@ namespace Backend
         static JsonObject Marker(Store store, JsonObject t)
         {
             var c = Cust(store, t);
-            DateTime? start = Kit.Day(Kit.T(t["APPOINT_START"])), end = Kit.Day(Kit.T(t["APPOINT_END"]));
+            DateTime? start = Kit.Day(Store.Text(t["APPOINT_START"])), end = Kit.Day(Store.Text(t["APPOINT_END"]));
             int appoint = start == null ? 2 : DateTime.Now < start ? 0 : end != null && DateTime.Now > end ? 3 : 1;
             int age = Age(t);
             return new JsonObject
             {
-                ["TicketNo"] = Kit.T(t["TicketNo"]), ["TeamCode"] = Kit.T(t["TeamCode"]), ["Latitude"] = Kit.Num(c?["Latitude"]), ["Longitude"] = Kit.Num(c?["Longitude"]),
+                ["TicketNo"] = Store.Text(t["TicketNo"]), ["TeamCode"] = Store.Text(t["TeamCode"]), ["Latitude"] = Kit.Num(c?["Latitude"]), ["Longitude"] = Kit.Num(c?["Longitude"]),
                 ["IsFTTx"] = Fttx(store, t), ["appoint"] = appoint, ["kpi"] = age < 1080 ? 0 : age < 1440 ? 1 : 2,
             };
         }

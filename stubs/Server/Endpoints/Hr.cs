@@ -26,7 +26,7 @@ namespace Backend
                 if (ctx.Request.Method == "POST")
                 {
                     var acc = store.Find("hrEmployees", "EmployeeNo", emp);
-                    if (acc != null && Kit.T(acc["Password"]) == Http.Field(ctx, "password"))
+                    if (acc != null && Store.Text(acc["Password"]) == Http.Field(ctx, "password"))
                     {
                         if (store.Find("hrSessions", "EmployeeNo", emp) == null)
                         {
@@ -46,10 +46,10 @@ namespace Backend
             // #14: late / early leave / absence counts over the employee's working days.
             app.Serve(store, sp + "empStat.php", ctx => Reply(store, ctx, (acc, days, o) =>
             {
-                var work = days.Where(d => Kit.T(d["Type"]) == "WORKDAY").ToList();
+                var work = days.Where(d => Store.Text(d["Type"]) == "WORKDAY").ToList();
                 var late = work.Select(d => Min(d["In"]) - Min(acc["Start"])).Where(m => m > 0).ToList();
                 var early = work.Where(d => Min(d["Out"]) >= 0).Select(d => Min(acc["End"]) - Min(d["Out"])).Where(m => m > 0).ToList();
-                int absent = work.Count(d => Min(d["In"]) < 0 && Min(d["Out"]) < 0 && Kit.T(d["Leave"]) == "" && Kit.Day(Kit.T(d["Date"])) < DateTime.Today);
+                int absent = work.Count(d => Min(d["In"]) < 0 && Min(d["Out"]) < 0 && Store.Text(d["Leave"]) == "" && Kit.Day(Store.Text(d["Date"])) < DateTime.Today);
                 float quota = (float)Kit.Num(acc["LateQuota"]);
                 o["sum_late"] = late.Sum();
                 o["count_late"] = late.Count;
@@ -64,23 +64,23 @@ namespace Backend
             // #15: today's clock-in/out (or the latest day on record).
             app.Serve(store, sp + "empWorkingTime.php", ctx => Reply(store, ctx, (acc, days, o) =>
             {
-                var d = days.FirstOrDefault(x => Kit.Day(Kit.T(x["Date"])) == DateTime.Today) ?? days.LastOrDefault();
+                var d = days.FirstOrDefault(x => Kit.Day(Store.Text(x["Date"])) == DateTime.Today) ?? days.LastOrDefault();
                 bool weekend = DateTime.Today.DayOfWeek == DayOfWeek.Saturday || DateTime.Today.DayOfWeek == DayOfWeek.Sunday;
-                o["workday_type"] = d == null ? (weekend ? "WEEKEND" : "WORKDAY") : Kit.T(d["Type"]);
-                o["startworktime"] = Kit.T(acc["Start"]);
-                o["getoffworktime"] = Kit.T(acc["End"]);
-                o["time_in"] = Kit.T(d?["In"]);
-                o["location_time_in"] = Kit.T(d?["InLoc"]);
-                o["time_in_source"] = Kit.T(d?["InSrc"]);
-                o["time_leave"] = Kit.T(d?["Out"]);
-                o["location_time_out"] = Kit.T(d?["OutLoc"]);
-                o["time_out_source"] = Kit.T(d?["OutSrc"]);
+                o["workday_type"] = d == null ? (weekend ? "WEEKEND" : "WORKDAY") : Store.Text(d["Type"]);
+                o["startworktime"] = Store.Text(acc["Start"]);
+                o["getoffworktime"] = Store.Text(acc["End"]);
+                o["time_in"] = Store.Text(d?["In"]);
+                o["location_time_in"] = Store.Text(d?["InLoc"]);
+                o["time_in_source"] = Store.Text(d?["InSrc"]);
+                o["time_leave"] = Store.Text(d?["Out"]);
+                o["location_time_out"] = Store.Text(d?["OutLoc"]);
+                o["time_out_source"] = Store.Text(d?["OutSrc"]);
             }));
 
             // #16: leave days taken, against the quotas.
             app.Serve(store, sp + "empLeaveQuota.php", ctx => Reply(store, ctx, (acc, days, o) =>
             {
-                int Used(string kind) => days.Count(d => Kit.T(d["Leave"]) == kind);
+                int Used(string kind) => days.Count(d => Store.Text(d["Leave"]) == kind);
                 o["usedSick"] = Used("sick");
                 o["quotaSick"] = Kit.Num(acc["SickQuota"]);
                 o["usedBusiness"] = Used("business");
@@ -92,7 +92,7 @@ namespace Backend
             // #17: overtime hours per rate and their pay as a percentage of the salary.
             app.Serve(store, sp + "empOT.php", ctx => Reply(store, ctx, (acc, days, o) =>
             {
-                var ot = store.Where("hrOvertime", "EmployeeNo", Kit.T(acc["EmployeeNo"])).ToList();
+                var ot = store.Where("hrOvertime", "EmployeeNo", Store.Text(acc["EmployeeNo"])).ToList();
                 string Hours(double rate) => ot.Where(r => Kit.Num(r["Rate"]) == rate).Sum(r => Kit.Num(r["Hours"])).ToString("0.##", Kit.Inv);
                 double salary = Kit.Num(acc["Salary"]), pay = ot.Sum(r => Kit.Num(r["Hours"]) * Kit.Num(r["Rate"])) * salary / 30 / 8;
                 o["sumrate_1"] = Hours(1);
@@ -110,7 +110,7 @@ namespace Backend
             string emp = Kit.F(ctx, "empNO");
             var acc = store.Find("hrEmployees", "EmployeeNo", emp);
             if (acc == null) return Http.Json(new JsonObject { ["code"] = 404, ["employeeNo"] = emp });
-            var days = store.Where("hrDays", "EmployeeNo", emp).OrderBy(d => Kit.T(d["Date"])).ToList();
+            var days = store.Where("hrDays", "EmployeeNo", emp).OrderBy(d => Store.Text(d["Date"])).ToList();
             var o = new JsonObject { ["code"] = 200, ["employeeNo"] = emp, ["employeeName"] = Kit.EmpName(store, emp), ["year"] = DateTime.Today.Year, ["last_update"] = Store.Now() };
             fill(acc, days, o);
             return Http.Json(o);
@@ -119,7 +119,7 @@ namespace Backend
         /// <summary>Minutes since midnight of an "HH:mm" field, or -1 when empty.</summary>
         static int Min(JsonNode n)
         {
-            string[] p = Kit.T(n).Split(':');
+            string[] p = Store.Text(n).Split(':');
             return p.Length >= 2 && int.TryParse(p[0], out int h) && int.TryParse(p[1], out int m) ? h * 60 + m : -1;
         }
     }

@@ -18,11 +18,6 @@ namespace Backend
             return Http.Field(c, name).Trim();
         }
 
-        public static string T(JsonNode n)
-        {
-            return Store.Text(n);
-        }
-
         /// <summary>A number typed in any culture ("13,75" or "13.75"); 0 when it is not one.</summary>
         public static double Num(string s)
         {
@@ -33,7 +28,7 @@ namespace Backend
 
         public static double Num(JsonNode n)
         {
-            return Num(T(n));
+            return Num(Store.Text(n));
         }
 
         public static bool IsNum(string s)
@@ -69,7 +64,7 @@ namespace Backend
 
         public static string EmpName(Store s, string no)
         {
-            return T(s.Employee(no)?["ThaiFullName"]);
+            return Store.Text(s.Employee(no)?["ThaiFullName"]);
         }
 
         /// <summary>This server's own address as the app reached it (for absolute image links).</summary>
@@ -137,7 +132,7 @@ namespace Backend
                 return false;
             }
             var t = s.Table(Files);
-            foreach (var old in Rows(s, Files).Where(r => T(r["Path"]) == path).ToList()) t.Remove(old);
+            foreach (var old in Rows(s, Files).Where(r => Store.Text(r["Path"]) == path).ToList()) t.Remove(old);
             t.Add(new JsonObject { ["Path"] = path, ["Data"] = base64, ["Saved"] = Store.Now() });
             return true;
         }
@@ -145,7 +140,7 @@ namespace Backend
         /// <summary>Paths of the kept pictures, oldest first.</summary>
         public static IEnumerable<string> Paths(Store s)
         {
-            return Rows(s, Files).Select(r => T(r["Path"]));
+            return Rows(s, Files).Select(r => Store.Text(r["Path"]));
         }
 
         /// <summary>Serves the kept pictures of one upload folder (an unknown file answers an empty 200).</summary>
@@ -154,9 +149,9 @@ namespace Backend
             app.Serve(s, BackendApp.UP + folder + "/{**rest}", ctx =>
             {
                 string path = folder + "/" + ctx.Request.RouteValues["rest"];
-                var row = Rows(s, Files).LastOrDefault(r => T(r["Path"]) == path);
+                var row = Rows(s, Files).LastOrDefault(r => Store.Text(r["Path"]) == path);
                 if (row == null) return Results.Bytes(Array.Empty<byte>(), "image/jpeg");
-                return Results.Bytes(Convert.FromBase64String(T(row["Data"])), path.EndsWith(".png") ? "image/png" : "image/jpeg");
+                return Results.Bytes(Convert.FromBase64String(Store.Text(row["Data"])), path.EndsWith(".png") ? "image/png" : "image/jpeg");
             });
         }
     }

@@ -9,7 +9,7 @@ namespace Backend
         public void Map(WebApplication app, Store store)
         {
             const string sp = BackendApp.SP;
-            foreach (var s in Kit.Rows(store, "shops").ToList()) Kit.Save(store, "Shop/" + Kit.T(s["ShopCode"]) + ".png", Kit.T(s["ImageBase64"]));
+            foreach (var s in Kit.Rows(store, "shops").ToList()) Kit.Save(store, "Shop/" + Store.Text(s["ShopCode"]) + ".png", Store.Text(s["ImageBase64"]));
             Kit.ServeFiles(app, store, "Shop");
 
             // #115: splitters / DPs within dist metres (isfttx 1, 0 or all) with pins and node ports in use.
@@ -17,19 +17,19 @@ namespace Backend
             {
                 string kind = Kit.F(ctx, "isfttx");
                 double dist = Kit.F(ctx, "dist") == "" ? 500 : Kit.Num(Kit.F(ctx, "dist"));
-                return Http.List(Kit.Rows(store, "networkPoints").Where(p => kind != "0" && kind != "1" || Kit.T(p["IsFTTX"]) == kind)
+                return Http.List(Kit.Rows(store, "networkPoints").Where(p => kind != "0" && kind != "1" || Store.Text(p["IsFTTX"]) == kind)
                     .Select(p => (p, d: Kit.From(ctx, p))).Where(x => x.d <= dist).OrderBy(x => x.d).Select(x =>
                     {
                         var p = x.p;
-                        var node = store.Find("networkNodes", "Dslam", Kit.T(p["Dslam"]));
-                        int pins = Store.Int(p["PinAll"]), pinsUsed = store.Where("customers", "DSP", Kit.T(p["DSP"])).Count();
-                        int ports = Store.Int(node?["PortAll"]), portsUsed = store.Where("customers", "Dslam", Kit.T(p["Dslam"])).Count();
+                        var node = store.Find("networkNodes", "Dslam", Store.Text(p["Dslam"]));
+                        int pins = Store.Int(p["PinAll"]), pinsUsed = store.Where("customers", "DSP", Store.Text(p["DSP"])).Count();
+                        int ports = Store.Int(node?["PortAll"]), portsUsed = store.Where("customers", "Dslam", Store.Text(p["Dslam"])).Count();
                         return new JsonObject
                         {
                             ["Latitude"] = Kit.Num(p["Latitude"]), ["Longitude"] = Kit.Num(p["Longitude"]), ["IsFTTX"] = Store.Int(p["IsFTTX"]),
                             ["PinAll"] = pins, ["PinInService"] = pinsUsed, ["PinAvai"] = pins - pinsUsed, ["PortAll"] = ports, ["PortInService"] = portsUsed, ["PortAvai"] = ports - portsUsed,
-                            ["CardType"] = Kit.T(p["CardType"]), ["DP"] = Kit.T(p["DSP"]), ["DSP"] = Kit.T(p["DSP"]), ["EQDetail"] = Kit.T(p["EQDetail"]), ["LocationCode"] = Kit.T(p["Location"]),
-                            ["Dslam"] = Kit.T(p["Dslam"]), ["Primary"] = Kit.T(p["Primary"]), ["distance"] = Math.Round(x.d),
+                            ["CardType"] = Store.Text(p["CardType"]), ["DP"] = Store.Text(p["DSP"]), ["DSP"] = Store.Text(p["DSP"]), ["EQDetail"] = Store.Text(p["EQDetail"]), ["LocationCode"] = Store.Text(p["Location"]),
+                            ["Dslam"] = Store.Text(p["Dslam"]), ["Primary"] = Store.Text(p["Primary"]), ["distance"] = Math.Round(x.d),
                         };
                     }));
             });
@@ -38,18 +38,18 @@ namespace Backend
             app.Serve(store, sp + "seven.php", ctx => Http.List(Kit.Rows(store, "sevenEleven").Select(s => (s, d: Kit.From(ctx, s, "lat", "lon"))).Where(x => x.d <= 5000)
                 .OrderBy(x => x.d).Select(x => new JsonObject
                 {
-                    ["name"] = Kit.T(x.s["name"]), ["lat"] = Kit.Num(x.s["lat"]), ["lon"] = Kit.Num(x.s["lon"]), ["address"] = Kit.T(x.s["address"]),
+                    ["name"] = Store.Text(x.s["name"]), ["lat"] = Kit.Num(x.s["lat"]), ["lon"] = Kit.Num(x.s["lon"]), ["address"] = Store.Text(x.s["address"]),
                     ["distance"] = x.d < 1000 ? Math.Round(x.d) + " ม." : (x.d / 1000).ToString("0.00", Kit.Inv) + " กม.",
                 })));
 
             // #117, #118: company shops within 10 km and one shop's card.
             app.Serve(store, sp + "shopInArea.php", ctx => Http.List(Kit.Rows(store, "shops").Where(s => Kit.From(ctx, s, "ShopLatitude", "ShopLongitude") <= 10000)
-                .Select(s => new JsonObject { ["ShopCode"] = Kit.T(s["ShopCode"]), ["ShopLatitude"] = Kit.Num(s["ShopLatitude"]), ["ShopLongitude"] = Kit.Num(s["ShopLongitude"]) })));
+                .Select(s => new JsonObject { ["ShopCode"] = Store.Text(s["ShopCode"]), ["ShopLatitude"] = Kit.Num(s["ShopLatitude"]), ["ShopLongitude"] = Kit.Num(s["ShopLongitude"]) })));
             app.Serve(store, sp + "shopDetail.php", ctx =>
             {
                 var s = store.Find("shops", "ShopCode", Kit.F(ctx, "shopCode"));
                 var o = Store.Copy(s, "ShopCode", "ShopName", "ShopAddress", "timeOpen", "ShopPhone", "ShopLocation");
-                o["ShopIMG"] = s == null ? "" : Kit.Base(ctx) + BackendApp.UP + "Shop/" + Kit.T(s["ShopCode"]) + ".png";
+                o["ShopIMG"] = s == null ? "" : Kit.Base(ctx) + BackendApp.UP + "Shop/" + Store.Text(s["ShopCode"]) + ".png";
                 return Http.Json(o);
             });
 
@@ -58,14 +58,14 @@ namespace Backend
             {
                 var site = store.Find("networkLocations", "Location", Kit.F(ctx, "location"));
                 string dslam = Kit.F(ctx, "dslam"), kind = Kit.F(ctx, "isFTTX");
-                var node = Nodes(store, Kit.F(ctx, "location")).FirstOrDefault(n => dslam != "" ? Kit.T(n["Dslam"]) == dslam : kind == "" || Kit.T(n["IsFTTX"]) == kind);
+                var node = Nodes(store, Kit.F(ctx, "location")).FirstOrDefault(n => dslam != "" ? Store.Text(n["Dslam"]) == dslam : kind == "" || Store.Text(n["IsFTTX"]) == kind);
                 return Http.Json(site == null ? new JsonObject { ["Location"] = "", ["Latitude"] = 0, ["Longitude"] = 0 } : Dslam(store, site, node));
             });
 
             // #120: splitters (FTTx, of a GPON port) or DPs (copper) of a site, with pins in use.
             app.Serve(store, sp + "getNetworkInfoDSP.php", ctx => Kit.StatusList(Points(store, ctx).Select(p =>
             {
-                int used = store.Where("customers", "DSP", Kit.T(p["DSP"])).Count();
+                int used = store.Where("customers", "DSP", Store.Text(p["DSP"])).Count();
                 var o = Store.Copy(p, "SP_MAIN", "DSP", "Location", "Dslam", "Primary");
                 o["dspLat"] = Kit.Num(p["Latitude"]).ToString(Kit.Inv);
                 o["dspLng"] = Kit.Num(p["Longitude"]).ToString(Kit.Inv);
@@ -80,11 +80,11 @@ namespace Backend
             app.Serve(store, sp + "getNetworkInfoGPON.php", ctx =>
             {
                 string dslam = Kit.F(ctx, "dslam");
-                return Kit.StatusList(Nodes(store, Kit.F(ctx, "location")).Where(n => Kit.T(n["IsFTTX"]) == "1" && (dslam == "" || Kit.T(n["Dslam"]) == dslam))
+                return Kit.StatusList(Nodes(store, Kit.F(ctx, "location")).Where(n => Store.Text(n["IsFTTX"]) == "1" && (dslam == "" || Store.Text(n["Dslam"]) == dslam))
                     .SelectMany(n => Ports(n).Select(g => new JsonObject
                     {
-                        ["Location"] = Kit.T(n["Location"]), ["Dslam"] = Kit.T(n["Dslam"]), ["Primary"] = g, ["IsFTTX"] = 1,
-                        ["CountCustomer"] = Kit.Rows(store, "networkPoints").Count(p => Kit.T(p["Dslam"]) == Kit.T(n["Dslam"]) && Kit.T(p["Primary"]) == g),
+                        ["Location"] = Store.Text(n["Location"]), ["Dslam"] = Store.Text(n["Dslam"]), ["Primary"] = g, ["IsFTTX"] = 1,
+                        ["CountCustomer"] = Kit.Rows(store, "networkPoints").Count(p => Store.Text(p["Dslam"]) == Store.Text(n["Dslam"]) && Store.Text(p["Primary"]) == g),
                     })), "ไม่พบข้อมูล GPON");
             });
 
@@ -92,12 +92,12 @@ namespace Backend
             app.Serve(store, sp + "getNetworkInfoCustomer.php", ctx =>
             {
                 string dsp = Kit.F(ctx, "dsp");
-                var points = dsp != "" ? new List<string> { dsp } : Points(store, ctx).Select(p => Kit.T(p["DSP"])).ToList();
-                return Kit.StatusList(Kit.Rows(store, "customers").Where(c => points.Contains(Kit.T(c["DSP"]))).OrderBy(c => Store.Int(c["Pin"])).Select(c =>
+                var points = dsp != "" ? new List<string> { dsp } : Points(store, ctx).Select(p => Store.Text(p["DSP"])).ToList();
+                return Kit.StatusList(Kit.Rows(store, "customers").Where(c => points.Contains(Store.Text(c["DSP"]))).OrderBy(c => Store.Int(c["Pin"])).Select(c =>
                 {
                     var o = Store.Copy(c, "AccountNo", "AccountName", "Dummy", "RequestNo", "Pin", "Port", "IsFTTX", "UserName", "DSP");
-                    bool up = Customers.Sessions(store, Kit.T(c["UserName"])).Any(s => Kit.T(s["Endtime"]) == "");
-                    o["powerOlt"] = !up ? "Down" : Kit.T(c["IsFTTX"]) == "1" ? (Kit.Num(c["RxPower"]) - 1.6).ToString("0.00", Kit.Inv) + " dBm" : "-";
+                    bool up = Customers.Sessions(store, Store.Text(c["UserName"])).Any(s => Store.Text(s["Endtime"]) == "");
+                    o["powerOlt"] = !up ? "Down" : Store.Text(c["IsFTTX"]) == "1" ? (Kit.Num(c["RxPower"]) - 1.6).ToString("0.00", Kit.Inv) + " dBm" : "-";
                     return o;
                 }), "ไม่พบลูกค้าบนจุดกระจายสายนี้");
             });
@@ -106,7 +106,7 @@ namespace Backend
             app.Serve(store, sp + "getNetworkInfoDslam.php", ctx =>
             {
                 var site = Site(store, Kit.F(ctx, "passVal"));
-                return Http.List(site == null ? Enumerable.Empty<JsonObject>() : Nodes(store, Kit.T(site["Location"])).Select(n => Dslam(store, site, n)));
+                return Http.List(site == null ? Enumerable.Empty<JsonObject>() : Nodes(store, Store.Text(site["Location"])).Select(n => Dslam(store, site, n)));
             });
 
             // #124: the site header; "[]" when not found.
@@ -140,15 +140,15 @@ namespace Backend
 
         static IEnumerable<string> Ports(JsonObject node)
         {
-            return (node["GPON"] as JsonArray ?? new JsonArray()).Select(Kit.T);
+            return (node["GPON"] as JsonArray ?? new JsonArray()).Select(Store.Text);
         }
 
         /// <summary>The site's points narrowed by the posted dslam, gpon and isFTTX.</summary>
         static IEnumerable<JsonObject> Points(Store store, HttpContext ctx)
         {
             string dslam = Kit.F(ctx, "dslam"), gpon = Kit.F(ctx, "gpon"), kind = Kit.F(ctx, "isFTTX");
-            return store.Where("networkPoints", "Location", Kit.F(ctx, "location")).Where(p => (dslam == "" || Kit.T(p["Dslam"]) == dslam)
-                && (gpon == "" || Kit.T(p["Primary"]) == gpon) && (kind == "" || Kit.T(p["IsFTTX"]) == kind));
+            return store.Where("networkPoints", "Location", Kit.F(ctx, "location")).Where(p => (dslam == "" || Store.Text(p["Dslam"]) == dslam)
+                && (gpon == "" || Store.Text(p["Primary"]) == gpon) && (kind == "" || Store.Text(p["IsFTTX"]) == kind));
         }
 
         /// <summary>A site by code (exact, then partly), else the site of a customer's line by user name or account.</summary>
@@ -158,9 +158,9 @@ namespace Backend
             if (q == "") return null;
             var sites = Kit.Rows(store, "networkLocations").ToList();
             var c = store.Find("customers", "UserName", q) ?? store.Find("customers", "AccountNo", q);
-            return sites.FirstOrDefault(s => string.Equals(Kit.T(s["Location"]), q, StringComparison.OrdinalIgnoreCase))
-                ?? sites.FirstOrDefault(s => Kit.T(s["Location"]).Contains(q, StringComparison.OrdinalIgnoreCase))
-                ?? (c == null ? null : store.Find("networkLocations", "Location", Kit.T(store.Find("networkNodes", "Dslam", Kit.T(c["Dslam"]))?["Location"])));
+            return sites.FirstOrDefault(s => string.Equals(Store.Text(s["Location"]), q, StringComparison.OrdinalIgnoreCase))
+                ?? sites.FirstOrDefault(s => Store.Text(s["Location"]).Contains(q, StringComparison.OrdinalIgnoreCase))
+                ?? (c == null ? null : store.Find("networkLocations", "Location", Store.Text(store.Find("networkNodes", "Dslam", Store.Text(c["Dslam"]))?["Location"])));
         }
 
         /// <summary>A NetworkDslam: site header, plus the node and its GPON ports (children) when given.</summary>
@@ -169,13 +169,13 @@ namespace Backend
             var o = Store.Copy(site, "Location", "RON", "Area", "Amphur", "Province");
             o["Latitude"] = Kit.Num(site["Latitude"]);
             o["Longitude"] = Kit.Num(site["Longitude"]);
-            foreach (string f in new[] { "Dslam", "Model", "IP", "IsFTTX", "Status", "Cluster" }) o[f] = Kit.T(node?[f]);
-            o["Detail"] = node == null ? "" : Kit.T(node["Model"]) + " " + Kit.T(node["Module"]);
-            o["Inservice"] = store.Where("customers", "Dslam", Kit.T(node?["Dslam"])).Count().ToString();
+            foreach (string f in new[] { "Dslam", "Model", "IP", "IsFTTX", "Status", "Cluster" }) o[f] = Store.Text(node?[f]);
+            o["Detail"] = node == null ? "" : Store.Text(node["Model"]) + " " + Store.Text(node["Module"]);
+            o["Inservice"] = store.Where("customers", "Dslam", Store.Text(node?["Dslam"])).Count().ToString();
             o["Item"] = new JsonArray((node == null ? Enumerable.Empty<string>() : Ports(node)).Select(g =>
             {
-                var sps = Kit.Rows(store, "networkPoints").Where(p => Kit.T(p["Dslam"]) == Kit.T(node["Dslam"]) && Kit.T(p["Primary"]) == g).Select(p => Kit.T(p["DSP"])).ToList();
-                int users = Kit.Rows(store, "customers").Count(c => sps.Contains(Kit.T(c["DSP"])));
+                var sps = Kit.Rows(store, "networkPoints").Where(p => Store.Text(p["Dslam"]) == Store.Text(node["Dslam"]) && Store.Text(p["Primary"]) == g).Select(p => Store.Text(p["DSP"])).ToList();
+                int users = Kit.Rows(store, "customers").Count(c => sps.Contains(Store.Text(c["DSP"])));
                 return (JsonNode)new JsonObject { ["GPON"] = g, ["Detail"] = users + " ลูกค้า", ["CountItem"] = sps.Count };
             }).ToArray());
             return o;

@@ -18,8 +18,8 @@ namespace Backend
             app.Serve(store, sp + "getFireExtinguisherList.php", ctx =>
             {
                 string region = Kit.F(ctx, "region");
-                return Http.List(Kit.Rows(store, "fireTanks").Where(t => region == "" || Kit.T(t["Region"]) == region)
-                    .Select(t => Shape(Checks(store, Kit.T(t["Code"])).FirstOrDefault() ?? new JsonObject(), t)));
+                return Http.List(Kit.Rows(store, "fireTanks").Where(t => region == "" || Store.Text(t["Region"]) == region)
+                    .Select(t => Shape(Checks(store, Store.Text(t["Code"])).FirstOrDefault() ?? new JsonObject(), t)));
             });
 
             // #54: the check photo, Safety/FireExtinguisher/{yyyyMMdd}/{code}_{yyyyMMdd}.jpg.
@@ -60,7 +60,7 @@ namespace Backend
             app.Serve(store, sp + "getSafetyFireExtingiusherCheckDetail.php", ctx =>
             {
                 var c = store.Find("fireChecks", "ID", Kit.F(ctx, "id"));
-                return Http.Json(c == null ? new JsonObject() : Shape(c, store.Find("fireTanks", "Code", Kit.T(c["Code"]))));
+                return Http.Json(c == null ? new JsonObject() : Shape(c, store.Find("fireTanks", "Code", Store.Text(c["Code"]))));
             });
 
             // #59
@@ -88,14 +88,14 @@ namespace Backend
         static JsonObject Shape(JsonObject c, JsonObject tank)
         {
             var o = Store.Copy(c, "ID", "UserCheck", "DateCheck", "TimeCheck", "UserInsert", "DateInsert");
-            foreach (string f in TankFields) o[f] = Kit.T(tank?[f]);
-            o["UserInsertCode"] = Kit.T(c["UserInsert"]);
+            foreach (string f in TankFields) o[f] = Store.Text(tank?[f]);
+            o["UserInsertCode"] = Store.Text(c["UserInsert"]);
             foreach (string i in Items)
             {
                 o[i + "S"] = Store.Int(c[i + "S"]);
-                o[i + "R"] = Kit.T(c[i + "R"]);
+                o[i + "R"] = Store.Text(c[i + "R"]);
             }
-            o["ImagePath"] = PhotoPath(Kit.T(c["ImagePath"])).Replace("Safety/FireExtinguisher/", "");
+            o["ImagePath"] = PhotoPath(Store.Text(c["ImagePath"])).Replace("Safety/FireExtinguisher/", "");
             return o;
         }
     }

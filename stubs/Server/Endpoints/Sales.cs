@@ -13,29 +13,29 @@ namespace Backend
             Kit.Dates(store, "ocsOrders", "products");
             const string sp = BackendApp.SP;
             var products = Kit.Rows(store, "products").ToList();
-            for (int i = 0; i < products.Count; i++) Kit.Save(store, "Product/" + i + ".png", Kit.T(products[i]["ImageBase64"]));
+            for (int i = 0; i < products.Count; i++) Kit.Save(store, "Product/" + i + ".png", Store.Text(products[i]["ImageBase64"]));
             Kit.ServeFiles(app, store, "Product");
 
             // #85: provinces that have OCS zones.
-            app.Serve(store, sp + "getParamOCSProvince.php", ctx => Http.List(Kit.Rows(store, "ocsZones").GroupBy(z => Kit.T(z["Province"]))
-                .Select(g => Kit.Item("ภาค " + Kit.T(g.First()["Region"]), g.Key, g.Count() + " โซน"))));
+            app.Serve(store, sp + "getParamOCSProvince.php", ctx => Http.List(Kit.Rows(store, "ocsZones").GroupBy(z => Store.Text(z["Province"]))
+                .Select(g => Kit.Item("ภาค " + Store.Text(g.First()["Region"]), g.Key, g.Count() + " โซน"))));
 
             // #86: a province's zones; the id rides in SubHeading and SubHeading2.
             app.Serve(store, sp + "getParamOCSZone.php", ctx => Http.List(store.Where("ocsZones", "Province", Kit.F(ctx, "ProvinceName"))
-                .Select(z => Kit.Item(Kit.T(z["Zone"]), Kit.T(z["ProvinceID"]), Kit.T(z["ProvinceID"])))));
+                .Select(z => Kit.Item(Store.Text(z["Zone"]), Store.Text(z["ProvinceID"]), Store.Text(z["ProvinceID"])))));
 
             // #87: a zone's coordinators; staff details come from the employee record when there is one.
             app.Serve(store, sp + "getOCSCoordinator.php", ctx => Kit.StatusList(store.Where("ocsCoordinators", "ProvinceID", Kit.F(ctx, "ProvinceID")).Select(c =>
             {
-                var e = store.Employee(Kit.T(c["EmployeeNo"]));
-                string Pick(string own, string emp) => Kit.T(c[own]) != "" ? Kit.T(c[own]) : Kit.T(e?[emp]);
+                var e = store.Employee(Store.Text(c["EmployeeNo"]));
+                string Pick(string own, string emp) => Store.Text(c[own]) != "" ? Store.Text(c[own]) : Store.Text(e?[emp]);
                 string name = Pick("ThaiName", "ThaiFullName");
                 return new JsonObject
                 {
-                    ["EmployeeNo"] = Kit.T(c["EmployeeNo"]), ["ThaiName"] = name, ["TFName"] = name.Split(' ')[0], ["TLName"] = name.Contains(' ') ? name[(name.IndexOf(' ') + 1)..] : "",
+                    ["EmployeeNo"] = Store.Text(c["EmployeeNo"]), ["ThaiName"] = name, ["TFName"] = name.Split(' ')[0], ["TLName"] = name.Contains(' ') ? name[(name.IndexOf(' ') + 1)..] : "",
                     ["Position"] = Pick("Position", "Position"), ["Email"] = Pick("Email", "Email"), ["WorkPlace"] = Pick("WorkPlace", "Workplace"),
                     ["DivisionName"] = Pick("DivisionName", "Division"), ["SectionName"] = Pick("SectionName", "Section"), ["ClusterID"] = "",
-                    ["Contact1"] = Pick("Contact1", "Mobile") is var c1 && c1 != "" ? c1 : "-", ["Contact2"] = Kit.T(c["Contact2"]) == "" ? "-" : Kit.T(c["Contact2"]),
+                    ["Contact1"] = Pick("Contact1", "Mobile") is var c1 && c1 != "" ? c1 : "-", ["Contact2"] = Store.Text(c["Contact2"]) == "" ? "-" : Store.Text(c["Contact2"]),
                     ["ImageBase64"] = Pick("ImageBase64", "ImageBase64"),
                 };
             }), "ไม่พบผู้ประสานงานของโซนนี้"));
@@ -46,10 +46,10 @@ namespace Backend
                 string emp = Kit.F(ctx, "EmployeeNo"), region = Kit.F(ctx, "Region"), email = Kit.F(ctx, "Email"), c = Kit.F(ctx, "Case");
                 return Http.List(Kit.Rows(store, "ocsOrders").Where(o => c switch
                 {
-                    "2" => Kit.T(o["RegionSource"]) == region,
-                    "3" => Kit.T(o["RegionDestination"]) == region,
-                    _ => Kit.T(o["SaleEmployeeNo"]) == emp || (email != "" && string.Equals(Kit.T(o["SaleEmail"]), email, StringComparison.OrdinalIgnoreCase)),
-                }).OrderByDescending(o => Kit.T(o["PaidDate"])).Select(Order));
+                    "2" => Store.Text(o["RegionSource"]) == region,
+                    "3" => Store.Text(o["RegionDestination"]) == region,
+                    _ => Store.Text(o["SaleEmployeeNo"]) == emp || (email != "" && string.Equals(Store.Text(o["SaleEmail"]), email, StringComparison.OrdinalIgnoreCase)),
+                }).OrderByDescending(o => Store.Text(o["PaidDate"])).Select(Order));
             });
 
             // #89
@@ -74,7 +74,7 @@ namespace Backend
             foreach (var (path, kind) in new[] { ("getPackage3BB.php", "package"), ("getPromotion3BB.php", "promotion") })
             {
                 app.Serve(store, sp + path, ctx => Http.List(products.Select((p, i) => (p, i))
-                    .Where(x => Kit.T(x.p["Kind"]) == kind && (Kit.T(x.p["Until"]) == "" || Kit.Day(Kit.T(x.p["Until"])) >= DateTime.Today))
+                    .Where(x => Store.Text(x.p["Kind"]) == kind && (Store.Text(x.p["Until"]) == "" || Kit.Day(Store.Text(x.p["Until"])) >= DateTime.Today))
                     .Select(x =>
                     {
                         var o = Store.Copy(x.p, "pName", "price", "target", "desc", "vsType");
@@ -89,8 +89,8 @@ namespace Backend
         static JsonObject Order(JsonObject o)
         {
             var r = Store.Copy(o, OrderFields);
-            bool open = Kit.T(o["WorkStatusOCS"]) != "ปิดงาน";
-            r["CountPending"] = open && Kit.Day(Kit.T(o["PaidDate"])) is DateTime paid ? ((int)(DateTime.Today - paid).TotalDays).ToString() : "0";
+            bool open = Store.Text(o["WorkStatusOCS"]) != "ปิดงาน";
+            r["CountPending"] = open && Kit.Day(Store.Text(o["PaidDate"])) is DateTime paid ? ((int)(DateTime.Today - paid).TotalDays).ToString() : "0";
             return r;
         }
     }

@@ -22,16 +22,16 @@ namespace Backend
 
             // #31: car picker.
             app.Serve(store, sp + "getParamCar.php", ctx => Http.List(Cars(store, ctx, "")
-                .Select(c => Kit.Item(Kit.T(c["Whitelabel"]), Kit.T(c["Province"]) + " | " + Kit.T(c["Name1"]), Kit.T(c["Company"])))));
+                .Select(c => Kit.Item(Store.Text(c["Whitelabel"]), Store.Text(c["Province"]) + " | " + Store.Text(c["Name1"]), Store.Text(c["Company"])))));
 
             // #32: employee picker by number or name (first word typed).
             app.Serve(store, sp + "getParamEmployeeOUSearch.php", ctx =>
             {
                 string q = Kit.F(ctx, "q").ToLowerInvariant(), region = Kit.F(ctx, "region");
                 return Http.List(Kit.Rows(store, "employees")
-                    .Where(e => (region == "" || Kit.T(e["Region"]) == region) && q != ""
-                        && (Kit.T(e["EmployeeNo"]).Contains(q) || Kit.T(e["ThaiFullName"]).ToLowerInvariant().Contains(q)))
-                    .Select(e => Kit.Item(Kit.T(e["EmployeeNo"]), Kit.T(e["ThaiFullName"]), Kit.T(e["Province"]), Kit.T(e["Division"]), Kit.T(e["Section"]), Kit.T(e["ImageBase64"]))));
+                    .Where(e => (region == "" || Store.Text(e["Region"]) == region) && q != ""
+                        && (Store.Text(e["EmployeeNo"]).Contains(q) || Store.Text(e["ThaiFullName"]).ToLowerInvariant().Contains(q)))
+                    .Select(e => Kit.Item(Store.Text(e["EmployeeNo"]), Store.Text(e["ThaiFullName"]), Store.Text(e["Province"]), Store.Text(e["Division"]), Store.Text(e["Section"]), Store.Text(e["ImageBase64"]))));
             });
 
             // #33: a new accident report; the reply is its id.
@@ -42,7 +42,7 @@ namespace Backend
                 {
                     o[f] = Kit.F(ctx, f);
                 }
-                if (Kit.T(o["userInsert"]) == "" || Kit.T(o["car"]) == "" || Kit.Day(Kit.T(o["accidentDate"])) == null || Kit.T(o["accidentTime"]) == "") return Http.Text("unsuccess");
+                if (Store.Text(o["userInsert"]) == "" || Store.Text(o["car"]) == "" || Kit.Day(Store.Text(o["accidentDate"])) == null || Store.Text(o["accidentTime"]) == "") return Http.Text("unsuccess");
                 string id = store.NextId("accidents", "ID").ToString();
                 o["ID"] = id;
                 o["Images"] = new JsonArray();
@@ -69,7 +69,7 @@ namespace Backend
                 if (acc == null || acc["Images"] is not JsonArray { Count: > 0 }) return Http.Text("unsuccess");
                 acc["Alerted"] = true;
                 acc["AlertTime"] = Store.Now();
-                return Http.Text(Kit.T(acc["ID"]));
+                return Http.Text(Store.Text(acc["ID"]));
             });
 
             // #38-#40: the three inspection parts, kept per car until #43 closes the inspection.
@@ -91,11 +91,11 @@ namespace Backend
                 {
                     return Http.Json(new JsonObject { ["StatusCode"] = "400", ["StatusTitle"] = "ตรวจสภาพรถไม่ครบ", ["StatusDetail"] = "ยังไม่ได้บันทึกส่วนที่ " + string.Join(", ", missing) });
                 }
-                var row = new JsonObject { ["WhiteLabel"] = wl, ["DateCheck"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm", Kit.Inv), ["UserInsert"] = Kit.T(parts[0]["userInsert"]) };
+                var row = new JsonObject { ["WhiteLabel"] = wl, ["DateCheck"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm", Kit.Inv), ["UserInsert"] = Store.Text(parts[0]["userInsert"]) };
                 foreach (var p in parts)
                 {
-                    var bad = (Store.Int(p["Part"]) switch { 1 => Part1, 2 => Part2, _ => Part3 }).Where(i => Kit.T(p[i + "S"]) == "1").ToList();
-                    row["Status" + Kit.T(p["Part"])] = bad.Count == 0 ? "ปกติ" : "ผิดปกติ " + bad.Count + " รายการ (" + string.Join(", ", bad) + ")";
+                    var bad = (Store.Int(p["Part"]) switch { 1 => Part1, 2 => Part2, _ => Part3 }).Where(i => Store.Text(p[i + "S"]) == "1").ToList();
+                    row["Status" + Store.Text(p["Part"])] = bad.Count == 0 ? "ปกติ" : "ผิดปกติ " + bad.Count + " รายการ (" + string.Join(", ", bad) + ")";
                     store.Table("carInspectionParts").Remove(p);
                 }
                 store.Table("carInspections").Add(row);
@@ -104,11 +104,11 @@ namespace Backend
 
             // #44: inspections of a car, newest first.
             app.Serve(store, sp + "getCarInspectionHistory.php", ctx => Http.List(Http.Page(ctx, store.Where("carInspections", "WhiteLabel", Kit.F(ctx, "whitelabel"))
-                .OrderByDescending(r => Kit.T(r["DateCheck"]))
+                .OrderByDescending(r => Store.Text(r["DateCheck"]))
                 .Select(r =>
                 {
                     var o = Store.Copy(r, "DateCheck", "Status1", "Status2", "Status3");
-                    string emp = Kit.T(r["UserInsert"]), name = Kit.EmpName(store, emp);
+                    string emp = Store.Text(r["UserInsert"]), name = Kit.EmpName(store, emp);
                     o["NameCheck"] = name == "" ? emp : emp + " " + name;
                     return o;
                 }))));
@@ -125,7 +125,7 @@ namespace Backend
             app.Serve(store, sp + "getCarDetail.php", ctx =>
             {
                 var c = store.Find("cars", "Whitelabel", Kit.F(ctx, "WhiteLabel"));
-                return Http.Json(new JsonObject { ["WhiteLabel"] = Kit.T(c?["Whitelabel"]), ["Province"] = Kit.T(c?["Province"]), ["NameDiv"] = Kit.T(c?["NameDiv"]), ["Name1"] = Kit.T(c?["Name1"]) });
+                return Http.Json(new JsonObject { ["WhiteLabel"] = Store.Text(c?["Whitelabel"]), ["Province"] = Store.Text(c?["Province"]), ["NameDiv"] = Store.Text(c?["NameDiv"]), ["Name1"] = Store.Text(c?["Name1"]) });
             });
 
             // #47 (oil bill host): the bill photo, kept as OilBill/{today}/{WL}_{fill date}.jpg.
@@ -159,14 +159,14 @@ namespace Backend
             {
                 DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(Kit.F(ctx, "month") == "2" ? -1 : 0);
                 return Http.List(store.Where("oilBills", "WhiteLabel", Kit.F(ctx, "whitelabel"))
-                    .Where(b => Kit.Day(Kit.T(b["DateOilFill"])) is DateTime d && d.Year == month.Year && d.Month == month.Month)
+                    .Where(b => Kit.Day(Store.Text(b["DateOilFill"])) is DateTime d && d.Year == month.Year && d.Month == month.Month)
                     .OrderByDescending(b => Store.Int(b["ID"]))
                     .Select(b =>
                     {
                         var o = Store.Copy(b, "WhiteLabel", "DateOilFill", "Mile", "DateInsert", "UserInsert", "Bill", "CheckStatus");
                         o["ID"] = Store.Int(b["ID"]);
-                        o["UserInsertName"] = Kit.EmpName(store, Kit.T(b["UserInsert"]));
-                        o["CheckStatusText"] = Kit.T(b["CheckStatus"]) == "1" ? "ตรวจสอบแล้ว" : "รอตรวจสอบ";
+                        o["UserInsertName"] = Kit.EmpName(store, Store.Text(b["UserInsert"]));
+                        o["CheckStatusText"] = Store.Text(b["CheckStatus"]) == "1" ? "ตรวจสอบแล้ว" : "รอตรวจสอบ";
                         return o;
                     }));
             });
@@ -175,7 +175,7 @@ namespace Backend
             app.Serve(store, sp + "deleteOilBill.php", ctx =>
             {
                 var b = store.Find("oilBills", "ID", Kit.F(ctx, "id"));
-                if (b == null || Kit.T(b["CheckStatus"]) == "1") return Http.Text("unsuccess");
+                if (b == null || Store.Text(b["CheckStatus"]) == "1") return Http.Text("unsuccess");
                 store.Table("oilBills").Remove(b);
                 return Http.Text("success");
             });
@@ -187,8 +187,8 @@ namespace Backend
             string region = Kit.F(ctx, "region");
             static string Bare(string s) => s.Replace(" ", "").Replace("-", "").ToLowerInvariant();
             return Kit.Rows(store, "cars")
-                .Where(c => (region == "" || Kit.T(c["Region"]) == region) && Bare(Kit.T(c["Whitelabel"])).Contains(Bare(plate)))
-                .OrderBy(c => Kit.T(c["Whitelabel"]), StringComparer.Ordinal)
+                .Where(c => (region == "" || Store.Text(c["Region"]) == region) && Bare(Store.Text(c["Whitelabel"])).Contains(Bare(plate)))
+                .OrderBy(c => Store.Text(c["Whitelabel"]), StringComparer.Ordinal)
                 .Select(c => Store.Copy(c, CarFields));
         }
 
@@ -222,16 +222,16 @@ namespace Backend
         /// <summary>A ModelCarGPS of the car (also used by the team map).</summary>
         public static JsonObject Gps(Store store, JsonObject c)
         {
-            string act = Kit.T(c["GpsActivity"]);
+            string act = Store.Text(c["GpsActivity"]);
             bool parked = act == "park" || act == "engine off";
             double fromSpot = Kit.Meters(Kit.Num(c["GpsLat"]), Kit.Num(c["GpsLng"]), Kit.Num(c["ParkLat"]), Kit.Num(c["ParkLng"]));
-            var team = Kit.Rows(store, "tpcTeams").FirstOrDefault(t => Kit.T(t["LicensePlate"]) == Kit.T(c["Whitelabel"]));
+            var team = Kit.Rows(store, "tpcTeams").FirstOrDefault(t => Store.Text(t["LicensePlate"]) == Store.Text(c["Whitelabel"]));
             return new JsonObject
             {
-                ["name"] = Kit.T(c["GpsTime"]) + ", " + Kit.Num(c["GpsSpeed"]).ToString(Kit.Inv) + " km/h, " + Kit.T(c["Whitelabel"]),
-                ["activity"] = act, ["chkstatus"] = parked ? (fromSpot <= 150 ? "park" : "nopark") : "", ["package"] = Kit.T(c["Name1"]),
-                ["latitude"] = Kit.Num(c["GpsLat"]), ["longitude"] = Kit.Num(c["GpsLng"]), ["rotation"] = "0", ["teamname"] = Kit.T(team?["TeamCode"]),
-                ["car_id"] = Kit.T(c["Whitelabel"]), ["Ime"] = Kit.T(c["Ime"]), ["Sim"] = Kit.T(c["Sim"]),
+                ["name"] = Store.Text(c["GpsTime"]) + ", " + Kit.Num(c["GpsSpeed"]).ToString(Kit.Inv) + " km/h, " + Store.Text(c["Whitelabel"]),
+                ["activity"] = act, ["chkstatus"] = parked ? (fromSpot <= 150 ? "park" : "nopark") : "", ["package"] = Store.Text(c["Name1"]),
+                ["latitude"] = Kit.Num(c["GpsLat"]), ["longitude"] = Kit.Num(c["GpsLng"]), ["rotation"] = "0", ["teamname"] = Store.Text(team?["TeamCode"]),
+                ["car_id"] = Store.Text(c["Whitelabel"]), ["Ime"] = Store.Text(c["Ime"]), ["Sim"] = Store.Text(c["Sim"]),
             };
         }
     }
