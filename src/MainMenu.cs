@@ -56,14 +56,10 @@ namespace CyviMex
                 FindViewById<FloatingActionButton>(Resource.Id.fabFavorite1).Click += (sender, e) => StartByName("CyviMex.FavoriteTool");
                 FindViewById<Button>(Resource.Id.action_inbox).Click += (sender, e) => StartByName("CyviMex.PageInboxGroup");
 
+                ThedeiceTracker.FunctionUsedName = "MainMenu";
                 if (string.IsNullOrEmpty(GlobalVariable.UserRegion))
                 {
                     LoadProfile();
-                }
-                else
-                {
-                    TrackDevice();
-                    LoadMenu();
                 }
                 OpenDeepLink();
             }
@@ -74,14 +70,49 @@ namespace CyviMex
         }
 
         /// <summary>
+        /// Each time the menu shows (opened, or the user back from a tool): the ping and the menu
+        /// again, so favourites changed meanwhile show.
+        /// </summary>
+        protected override void OnResume()
+        {
+            base.OnResume();
+            try
+            {
+                if (!string.IsNullOrEmpty(GlobalVariable.UserRegion))
+                {
+                    TrackDevice();
+                    LoadMenu();
+                }
+            }
+            catch (Exception ex)
+            {
+                SendErrorException(ex);
+            }
+        }
+
+        public override void OnBackPressed()
+        {
+            AndroidX.AppCompat.App.AlertDialog.Builder alert = new AndroidX.AppCompat.App.AlertDialog.Builder(this);
+            alert.SetTitle("Confirm !!");
+            alert.SetMessage("คุณต้องการออกจากระบบ ใช่หรือไม่");
+            alert.SetPositiveButton("ใช่", (senderAlert, args) =>
+            {
+                FinishAffinity();
+            });
+            alert.SetNegativeButton("ไม่", (senderAlert, args) => {
+            });
+            Dialog dialog = alert.Create();
+            dialog.Show();
+        }
+
+        /// <summary>
         /// Fills the tracker with the employee, the device and its last known position, which is
-        /// also the start point the maps fall back on.
+        /// also the start point the maps fall back on, and sends it with the function last used.
         /// </summary>
         void TrackDevice()
         {
             ThedeiceTracker.EmployeeNO = GlobalVariable.UserEmployeeNo;
             ThedeiceTracker.UUID = GlobalVariable.UUID;
-            ThedeiceTracker.FunctionUsedName = "MainMenu";
             LocationManager manager = GetSystemService(Context.LocationService) as LocationManager;
             Location location = manager.GetLastKnownLocation(LocationManager.GpsProvider) ?? manager.GetLastKnownLocation(LocationManager.NetworkProvider);
             if (location != null)
@@ -91,6 +122,14 @@ namespace CyviMex
                 GlobalVariable.firstLatitude = location.Latitude;
                 GlobalVariable.firstLongitude = location.Longitude;
             }
+            WebClient client = new WebClient();
+            NameValueCollection parameters = new NameValueCollection();
+            parameters.Add("EmployeeNO", ThedeiceTracker.EmployeeNO);
+            parameters.Add("Latitude", ThedeiceTracker.Latitude.ToString());
+            parameters.Add("Longitude", ThedeiceTracker.Longitude.ToString());
+            parameters.Add("UUID", ThedeiceTracker.UUID);
+            parameters.Add("FunctionUsedName", ThedeiceTracker.FunctionUsedName);
+            client.UploadValuesAsync(new Uri(GlobalVariable.ServicePath + "insertDeviceTracker.php"), parameters);
         }
 
         /// <summary>

@@ -24,6 +24,8 @@ namespace Backend
             builder.WebHost.UseUrls(url);
             builder.Logging.ClearProviders();
             builder.Services.Configure<FormOptions>(o => { o.ValueLengthLimit = int.MaxValue; o.MultipartBodyLengthLimit = int.MaxValue; });
+            var store = Store.Load(dataFile ?? Path.Combine(AppContext.BaseDirectory, "data.json"));
+            builder.Services.AddSingleton(store);
             var app = builder.Build();
             // Posted forms are read ahead, so handlers can read Request.Form without blocking.
             app.Use(async (ctx, next) =>
@@ -31,7 +33,6 @@ namespace Backend
                 if (ctx.Request.HasFormContentType) await ctx.Request.ReadFormAsync();
                 await next();
             });
-            var store = Store.Load(dataFile ?? Path.Combine(AppContext.BaseDirectory, "data.json"));
             foreach (Type t in typeof(BackendApp).Assembly.GetTypes())
             {
                 if (typeof(IEndpointGroup).IsAssignableFrom(t) && !t.IsInterface && !t.IsAbstract)

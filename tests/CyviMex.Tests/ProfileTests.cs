@@ -29,10 +29,10 @@ namespace CyviMex.Tests
             s.Run("tap fabFavorite1", "item recyclerViewMain 3", "item recyclerViewMain 4");
             Assert.Contains("toast: Limit reached ( 4 items max )", s.Run("item recyclerViewMain 5"));
             Assert.Contains("[TextView txtButtonTitleEN] \"Personal Inventory\"", s.Run("search inv"));
-            string menu = s.Run("back", "refresh mainMenuSwipeRefreshLayout");
+            string menu = s.Run("back");
             Assert.Contains("M109 ช่องข่าวสารของฉัน", menu);
             Assert.Contains("M207 แม่แบบหน้าจอ", menu);
-            s.Run("tap fabFavorite1", "item recyclerViewMain 0", "back", "refresh mainMenuSwipeRefreshLayout");
+            s.Run("tap fabFavorite1", "item recyclerViewMain 0", "back");
             Assert.DoesNotContain("INB กล่องข้อความ", s.Screen);
         }
 

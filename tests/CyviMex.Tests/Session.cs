@@ -2,6 +2,7 @@
 using Backend;
 using Device;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
 using SkiaSharp;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -31,6 +32,9 @@ namespace CyviMex.Tests
             s.Run(then);
             return s;
         }
+
+        /// <summary>The backend's data, as the app's writes left it.</summary>
+        public Store Store => server.Services.GetRequiredService<Store>();
 
         public static string NewData() => Path.Combine(Path.GetTempPath(), "cyvimex-test-" + Guid.NewGuid().ToString("N"));
 

@@ -18,6 +18,18 @@ namespace CyviMex.Tests
         }
 
         [Fact]
+        public void DeviceWithoutWebSignInSignsInOnTheWebOnce()
+        {
+            using var s = new Session("DEV-0005");
+            Assert.Contains("oauthLogin.php", s.Screen);
+            Assert.Contains("รหัสพนักงานหรือรหัสผ่านไม่ถูกต้อง", s.Run("submit employeeNo=100003 password=web100001"));
+            Assert.Contains("M308 เลือกพิกัดจากแผนที่", s.Run("submit employeeNo=100003 password=web100003"));
+            Assert.Contains("\"100003 สมศักดิ์ เพียรดี\"", s.Run("tap fabProfileSetting"));
+            s.Launch("DEV-0005", 18.79, 98.98);
+            Assert.Contains("== DeviceLogin", s.Screen);
+        }
+
+        [Fact]
         public void RegisteredDeviceSignsInWithItsPin()
         {
             using var s = new Session("DEV-0001");
@@ -41,8 +53,12 @@ namespace CyviMex.Tests
             using var s = new Session("DEV-0001");
             s.Pin("123456");
             Assert.Contains("M207 แม่แบบหน้าจอ", s.Run("tab 1"));
-            Assert.Equal(("100001", "DEV-0001"), (MainMenu.ThedeiceTracker.EmployeeNO, MainMenu.ThedeiceTracker.UUID));
+            s.Run("item main_viewpager 0", "back", "gps 13.8 100.6", "item main_viewpager 1", "back");
+            Assert.Equal(new[] { "MainMenu 13.7563 100.5018 100001 DEV-0001", "AVSMenu 13.7563 100.5018 100001 DEV-0001", "PIMMenu 13.8 100.6 100001 DEV-0001" },
+                s.Store.Table("deviceTrackers").Select(p => string.Join(" ", new[] { "FunctionUsedName", "Latitude", "Longitude", "EmployeeNO", "UUID" }.Select(f => Backend.Store.Text(p[f])))));
             Assert.Contains("== PageUserSetting", s.Run("tab 4", "item main_viewpager 1"));
+            Assert.Contains("คุณต้องการออกจากระบบ ใช่หรือไม่", s.Run("back", "back"));
+            Assert.Contains("(no activity: the app is closed)", s.Run("dialog positive"));
             var other = s.Launch("DEV-0003", 13.7, 100.5);
             "111111".ToList().ForEach(d => other.Run("tap number" + d));
             string tab = other.Run("tab 1");

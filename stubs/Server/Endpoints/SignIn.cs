@@ -1,4 +1,4 @@
-// Part of the backend replacement: device check, web sign-in and PIN pages, PIN, profile photo, sign-out, error log.
+// Part of the backend replacement: device check, web sign-in and PIN pages, PIN, profile photo, sign-out, error log, usage pings.
 using System.Net;
 using System.Text.Json.Nodes;
 
@@ -34,6 +34,7 @@ namespace Backend.Endpoints
             app.Serve(store, SP + "oauthExist.php", ctx =>
             {
                 var emp = store.Employee(Http.Field(ctx, "employeeNo"));
+                if (!Store.Bool(emp?["WebSignIn"])) emp = null;
                 var reply = Store.Copy(emp, "EmployeeNo", "ThaiFullName", "Email", "Position", "Workplace", "Section", "Division",
                     "Department", "Isactive", "Mobile", "Workphone", "Region", "ImageBase64");
                 reply["MobileCompany"] = emp?["Mobile"]?.DeepClone() ?? "";
@@ -113,13 +114,29 @@ namespace Backend.Endpoints
                 return Http.Text("200");
             });
 
-            // The company sign-in page: a known employee with any password ends on oauthSuccess.php.
+            app.Serve(store, SP + "insertDeviceTracker.php", ctx =>
+            {
+                var row = new JsonObject { ["ID"] = store.NextId("deviceTrackers", "ID"), ["Time"] = Store.Now() };
+                foreach (string f in new[] { "EmployeeNO", "Latitude", "Longitude", "UUID", "FunctionUsedName" })
+                {
+                    row[f] = Http.Field(ctx, f);
+                }
+                store.Table("deviceTrackers").Add(row);
+                return Http.Text("200");
+            });
+
+            // The company sign-in page: the employee's own password records the web sign-in and ends on oauthSuccess.php.
             app.Serve(store, SP + "oauthLogin.php", ctx =>
             {
-                string no = Http.Field(ctx, "employeeNo").Trim();
+                string no = Http.Field(ctx, "employeeNo").Trim(), password = Http.Field(ctx, "password");
                 if (ctx.Request.Method == "POST")
                 {
-                    if (store.Employee(no) != null && Http.Field(ctx, "password") != "") return Results.Redirect(Url(ctx, "oauthSuccess.php"));
+                    var emp = store.Employee(no);
+                    if (emp != null && password != "" && Store.Text(emp["Password"]) == password)
+                    {
+                        emp["WebSignIn"] = true;
+                        return Results.Redirect(Url(ctx, "oauthSuccess.php"));
+                    }
                     return LoginForm(ctx, no, "รหัสพนักงานหรือรหัสผ่านไม่ถูกต้อง");
                 }
                 return LoginForm(ctx, "", "");
