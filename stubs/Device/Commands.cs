@@ -45,6 +45,7 @@ namespace Device
                     return;
                 case "check":
                     var cb = (CompoundButton)Find(w[1]);
+                    if (!cb.Enabled) { Host.Print(w[1] + " is disabled"); return; }
                     cb.PerformClick();
                     return;
                 case "pick":
@@ -235,6 +236,7 @@ namespace Device
                 int id = Host.ResValue("Id", inner);
                 row = row.FindViewById(id) ?? throw new InvalidOperationException("no " + inner + " in row " + n);
             }
+            if (!row.Enabled) { Host.Print((inner ?? "row " + n) + " is disabled"); return; }
             bool done = longPress ? row.PerformLongClick() : row.PerformClick();
             if (!done) Host.Print("nothing happens");
         }

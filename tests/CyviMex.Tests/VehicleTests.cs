@@ -104,6 +104,7 @@ namespace CyviMex.Tests
                 "tap ibtCarInsImag1", "photo " + Session.Photo(1, 2, 3), "check chkConfirmPart3", "dialog positive");
             Assert.Contains("toast: กรุณาอัพโหลลดรูปภาพให้ครบถ้วน", s.Screen);
             Assert.DoesNotContain("สิ้นสุดการตรวจสอบ", s.Screen);
+            s.Run("back", "dialog positive");
         }
 
         [Fact]
