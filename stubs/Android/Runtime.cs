@@ -68,7 +68,7 @@ namespace StandIn
             }
             var act = (Activity)Activator.CreateInstance(type);
             act.Intent = intent;
-            act.Title = attr.Label != null && attr.Label.StartsWith("@string/") ? Android.Content.Res.Resources.Instance.GetString(ResValue("String", attr.Label.Substring(8))) : attr.Label;
+            act.Title = Label(type);
             act.Caller = requestCode >= 0 ? caller : null;
             act.RequestCode = requestCode;
             act.ResultFragment = fragment;
@@ -85,6 +85,13 @@ namespace StandIn
             act.State = 3;
             act.OnResume();
             if (prev != null && prev.State == 2 && Stack.Contains(prev)) { prev.OnStop(); prev.State = 4; }
+        }
+
+        /// <summary>The title an activity starts with: its [Activity(Label)], a @string/ label resolved.</summary>
+        static string Label(Type type)
+        {
+            string label = type.GetCustomAttribute<ActivityAttribute>().Label;
+            return label != null && label.StartsWith("@string/") ? Android.Content.Res.Resources.Instance.GetString(ResValue("String", label.Substring(8))) : label;
         }
 
         static void Resume(Activity a)
@@ -488,6 +495,7 @@ namespace StandIn
                 a.OnDestroy();
                 var fresh = (Activity)Activator.CreateInstance(a.GetType());
                 fresh.Intent = a.Intent;
+                fresh.Title = Label(a.GetType());
                 fresh.Caller = a.Caller;
                 fresh.RequestCode = a.RequestCode;
                 fresh.ResultFragment = a.ResultFragment;
