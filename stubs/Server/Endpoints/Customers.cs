@@ -95,7 +95,7 @@ namespace Backend
             o["MemberPeriod"] = months / 12 + " ปี " + months % 12 + " เดือน";
             o["Status"] = Sessions(store, Store.Text(c["UserName"])).Any(s => Store.Text(s["Endtime"]) == "") ? "UP" : "Down";
             foreach (string a in new[] { "AddressContact", "AddressBill", "AddressInstall", "AddressTaxInvoice", "AddressIDCard" }) o[a] = Store.Text(c[a]) != "" ? Store.Text(c[a]) : Store.Text(c["Address"]);
-            o["CustomerStatus"] = "ใช้งาน";
+            o["CustomerStatus"] = Store.Text(c["CustomerStatus"]);
             return o;
         }
 
@@ -126,7 +126,8 @@ namespace Backend
 
         /// <summary>
         /// Line performance of a line, as the app's L1 (copper) / L2 (FTTx) items with the radius set.
-        /// Suffix 3 = state, 5 = measured value, 7 = the standard. Copper figures follow the loop length, fibre ones the ONU receive power.
+        /// Suffix 3 = state, 5 = measured value, 7 = the standard. Copper rates follow the loop length, fibre ones the ONU receive power;
+        /// the line's own seed holds its transmit powers, laser, temperature, voltage, module, port standard and admin state.
         /// </summary>
         public static JsonObject Measure(Store store, JsonObject line)
         {
@@ -149,12 +150,14 @@ namespace Backend
             };
             if (fttx)
             {
-                double rx = Kit.Num(line["RxPower"]), olt = rx - 1.6;
+                double rx = Kit.Num(line["RxPower"]), olt = rx - 1.6, tx = Kit.Num(line["TxPower"]), oltTx = Kit.Num(line["OltTxPower"]);
+                double bias = Kit.Num(line["LaserBias"]), temp = Kit.Num(line["Temperature"]), volt = Kit.Num(line["Voltage"]);
                 var values = new (string f, string v, bool ok, string std)[]
                 {
-                    ("Rxstreampower", S(rx), rx <= -8 && rx >= -27, "-8 ถึง -27 dBm"), ("Txstreampower", "2.1", true, "0.5 ถึง 5 dBm"),
-                    ("OLTpowerRx", S(olt), olt <= -8 && olt >= -30, "-8 ถึง -30 dBm"), ("OLTpowerTx", "4.2", true, "1.5 ถึง 5 dBm"),
-                    ("Laserbias", "12.5", true, "0 ถึง 90 mA"), ("Temperature", "45.0", true, "-10 ถึง 85 C"), ("Voltage", "3.3", true, "3.0 ถึง 3.6 V"),
+                    ("Rxstreampower", S(rx), rx <= -8 && rx >= -27, "-8 ถึง -27 dBm"), ("Txstreampower", S(tx), tx >= 0.5 && tx <= 5, "0.5 ถึง 5 dBm"),
+                    ("OLTpowerRx", S(olt), olt <= -8 && olt >= -30, "-8 ถึง -30 dBm"), ("OLTpowerTx", S(oltTx), oltTx >= 1.5 && oltTx <= 5, "1.5 ถึง 5 dBm"),
+                    ("Laserbias", S(bias), bias >= 0 && bias <= 90, "0 ถึง 90 mA"), ("Temperature", S(temp), temp >= -10 && temp <= 85, "-10 ถึง 85 C"),
+                    ("Voltage", S(volt), volt >= 3 && volt <= 3.6, "3.0 ถึง 3.6 V"),
                 };
                 foreach (var (f, v, ok, std) in values)
                 {
@@ -164,9 +167,9 @@ namespace Backend
                 }
                 o["Vendorname5"] = Store.Text(line["RouterBrand"]);
                 o["Vendorname7"] = Store.Text(line["RouterModel"]);
-                o["Moduletype5"] = "GPON ONT";
+                o["Moduletype5"] = Store.Text(line["ModuleType"]);
                 o["Moduletype7"] = Store.Text(node?["Module"]);
-                o["Modulesubtype5"] = "Class B+";
+                o["Modulesubtype5"] = Store.Text(line["ModuleSubtype"]);
                 o["Modulesubtype7"] = "";
             }
             else
@@ -175,13 +178,14 @@ namespace Backend
                 double maxDown = Math.Max(512, 24000 - atDown * 420), maxUp = Math.Max(256, 1400 - atUp * 40);
                 string digits = new string(Store.Text(line["ADSLProfile"]).Where(char.IsDigit).ToArray());
                 double plan = digits == "" ? 30000 : double.Parse(digits, Kit.Inv) * 1000, down = Math.Min(plan, maxDown), up = Math.Min(plan / 10, maxUp);
+                double downPower = Kit.Num(line["DownPower"]), upPower = Kit.Num(line["UpPower"]);
                 var values = new (string f, string v, bool ok, string std)[]
                 {
                     ("Downstreamrate", S(down), down >= plan * 0.8, "≥ " + S(plan * 0.8) + " kbps"), ("Downstreammaxrate", S(maxDown), maxDown >= plan, "≥ " + S(plan) + " kbps"),
                     ("Downstreamatten", S(atDown), atDown <= 45, "≤ 45 dB"), ("DownstreamSNR", S(6 + (maxDown - down) / 500), maxDown - down >= 0, "≥ 6 dB"),
-                    ("Downstreampower", "19.8", true, "≤ 20.5 dBm"),
+                    ("Downstreampower", S(downPower), downPower <= 20.5, "≤ 20.5 dBm"),
                     ("Upstreamrate", S(up), up >= plan / 10 * 0.8, "≥ " + S(plan / 10 * 0.8) + " kbps"), ("Upstreammaxrate", S(maxUp), maxUp >= plan / 10, "≥ " + S(plan / 10) + " kbps"),
-                    ("Upstreamatten", S(atUp), atUp <= 30, "≤ 30 dB"), ("UpstreamSNR", S(6 + (maxUp - up) / 100), maxUp - up >= 0, "≥ 6 dB"), ("Upstreampower", "12.4", true, "≤ 13 dBm"),
+                    ("Upstreamatten", S(atUp), atUp <= 30, "≤ 30 dB"), ("UpstreamSNR", S(6 + (maxUp - up) / 100), maxUp - up >= 0, "≥ 6 dB"), ("Upstreampower", S(upPower), upPower <= 13, "≤ 13 dBm"),
                 };
                 foreach (var (f, v, ok, std) in values)
                 {
@@ -190,9 +194,9 @@ namespace Backend
                     o[f + "7"] = std;
                 }
                 o["Standardport3"] = "ปกติ";
-                o["Standardport5"] = "ADSL2+";
-                o["Adminstatus3"] = "up";
-                o["Adminstatus5"] = "unlocked";
+                o["Standardport5"] = Store.Text(line["PortStandard"]);
+                o["Adminstatus3"] = Store.Text(line["AdminStatus"]);
+                o["Adminstatus5"] = Store.Text(line["AdminLock"]);
                 o["Operationstatus3"] = online ? "up" : "down";
                 o["Operationstatus5"] = online ? "showtime" : "no signal";
             }
