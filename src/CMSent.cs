@@ -42,7 +42,6 @@ namespace CyviMex
         Android.Widget.EditText edtMessage;
         private CyviMex.Helpers.newMyloading progressDialog = CyviMex.Helpers.newMyloading.getInstance();
         bool flagRefresh = false;
-        bool flagStartPage = true;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -479,10 +478,9 @@ namespace CyviMex
                 {
                     try
                     {
-                        // The count still includes the loading row added above. For example, 7
-                        // loaded rows plus the loading row give a start of 8, so the request asks
-                        // for st 9 to en 18.
-                        int start = _adapter.getItemCount();
+                        // The count less the loading row added above: 7 loaded rows ask for st 8
+                        // to en 17.
+                        int start = _adapter.getItemCount() - 1;
                         int end = start + 10;
                         // Initialize WebClient
                         WebClient webClient = new WebClient();
@@ -511,14 +509,7 @@ namespace CyviMex
                                     var moreInboxItem = JsonConvert.DeserializeObject<List<InboxItems>>(output);
                                     if (moreInboxItem != null && moreInboxItem.Count != 0)
                                     {
-                                        // The first non-empty page that loadMore returns is never
-                                        // added to the adapter. Only the pages after it are
-                                        // appended. Clearing this flag changes which entries
-                                        // appear.
-                                        if (flagStartPage)
-                                            flagStartPage = false;
-                                        else
-                                            this._adapter.addItem(output);
+                                        this._adapter.addItem(output);
                                     }
                                     else
                                     {
