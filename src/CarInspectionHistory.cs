@@ -377,9 +377,8 @@ namespace CyviMex
                 {
                     try
                     {
-                        // The count includes the footer just added. With 10 rows plus footer,
-                        // itemsize is 11, so st=12 and en=21.
-                        int itemsize = _adapter.getItemCount();
+                        // The count less the footer just added: with 10 rows, st=11 and en=20.
+                        int itemsize = _adapter.getItemCount() - 1;
                         int en = itemsize + 10;
 
                         WebClient client = new WebClient();

@@ -54,7 +54,10 @@ namespace CyviMex.Tests
         {
             using var s = Car("1กข");
             s.Run("tap btnCarInspectionHistory");
-            Assert.Contains("[inspection_history_recycler_view: 2 rows]", s.Screen);
+            Assert.Contains("[inspection_history_recycler_view: 10 rows]", s.Screen);
+            s.Run("scroll inspection_history_recycler_view", "wait");
+            Assert.Contains("[inspection_history_recycler_view: 11 rows]", s.Screen);
+            Assert.Contains("\"ผิดปกติ 1 รายการ (wiper)\"", s.Screen);
             s.Run("search oilLevel");
             Assert.Contains("[inspection_history_recycler_view: 1 rows]", s.Screen);
             Assert.Contains("\"ผิดปกติ 1 รายการ (oilLevel)\"", s.Screen);
