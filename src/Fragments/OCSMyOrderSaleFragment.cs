@@ -304,13 +304,12 @@ namespace CyviMex.Fragments
                     {
                         if (_adapter._originalData != null && _adapter._originalData.Any())
                         {
-                            // Only the item fields are lower-cased, so the search text matches
-                            // only when it is already in lower case.
-                            filterList.AddRange(_adapter._originalData.Where(ModelOCSMyOrder => ModelOCSMyOrder.RequestNo.ToLower().Contains(constraint.ToString())
-                                                                                 || ModelOCSMyOrder.AccountNo.ToLower().Contains(constraint.ToString())
-                                                                                 || (ModelOCSMyOrder.CustomerName != null ? ModelOCSMyOrder.CustomerName : "").ToLower().Contains(constraint.ToString())
-                                                                                 || (ModelOCSMyOrder.ProvinceDestination != null ? ModelOCSMyOrder.ProvinceDestination : "").ToLower().Contains(constraint.ToString())
-                                                                                 || ModelOCSMyOrder.ProvinceSource.ToLower().Contains(constraint.ToString())));
+                            // The item fields and the search text are both lower-cased.
+                            filterList.AddRange(_adapter._originalData.Where(ModelOCSMyOrder => ModelOCSMyOrder.RequestNo.ToLower().Contains(constraint.ToString().ToLower())
+                                                                                 || ModelOCSMyOrder.AccountNo.ToLower().Contains(constraint.ToString().ToLower())
+                                                                                 || (ModelOCSMyOrder.CustomerName != null ? ModelOCSMyOrder.CustomerName : "").ToLower().Contains(constraint.ToString().ToLower())
+                                                                                 || (ModelOCSMyOrder.ProvinceDestination != null ? ModelOCSMyOrder.ProvinceDestination : "").ToLower().Contains(constraint.ToString().ToLower())
+                                                                                 || ModelOCSMyOrder.ProvinceSource.ToLower().Contains(constraint.ToString().ToLower())));
                         }
 
                         // Items cross to Java as wrapped objects because FilterResults can only

@@ -70,6 +70,8 @@ namespace CyviMex.Tests
             Assert.DoesNotContain("RQ6701002", s.Screen);
             s.Run("tab 1");
             Assert.Contains("[TextView txtRequestNo] \"RQ6701002\"", s.Screen);
+            s.Run("search RQ6701005");
+            Assert.Contains("[RecyclerView: 1 rows]", s.Screen);
             s.Run("item mViewPagerAppRespones 0");
             Assert.Contains("== OCSMyOrderDetail", s.Screen);
             Assert.Contains("[TextView txtOCSMyOrderDetail_RequestNo] \"RQ6701005\"", s.Screen);
