@@ -327,8 +327,8 @@ namespace CyviMex
                 context.Theme.ResolveAttribute(Android.Resource.Attribute.SelectableItemBackground, mTypedValue, true);
                 mBackground = mTypedValue.ResourceId;
                 _items = JsonConvert.DeserializeObject<List<MainMenuItems>>(items);
-                // Insert(countFavorite, ...) in Item_Click relies on the server list already
-                // putting all IsFavorite == 1 items in the first countFavorite positions.
+                // Item_Click relies on the server list already putting all IsFavorite == 1 items
+                // in the first countFavorite positions.
                 countFavorite = _items.Count(x => x.IsFavorite == 1);
                 mResource = res;
                 mcontext = context;
@@ -408,10 +408,7 @@ namespace CyviMex
                         SystemID = _items[position].SystemID
                     };
                     Toast.MakeText(mcontext, "Remove Menu " + _items[position].ButtonTitleEN, ToastLength.Short).Show();
-                    _items.RemoveRange(position, 1);
-                    NotifyDataSetChanged();
-                    _items.Insert(countFavorite, temp);
-                    NotifyDataSetChanged();
+                    Replace(temp);
 
                     System.Console.WriteLine(_items);
 
@@ -437,16 +434,26 @@ namespace CyviMex
                         IconResId = _items[position].IconResId,
                         SystemID = _items[position].SystemID
                     };
-                    _items.RemoveRange(position, 1);
-                    NotifyDataSetChanged();
-                    _items.Insert(countFavorite, temp);
-                    NotifyDataSetChanged();
+                    Replace(temp);
                     countFavorite += 1;
 
                     System.Console.WriteLine(_items);
                     setFavoriteTool();
                 }       
 
+            }
+            /// <summary>
+            /// Puts the toggled copy after the favourites, in the shown list and, during a search,
+            /// in the full list the search filters.
+            /// </summary>
+            void Replace(MainMenuItems temp)
+            {
+                foreach (var list in new[] { _items, _originalData ?? _items }.Distinct())
+                {
+                    list.RemoveAt(list.FindIndex(x => x.SystemID == temp.SystemID));
+                    list.Insert(list.Count(x => x.IsFavorite == 1), temp);
+                }
+                NotifyDataSetChanged();
             }
             /// <summary>
             /// Sends the complete current set of favourites, not just the change. SystemID[0],
@@ -462,7 +469,7 @@ namespace CyviMex
                     NameValueCollection _myNVC = new NameValueCollection();
 
                     _myNVC.Add("EmployeeID", GlobalVariable.UserEmployeeNo.ToString());
-                    var data = _items.Where(x => x.IsFavorite == 1);
+                    var data = (_originalData ?? _items).Where(x => x.IsFavorite == 1);
                     var countr = 0;
                     foreach (var item in data)
                     {
@@ -598,7 +605,7 @@ namespace CyviMex
                 protected override void PublishResults(Java.Lang.ICharSequence constraint, FilterResults results)
                 {
                     // Replaces _items with the filtered list. Favourite toggles made while
-                    // filtered change this list and countFavorite, not the captured source list.
+                    // filtered change this list, the captured source list and countFavorite.
                     using (var values = results.Values)
                         _adapter._items = values.ToArray<Java.Lang.Object>()
                             .Select(r => r.ToNetObject<MainMenuItems>()).ToList();

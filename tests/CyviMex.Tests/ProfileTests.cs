@@ -32,8 +32,12 @@ namespace CyviMex.Tests
             string menu = s.Run("back", "refresh mainMenuSwipeRefreshLayout");
             Assert.Contains("M109 ช่องข่าวสารของฉัน", menu);
             Assert.Contains("M207 แม่แบบหน้าจอ", menu);
-            s.Run("tap fabFavorite1", "item recyclerViewMain 0", "back", "refresh mainMenuSwipeRefreshLayout");
+            // unstarred during a search: the full list and the backend keep the other favourites
+            s.Run("tap fabFavorite1", "search inbox", "item recyclerViewMain 0", "search ");
+            Assert.Contains("#0 [ImageView ImIcon] [TextView txtButtonTitleEN] \"Asset Verification\"", s.Screen);
+            s.Run("back", "refresh mainMenuSwipeRefreshLayout");
             Assert.DoesNotContain("INB กล่องข้อความ", s.Screen);
+            Assert.Contains("M207 แม่แบบหน้าจอ", s.Screen);
         }
 
         [Fact]
