@@ -101,6 +101,7 @@ namespace CyviMex
 
                 confirmLocation = (Android.Widget.CheckBox)FindViewById(Resource.Id.confirmLocation);
                 confirmLocation.Click += ConfirmLocation_Click;
+                txtCurrentAddress = FindViewById<Android.Widget.TextView>(Resource.Id.txtCurrentAddress);
 
                 // Seeded here so that confirm has a value even if neither the device fix nor the
                 // extras give one.
@@ -366,8 +367,6 @@ namespace CyviMex
                     for (int i = 0; i < addressesCur.Count; i++)
                     {
                         Address address = addressesCur.FirstOrDefault();
-                        // txtCurrentAddress is never assigned in this file, so this throws and the
-                        // error is logged.
                         txtCurrentAddress.Text = address.FeatureName + " " + address.SubThoroughfare + " " + address.Thoroughfare +
                             " " + address.SubLocality + " " + address.Locality + " " + address.SubAdminArea +
 

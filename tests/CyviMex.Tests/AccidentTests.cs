@@ -41,7 +41,9 @@ namespace CyviMex.Tests
             using var s = Report("ชนท้ายที่แยก");
             Assert.Contains("[EditText txtViewEmpNo] \"100002 สมหญิง รักงาน\"", s.Screen);
             Assert.Contains("[EditText txtViewSection] \"แผนกธุรการ\"", s.Screen);
-            s.Run("tap txtMap", "drag 0 13.7601 100.5102", "check confirmLocation", "dialog positive");
+            s.Run("tap txtMap");
+            Assert.Contains("[TextView txtCurrentAddress] \"13.7563, 100.5018", s.Screen);
+            s.Run("drag 0 13.7601 100.5102", "check confirmLocation", "dialog positive");
             Assert.Contains("[EditText txtViewLat] \"13.7601\"", s.Screen);
             s.Run("tap btnSubmitInf", "dialog positive", "tap btnImage", "photo " + Session.Photo(255, 0, 0) + " " + Session.Photo(0, 0, 255));
             Assert.Contains("[LinearLayout statusImg2] (tap)", s.Screen);
