@@ -399,54 +399,17 @@ namespace AndroidX.AppCompat.Widget
         public LinearLayoutCompat(Context context, IAttributeSet attrs) : base(context) { }
     }
 
-    /// <summary>The AppCompat search box: "search TEXT" types into it and submits.</summary>
-    public partial class SearchView : LinearLayoutCompat
+    /// <summary>The AppCompat search box: the framework one (queries, listener, event arguments) with its own close event.</summary>
+    public partial class SearchView : global::Android.Widget.SearchView
     {
         public SearchView(Context context) : base(context) { }
         public SearchView(Context context, IAttributeSet attrs) : base(context) { }
-        public string Query { get; private set; } = "";
-        public string QueryHint { get; set; }
-        public bool Iconified { get; set; }
-        public bool SubmitButtonEnabled { get; set; }
         public int MaxWidth { get; set; }
-        public event EventHandler<QueryTextChangeEventArgs> QueryTextChange;
-        public event EventHandler<QueryTextSubmitEventArgs> QueryTextSubmit;
-        public event EventHandler<CloseEventArgs> Close;
-        public void SetIconifiedByDefault(bool b) { }
+        public new event EventHandler<CloseEventArgs> Close;
         public void SetSearchableInfo(global::Android.App.SearchableInfo info) { }
         public void OnActionViewExpanded() { }
         public void OnActionViewCollapsed() { }
         public void ClearFocus_() { }
-
-        public void SetQuery(string q, bool submit)
-        {
-            Query = q ?? "";
-            QueryTextChange?.Invoke(this, new QueryTextChangeEventArgs(true, Query));
-            if (submit) QueryTextSubmit?.Invoke(this, new QueryTextSubmitEventArgs(true, Query));
-        }
-
-        public void SetOnQueryTextListener(IOnQueryTextListener l) { QueryTextChange += (s, e) => l.OnQueryTextChange(e.NewText); QueryTextSubmit += (s, e) => l.OnQueryTextSubmit(e.Query); }
-
-        public interface IOnQueryTextListener
-        {
-            bool OnQueryTextChange(string newText);
-            bool OnQueryTextSubmit(string query);
-        }
-
-        public partial class QueryTextChangeEventArgs : EventArgs
-        {
-            public bool Handled { get; set; }
-            public string NewText { get; }
-            public QueryTextChangeEventArgs(bool handled, string text) { Handled = handled; NewText = text; }
-        }
-
-        public partial class QueryTextSubmitEventArgs : EventArgs
-        {
-            public bool Handled { get; set; }
-            public string Query { get; }
-            public string NewText => Query;
-            public QueryTextSubmitEventArgs(bool handled, string query) { Handled = handled; Query = query; }
-        }
 
         public partial class CloseEventArgs : EventArgs { public bool Handled { get; set; } }
     }

@@ -202,7 +202,6 @@ namespace Device
                     tp.Hour = hm.Hours;
                     tp.Minute = hm.Minutes;
                     break;
-                case AndroidX.AppCompat.Widget.SearchView s: s.SetQuery(text, false); break;
                 case Android.Widget.SearchView s2: s2.SetQuery(text, false); break;
                 default: throw new InvalidOperationException("cannot type into " + v.GetType().Name);
             }
@@ -265,10 +264,9 @@ namespace Device
         void Search(string text)
         {
             var menuViews = Host.Top?.OptionsMenu?.Items.Select(i => i.ActionView).Where(v => v != null) ?? Enumerable.Empty<View>();
-            var sv = Visible().Concat(menuViews).FirstOrDefault(v => v is AndroidX.AppCompat.Widget.SearchView || v is Android.Widget.SearchView)
+            var sv = Visible().Concat(menuViews).OfType<Android.Widget.SearchView>().FirstOrDefault()
                 ?? throw new InvalidOperationException("no search box");
-            if (sv is AndroidX.AppCompat.Widget.SearchView s) s.SetQuery(text, true);
-            else ((Android.Widget.SearchView)sv).SetQuery(text, true);
+            sv.SetQuery(text, true);
         }
 
         Android.Gms.Maps.GoogleMap Map()

@@ -68,8 +68,6 @@ namespace Device
                     return head + (img != null ? " " + img : "") + Flags(flags);
                 case Spinner s:
                     return head + " selected " + s.SelectedItemPosition + ": " + s.SelectedItem + Flags(flags);
-                case AndroidX.AppCompat.Widget.SearchView sv:
-                    return head + " \"" + sv.Query + "\"";
                 case Android.Widget.SearchView sv2:
                     return head + " \"" + sv2.Query + "\"";
                 case AndroidX.AppCompat.Widget.Toolbar tb:
