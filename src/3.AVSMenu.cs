@@ -133,8 +133,8 @@ namespace CyviMex
                             my_progressDialogMain.hideProgress();
 
                             // Only a non-empty TermsNo sets RoundYear and TermsNo. If it is empty,
-                            // both fields stay null, so the click handlers for options 4–6 would
-                            // throw on ToString unless permission has also disabled them.
+                            // both fields stay null, and the click handlers for options 4–6 then
+                            // do nothing.
                             if (objData.TermsNo != "")
                             {
                                 RoundYear = objData.RoundYear.ToString();
@@ -190,8 +190,9 @@ namespace CyviMex
         private void BtnPart4Click(object sender, EventArgs e)
         {
             Intent intent = new Intent(this, typeof(AVSCheck));
-            // Throws if the round lookup has not finished yet or returned an empty TermsNo,
-            // because TermsNo is still null. The exception is not caught here.
+            // Does nothing if the round lookup has not finished yet or returned an empty TermsNo,
+            // because TermsNo is still null.
+            if (TermsNo == null) return;
             intent.PutExtra("TermsNo", TermsNo.ToString());
             intent.PutExtra("RoundYear", RoundYear.ToString());
             StartActivity(intent);
@@ -200,8 +201,9 @@ namespace CyviMex
         private void BtnPart5Click(object sender, EventArgs e)
         {
             Intent intent = new Intent(this, typeof(AVSFilter));
-            // Same null precondition as the check option: TermsNo and RoundYear must already be
+            // Same null handling as the check option: TermsNo and RoundYear must already be
             // set by checkAVSActive.
+            if (TermsNo == null) return;
             intent.PutExtra("TermsNo", TermsNo.ToString());
             intent.PutExtra("RoundYear", RoundYear.ToString());
             StartActivity(intent);
@@ -210,8 +212,9 @@ namespace CyviMex
         private void BtnPart6Click(object sender, EventArgs e)
         {
             Intent intent = new Intent(this, typeof(AVSMyAsset));
-            // Same null precondition as the check option: TermsNo and RoundYear must already be
+            // Same null handling as the check option: TermsNo and RoundYear must already be
             // set by checkAVSActive.
+            if (TermsNo == null) return;
             intent.PutExtra("TermsNo", TermsNo.ToString());
             intent.PutExtra("RoundYear", RoundYear.ToString());
             StartActivity(intent);

@@ -41,6 +41,17 @@ namespace CyviMex.Tests
         }
 
         [Fact]
+        public void WithoutARoundTheRoundCardsStayOnTheMenu()
+        {
+            using var s = Session.SignedIn();
+            s.Store.Table("avsRounds").Clear();
+            s.Run("tab 1", "item main_viewpager 0");
+            foreach (var card in new[] { "btnPart4", "btnPart5", "btnPart6" })
+                Assert.DoesNotContain("error:", s.Run("tap " + card));
+            Assert.Contains("== AVSMenu", s.Screen);
+        }
+
+        [Fact]
         public void LookUpAnAssetByTagOrBarcode()
         {
             using var s = AssetMenu();
