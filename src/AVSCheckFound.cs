@@ -1039,6 +1039,8 @@ namespace CyviMex
                 }
                 catch (Exception ex)
                 {
+                    progressDialogLoading.Dismiss();
+                    Toast.MakeText(this, "การบันทึกไม่สำเร็จ", ToastLength.Short).Show();
                     SendErrorException(ex);
                 }
             });

@@ -108,6 +108,17 @@ namespace CyviMex.Tests
         }
 
         [Fact]
+        public void AFailedCheckSaveLetsTheUserRetry()
+        {
+            using var s = AssetMenu();
+            s.Run("tap btnPart4", "type edtAssetKey 100000012347", "tap ibnSubmit", "check radioNotFound", "type txtViewRemark ไม่พบที่โต๊ะ");
+            s.Dispose(); // the backend goes away, so the save request fails
+            s.Run("tap btnSave", "dialog positive");
+            Assert.Contains("toast: การบันทึกไม่สำเร็จ", s.Screen);
+            Assert.DoesNotContain("Uploading Data...", s.Screen);
+        }
+
+        [Fact]
         public void FilterConfirmReloadsTotalsAndEditStillOpens()
         {
             using var s = AssetMenu();
