@@ -750,7 +750,8 @@ namespace CyviMex
                     }
                     catch (Exception)
                     {
-
+                        my_progressDialogMain.hideProgress();
+                        Toast.MakeText(mcontext, "การบันทึกไม่สำเร็จ", ToastLength.Short).Show();
                     }
 
                 });
@@ -886,16 +887,16 @@ namespace CyviMex
                         // Select values satisfying the condition into 
                         // expectedResults collection.
                         expectedResults.AddRange(_adapter._originalData.Where(InboxItems =>
-                                InboxItems.Tag.ToLower().Contains(search)
-                            || InboxItems.Category.ToLower().Contains(search)
-                            || InboxItems.Brand.ToLower().Contains(search)
-                            || InboxItems.Model.ToLower().Contains(search)
-                            || InboxItems.EmpID.ToLower().Contains(search)
-                            || InboxItems.EmpFirstname.ToLower().Contains(search)
-                            || InboxItems.EmpLastname.ToLower().Contains(search)
-                            || InboxItems.LocationCode.ToLower().Contains(search)
-                            || InboxItems.LocationName.ToLower().Contains(search)
-                            || InboxItems.Serial.ToLower().Contains(search)
+                                (InboxItems.Tag ?? string.Empty).ToLower().Contains(search)
+                            || (InboxItems.Category ?? string.Empty).ToLower().Contains(search)
+                            || (InboxItems.Brand ?? string.Empty).ToLower().Contains(search)
+                            || (InboxItems.Model ?? string.Empty).ToLower().Contains(search)
+                            || (InboxItems.EmpID ?? string.Empty).ToLower().Contains(search)
+                            || (InboxItems.EmpFirstname ?? string.Empty).ToLower().Contains(search)
+                            || (InboxItems.EmpLastname ?? string.Empty).ToLower().Contains(search)
+                            || (InboxItems.LocationCode ?? string.Empty).ToLower().Contains(search)
+                            || (InboxItems.LocationName ?? string.Empty).ToLower().Contains(search)
+                            || (InboxItems.Serial ?? string.Empty).ToLower().Contains(search)
                             ));
                     }
 

@@ -135,6 +135,19 @@ namespace CyviMex.Tests
         }
 
         [Fact]
+        public void AFailedConfirmInTheFilterListLetsTheUserRetry()
+        {
+            using var s = AssetMenu();
+            s.Run("tap btnPart5", "type edtEmployee 1000", "tap image_search", "item EmployeeList 1");
+            Search(s, "11011");
+            s.Run("item recyclerView 1");
+            s.Dispose(); // the backend goes away, so the save request fails
+            s.Run("item recyclerView 1 btnOK", "dialog positive");
+            Assert.Contains("toast: การบันทึกไม่สำเร็จ", s.Screen);
+            Assert.DoesNotContain("-- dialog", s.Screen);
+        }
+
+        [Fact]
         public void FilterDialogRefusesAnUnpickedEmployee()
         {
             using var s = AssetMenu();
