@@ -217,7 +217,7 @@ namespace CyviMex
                 _searchView.SetSearchableInfo(searchManager.GetSearchableInfo(ComponentName));
                 _searchView.QueryTextChange += (s, e) =>
                 {
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
@@ -306,8 +306,8 @@ namespace CyviMex
                     {
                         int st, en;
                         // The count is read when the delayed action runs, so it includes the
-                        // placeholder. A count of 11 posts st=12 and en=21.
-                        st = _adapter.getItemCount();
+                        // placeholder, which is subtracted. A count of 11 posts st=11 and en=20.
+                        st = _adapter.getItemCount() - 1;
                         en = st + 10;
                         WebClient webClient = new WebClient();
                         NameValueCollection postData = new NameValueCollection();
@@ -344,16 +344,17 @@ namespace CyviMex
                                     Toast.MakeText(this, "ไม่สามารถดึงข้อมูลได้", ToastLength.Short).Show();
                                 }
                                 _adapter.NotifyDataSetChanged();
+                                isLoading = false;
                             });
                         };
                     }
                     catch (Exception ex)
                     {
                         SendErrorException(ex);
+                        // The flag is cleared here when the request could not start, otherwise
+                        // when the response has been handled.
+                        isLoading = false;
                     }
-                    // The flag is cleared as soon as the request has started, so it guards the
-                    // 2-second delay but not the response.
-                    isLoading = false;
                 };
                 // The request starts 2000 ms after the placeholder is shown.
                 handler.PostDelayed(action, 2000);

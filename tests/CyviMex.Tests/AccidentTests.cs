@@ -36,6 +36,27 @@ namespace CyviMex.Tests
         }
 
         [Fact]
+        public void PlateListPagesWithoutAGapAndSearchesEvenWithNoRows()
+        {
+            using var s = Open(1);
+            var cars = s.Store.Table("cars");
+            for (int i = 1; i <= 12; i++)
+            {
+                var car = cars[0].DeepClone().AsObject();
+                car["Whitelabel"] = "9ทด" + i.ToString("0000");
+                cars.Add(car);
+            }
+            s.Run("tap btnCVGuideline", "tap close", "type txtLabel ทด", "tap btnSearch");
+            Assert.Contains("[accident_car_recyclerview: 10 rows]", s.Screen);
+            s.Run("scroll accident_car_recyclerview", "wait");
+            Assert.Contains("[accident_car_recyclerview: 12 rows]", s.Screen);
+            Assert.Contains("\"9ทด0011\"", s.Screen);
+
+            s.Run("back", "dialog positive", "type txtLabel 0ฮฮ0000", "tap btnSearch");
+            Assert.DoesNotContain("error:", s.Run("search กข"));
+        }
+
+        [Fact]
         public void ReportAnAccidentWithItsPlaceAndTwoPhotosThenAlert()
         {
             using var s = Report("ชนท้ายที่แยก");
