@@ -394,8 +394,7 @@ namespace CyviMex
 
             /// <summary>
             /// Runs off the UI thread. The match is a case-insensitive substring test against
-            /// province, label, insurer or first driver. An item with a null in one of these fields
-            /// throws, and the catch then keeps only the rows matched before that item.
+            /// province, label, insurer or first driver. Null items and null fields never match.
             /// </summary>
             protected override FilterResults PerformFiltering(Java.Lang.ICharSequence constraint)
             {
@@ -418,10 +417,11 @@ namespace CyviMex
                     {
                         searchs
                             .AddRange(_adapter._originalData
-                            .Where(FireItems => FireItems.Province.ToLower().Contains(constraint.ToString().ToLower())
-                            || FireItems.Whitelabel.ToLower().Contains(constraint.ToString().ToLower())
-                            || FireItems.InsuranceCompany.ToLower().Contains(constraint.ToString().ToLower())
-                            || FireItems.Name1.ToLower().Contains(constraint.ToString().ToLower())));
+                            .Where(FireItems => FireItems != null
+                            && ((FireItems.Province?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
+                            || (FireItems.Whitelabel?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
+                            || (FireItems.InsuranceCompany?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
+                            || (FireItems.Name1?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))));
                     }
                     catch { }
 
@@ -443,6 +443,10 @@ namespace CyviMex
             {
                 // Replaces _items with a new list, which detaches it from _originalData. Later
                 // removeItem calls and null loading rows then affect only the filtered view.
+                // Results with no Values restore the full list.
+                if (results.Values == null)
+                    _adapter._items = _adapter._originalData;
+                else
                 using (var values = results.Values)
                     _adapter._items = values.ToArray<Java.Lang.Object>()
                         .Select(r => r.ToNetObject<ModelCarList>()).ToList();
@@ -451,7 +455,7 @@ namespace CyviMex
                 // than per-item updates.
                 _adapter.NotifyDataSetChanged();
 
-                constraint.Dispose();
+                constraint?.Dispose();
                 results.Dispose();
             }
         }
