@@ -388,16 +388,16 @@ namespace CyviMex
                                 }
 
                                 _adapter.NotifyDataSetChanged();
+                                isLoading = false;
                             });
                         };
                     }
                     catch (Exception msg)
                     {
                         SendErrorException(msg);
+                        // Cleared here only when the request could not be sent; otherwise when the reply arrives.
+                        isLoading = false;
                     }
-
-                    // Cleared as soon as the request is sent, not when the reply arrives.
-                    isLoading = false;
 
                 }), 2000);
             }
