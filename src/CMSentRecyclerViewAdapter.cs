@@ -364,15 +364,13 @@ namespace CyviMex
                     // It they are contained they are added to results.
                     try
                     {
-                        // The whole match runs in a single try. One item with a null messageValue,
-                        // sender or sentTime throws, and the search then shows no results at all
-                        // instead of skipping that one item. Example: with 3 items where the
-                        // second has a null sender, the result is 0 rows, even if the first item
-                        // matched.
+                        // The whole match runs in a single try. Null entries (loading rows) are
+                        // skipped, and a null messageValue, sender or sentTime simply does not
+                        // match, so one such item does not empty the whole search.
                         resultData.AddRange(
-                            _adapter._originalData.Where(FireItems => (FireItems.messageValue.ToLower().Contains(constraint.ToString().ToLower()))
-                            || (FireItems.sender.ToLower().Contains(constraint.ToString().ToLower()))
-                            || (FireItems.sentTime.ToLower().Contains(constraint.ToString().ToLower()))));
+                            _adapter._originalData.Where(FireItems => FireItems != null && ((FireItems.messageValue?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
+                            || (FireItems.sender?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
+                            || (FireItems.sentTime?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))));
                     }
                     catch (Exception e)
                     {
