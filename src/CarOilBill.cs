@@ -383,6 +383,12 @@ namespace CyviMex
             WebClient wCli = new WebClient();
             wCli.DownloadDataCompleted += new DownloadDataCompletedEventHandler((s, data) =>
             {
+                if (data.Error != null || data.Cancelled)
+                {
+                    progressDialogLoading.Dismiss();
+                    Toast.MakeText(this, "Something went wrong", ToastLength.Short).Show();
+                    return;
+                }
                 var bytes = data.Result; // get the downloaded data
                 // An empty download leaves the bitmap null, which shows an empty image view.
                 if (bytes != null && bytes.Length > 0)
@@ -456,10 +462,10 @@ namespace CyviMex
             {
                 try
                 {
-                    string resultRequest = System.Text.Encoding.UTF8.GetString(e.Result);
                     // The spinner shown at submit time is dismissed before the reply is read, so
-                    // it closes on every outcome except an exception.
+                    // it closes on every outcome.
                     progressDialogLoading.Dismiss();
+                    string resultRequest = System.Text.Encoding.UTF8.GetString(e.Result);
                     // The server reply is compared as exact text. Anything other than "success" or
                     // "imagefail", including added whitespace, is treated as a general failure.
                     if (resultRequest == "success")
@@ -501,6 +507,7 @@ namespace CyviMex
                 catch (Exception ex)
                 {
                     // Logs
+                    Toast.MakeText(this, "การบันทึกไม่สำเร็จ", ToastLength.Long).Show();
                     SendErrorException(ex);
                 }
             });
@@ -647,12 +654,12 @@ namespace CyviMex
                     Toast.MakeText(this, "You haven't picked Image", ToastLength.Short).Show();
                 }
             }
-            catch (Java.Lang.Exception e)
+            catch (Exception e)
             {
                 Toast.MakeText(this, "Something went wrong", ToastLength.Short).Show();
             }
             // The base implementation runs after our handling in every case, including after a
-            // caught Java exception.
+            // caught exception.
             base.OnActivityResult(requestCode, resultCode, data);
         }
         private void SendErrorException(Exception ex)
