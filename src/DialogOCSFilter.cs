@@ -204,9 +204,9 @@ namespace CyviMex
                             // a load-failed toast.
                             String response = Encoding.UTF8.GetString(e.Result);
 
-                            // A body of "null" yields a null list and throws on Count, taking the
-                            // same failure path.
-                            lstProvince = JsonConvert.DeserializeObject<List<TableItem>>(response);
+                            // A body of "null" is treated as an empty list, which shows the no-data
+                            // toast.
+                            lstProvince = JsonConvert.DeserializeObject<List<TableItem>>(response) ?? new List<TableItem>();
                             loadingDialog.hideProgress();
 
                             if (lstProvince.Count > 0)
