@@ -67,7 +67,8 @@ namespace CyviMex.Fragments
         {
             try
             {
-                my_progressDialogMain.showProgress(Activity, "Loading Data...", false);
+                var activity = Activity;
+                my_progressDialogMain.showProgress(activity, "Loading Data...", false);
 
                 WebClient webClient = new WebClient();
 
@@ -84,9 +85,9 @@ namespace CyviMex.Fragments
                 {
 
                     // The callback can run off the UI thread, and views may only be touched on the
-                    // UI thread. Activity is null once the fragment is detached, so this line
-                    // throws in that case.
-                    Activity.RunOnUiThread(() =>
+                    // UI thread. The activity captured when the request started is used, since
+                    // Activity is null once the fragment is detached.
+                    activity.RunOnUiThread(() =>
                     {
 
                         try
