@@ -86,7 +86,13 @@ namespace CyviMex.Fragments
 
                     // This runs on the UI thread. Activity is null if the fragment is detached
                     // before the response comes back.
-                    Activity.RunOnUiThread(() =>
+                    var activity = Activity;
+                    if (activity == null)
+                    {
+                        return;
+                    }
+
+                    activity.RunOnUiThread(() =>
                     {
 
                         try
