@@ -145,7 +145,7 @@ namespace CyviMex.Fragments
 
             // json is only assigned once a reply arrives. While this fragment instance survives, a
             // rebuilt view renders the kept reply instead of calling the service again.
-            if (json == "" || json == null)
+            if (json == "" || json == null || itemData == null)
             {
                 loadData();
             }
@@ -194,7 +194,7 @@ namespace CyviMex.Fragments
                     // The completed event is not guaranteed to arrive on the UI thread, and views
                     // may only be changed there. That is why all label updates run through
                     // RunOnUiThread.
-                    this.Activity.RunOnUiThread(() => {
+                    this.Activity?.RunOnUiThread(() => {
                         try
                         {
                             // e.Result throws when the request failed or was cancelled. That lands
