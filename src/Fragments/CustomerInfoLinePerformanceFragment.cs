@@ -138,8 +138,8 @@ namespace CyviMex.Fragments
             vwLastScan = view.FindViewById<TextView>(Resource.Id.txtLastScan);
 
             // json caches the last response so a recreated view skips the request. After a failed
-            // response json is still set, so setData can run with itemData null and throw.
-            if (json == "" || json == null)
+            // response itemData is null, so the request is sent again.
+            if (json == "" || json == null || itemData == null)
             {
                 loadData();
             }
@@ -183,7 +183,7 @@ namespace CyviMex.Fragments
                 webClient.UploadValuesCompleted += (o, e) =>
                 {
 
-                    Activity.RunOnUiThread(() =>
+                    Activity?.RunOnUiThread(() =>
                     {
 
                         try
