@@ -96,7 +96,7 @@ namespace CyviMex.Fragments
 
                 client.UploadValuesCompleted += (o, e) =>
                 {
-                    this.Activity.RunOnUiThread(() => {
+                    this.Activity?.RunOnUiThread(() => {
                         try
                         {
                             jsonData = Encoding.UTF8.GetString(e.Result);
