@@ -49,6 +49,10 @@ namespace CyviMex.Fragments
         newMyloading progressListDialog = new newMyloading();
         
 
+        public FaultListByNodeFragment()
+        {
+        }
+
         public FaultListByNodeFragment(string lCode, string isfttx, string _lat, string _lng)
         {
             this.LocationCode = lCode;
@@ -61,6 +65,22 @@ namespace CyviMex.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (savedInstanceState != null)
+            {
+                LocationCode = savedInstanceState.GetString("lcode");
+                _isFTTx = savedInstanceState.GetString("isfttx");
+                _cur_lat = savedInstanceState.GetString("lat");
+                _cur_long = savedInstanceState.GetString("lng");
+            }
+        }
+
+        public override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            outState.PutString("lcode", LocationCode);
+            outState.PutString("isfttx", _isFTTx);
+            outState.PutString("lat", _cur_lat);
+            outState.PutString("lng", _cur_long);
         }
 
 
@@ -101,8 +121,17 @@ namespace CyviMex.Fragments
                 client.UploadValuesCompleted += (object o, UploadValuesCompletedEventArgs e) =>
                 {
 
-                    ((Activity)Activity).RunOnUiThread(() =>
+                    var activity = Activity;
+                    if (activity == null)
                     {
+                        return;
+                    }
+                    ((Activity)activity).RunOnUiThread(() =>
+                    {
+                        if (Activity == null)
+                        {
+                            return;
+                        }
 
                         try
                         {
