@@ -220,6 +220,7 @@ namespace CyviMex.Fragments
                         // Items are checked in order 1 to 10, and only the first item marked not
                         // normal with an empty reason is reported. That field gets focus,
                         // confirmation is withdrawn, and nothing is uploaded.
+                        checkCode1 = checkCode2 = checkCode3 = checkCode4 = checkCode5 = checkCode6 = checkCode7 = checkCode8 = checkCode9 = checkCode10 = "0";
                         if (rdoCarInsU1.Checked)
                         {
                             if (txtCarInsRea1.Text == "")
@@ -232,7 +233,7 @@ namespace CyviMex.Fragments
                             else
                             {
                                 // "1" marks the item as not normal for the server. Items not
-                                // marked keep the value already held in their field.
+                                // marked stay at the "0" set above.
                                 checkCode1 = "1";
                             }
                         }
@@ -455,7 +456,7 @@ namespace CyviMex.Fragments
         {
             // The upload-completed event is not guaranteed to arrive on the UI thread. All toast,
             // tab, checkbox and pager changes below must run inside this delegate.
-            Activity.RunOnUiThread(delegate
+            ((Android.App.Activity)mcontext).RunOnUiThread(delegate
             {
 
                 try

@@ -31,7 +31,10 @@ namespace CyviMex.Tests
         public void InspectInThreePartsWithFourPhotosThenSeeItInHistory()
         {
             using var s = Car("2กค");
-            s.Run("tap btnCarInspection", "check rdoCarInsU3", "type txtCarInsRea3 ไฟหน้าขวาดับ", "check chkConfirm", "dialog positive");
+            s.Run("tap btnCarInspection", "check rdoCarInsU1", "type txtCarInsRea1 กระจกร้าว", "check rdoCarInsU3", "type txtCarInsRea3 ไฟหน้าขวาดับ", "check chkConfirm", "dialog positive");
+            Assert.Contains("*1:เครื่องยนต์", s.Screen);
+            // the mirror is set back to normal and confirmed again: only the light stays abnormal
+            s.Run("tab 0", "check rdoCarInsN1", "check chkConfirm", "dialog positive");
             Assert.Contains("*1:เครื่องยนต์", s.Screen);
             s.Run("check chkConfirm", "dialog positive");
             Assert.Contains("*2:ตัวรถรอบคัน", s.Screen);
