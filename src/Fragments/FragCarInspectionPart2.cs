@@ -354,9 +354,12 @@ namespace CyviMex.Fragments
         void Client_UploadValuesCompleted(object sender, UploadValuesCompletedEventArgs e)
         {
             // WebClient raises the completion event off the UI thread, so every view and tab
-            // change is marshalled back here. This assumes Activity is still attached when the
-            // reply arrives; if the user has left the fragment by then, Activity is null.
-            this.Activity.RunOnUiThread(() =>
+            // change is marshalled back here. If the user has left the fragment by the time the
+            // reply arrives, Activity is null and the reply is ignored.
+            var activity = this.Activity;
+            if (activity == null)
+                return;
+            activity.RunOnUiThread(() =>
             {
                 try
                 {
