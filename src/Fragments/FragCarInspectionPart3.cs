@@ -285,6 +285,7 @@ namespace CyviMex.Fragments
                 builder.SetMessage("ยืนยันการบันทึกตัวรถรอบคัน !!");
                 builder.SetPositiveButton("ใช่", (senderAlert, args) =>
                 {
+                    checkCode1 = checkCode2 = checkCode3 = checkCode4 = "0";
                     // An abnormal side with an empty reason stops the whole confirm and focuses
                     // that field. The check is on raw Text, so a reason made only of spaces passes
                     // here but is sent trimmed.
@@ -362,14 +363,14 @@ namespace CyviMex.Fragments
                     parameters.Add("userInsert", GlobalVariable.UserEmployeeNo.ToString());
                     parameters.Add("frontS", checkCode1);
                     parameters.Add("behindS", checkCode2);
-                    parameters.Add("leftS", checkCode3);
-                    parameters.Add("rightS", checkCode4);
+                    parameters.Add("rightS", checkCode3);
+                    parameters.Add("leftS", checkCode4);
                     // Type "1" is sent unchanged for this part of the inspection.
                     parameters.Add("type", "1");
                     parameters.Add("frontR", txtCarInsRea1.Text.Trim());
                     parameters.Add("behindR", txtCarInsRea2.Text.Trim());
-                    parameters.Add("leftR", txtCarInsRea3.Text.Trim());
-                    parameters.Add("rightR", txtCarInsRea4.Text.Trim());
+                    parameters.Add("rightR", txtCarInsRea3.Text.Trim());
+                    parameters.Add("leftR", txtCarInsRea4.Text.Trim());
                     parameters.Add("carFrontImg", this.CarFront);
                     parameters.Add("carBehindImg", this.CarBehind);
                     parameters.Add("carRightImg", this.CarRight);
@@ -587,7 +588,7 @@ namespace CyviMex.Fragments
 
         /// <summary>
         /// Shows a spinner, downloads the image from the upload folder, then opens it in a dialog.
-        /// The spinner stays up behind the dialog until Close is pressed.
+        /// The spinner stays up behind the dialog until the dialog is closed.
         /// </summary>
         [Obsolete]
         private void ImagePreview(String imageName)
@@ -621,7 +622,8 @@ namespace CyviMex.Fragments
                 {
                     progressDialogLoading.Dismiss();
                 });
-                builder.Show();
+                var previewDialog = builder.Show();
+                previewDialog.DismissEvent += (sender2, e2) => progressDialogLoading.Dismiss();
             };
             imgurl.DownloadDataAsync(new Uri(path));
         }

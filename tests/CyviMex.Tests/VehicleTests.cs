@@ -39,17 +39,21 @@ namespace CyviMex.Tests
             s.Run("check chkConfirm", "dialog positive");
             Assert.Contains("*2:ตัวรถรอบคัน", s.Screen);
             var sides = new[] { ("1", Session.Photo(255, 0, 0)), ("2", Session.Photo(0, 255, 0)), ("3", Session.Photo(0, 0, 255)), ("4", Session.Photo(255, 255, 0)) };
+            // front and right abnormal, refused for want of photos, then the front set back to normal
+            s.Run("check rdoCarInsU1", "type txtCarInsR1 กันชนบุบ", "check rdoCarInsU3", "type txtCarInsR3 ประตูขวาบุบ", "check chkConfirmPart3", "dialog positive", "check rdoCarInsN1");
             foreach (var (n, file) in sides) s.Run("tap ibtCarInsImag" + n, "photo " + file);
             Assert.Contains("[ImageButton ibtCarInsImagShow4]", s.Screen);
             s.Run("tap ibtCarInsImagShow2");
             Assert.Contains("[ImageView imgGoPro] bitmap 8x6", s.Screen);
-            s.Run("dialog positive", "check chkConfirmPart3", "dialog positive");
+            // the preview closed with the back key takes its spinner with it
+            Assert.DoesNotContain("Loading Image", s.Run("back"));
+            s.Run("check chkConfirmPart3", "dialog positive");
             Assert.Contains("สิ้นสุดการตรวจสอบ", s.Screen);
             s.Run("dialog positive");
             Assert.Contains("== CarInspectionMenu", s.Screen);
             s.Run("tap btnCarInspectionHistory");
             Assert.Contains("[inspection_history_recycler_view: 1 rows]", s.Screen);
-            Assert.Contains("\"100001 สมชาย ใจดี\" [TextView title_one_inspection] \"ผิดปกติ 1 รายการ (light)\" [TextView title_two_inspection] \"ปกติ\" [TextView title_three_inspection] \"ปกติ\"", s.Screen);
+            Assert.Contains("\"100001 สมชาย ใจดี\" [TextView title_one_inspection] \"ผิดปกติ 1 รายการ (light)\" [TextView title_two_inspection] \"ปกติ\" [TextView title_three_inspection] \"ผิดปกติ 1 รายการ (right)\"", s.Screen);
         }
 
         [Fact]
