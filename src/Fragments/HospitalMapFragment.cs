@@ -91,7 +91,7 @@ namespace CyviMex.Fragments
             {
 
                 // The markers need map_HospitalPage, which is only set in the map-ready callback.
-                // If the reply comes first, AddMarker throws on null and each failure is logged.
+                // If the reply comes first, the markers are added once the map is ready.
                 FnSetUpGoogleMap();
                 load_hospital_Data(device_current_lat.ToString(), device_current_lng.ToString());
 
@@ -131,7 +131,12 @@ namespace CyviMex.Fragments
 
         private void Client_UploadValuesCompleted(object sender, UploadValuesCompletedEventArgs e)
         {
-            this.Activity.RunOnUiThread(() =>
+            var activity = this.Activity;
+            if (activity == null)
+            {
+                return;
+            }
+            activity.RunOnUiThread(() =>
             {
                 try
                 {
@@ -190,6 +195,13 @@ namespace CyviMex.Fragments
                     if (map_HospitalPage != null)
                     {
                         map_HospitalPage.MapType = GoogleMap.MapTypeNormal;
+                        if (_Hospital_Marker_Item != null)
+                        {
+                            foreach (var eachHospital in _Hospital_Marker_Item)
+                            {
+                                FnMarkHospitalOnMap(eachHospital.HospitalID, new LatLng(eachHospital.Latitude, eachHospital.Longitude), Resource.Drawable.icon_hospital_map);
+                            }
+                        }
                     }
 
                     CameraPosition.Builder ocameraPosition = CameraPosition.InvokeBuilder();
@@ -258,6 +270,10 @@ namespace CyviMex.Fragments
         {
             try
             {
+                if (map_HospitalPage == null)
+                {
+                    return;
+                }
                 // Every marker decodes and scales the icon again, to 72×72 pixels whatever the
                 // screen density.
                 Bitmap bitmapMarker = resizeMapIcons(72, 72, marker_point);
