@@ -39,6 +39,10 @@ namespace CyviMex.Fragments
         /// </summary>
         newMyloading progressDialog = new newMyloading();
 
+        public InboxListFragment()
+        {
+        }
+
         public InboxListFragment(SearchView sview)
         {
             _searchView = sview;
@@ -69,6 +73,7 @@ namespace CyviMex.Fragments
             try
             {
                 progressDialog.showProgress(Activity, "Loading...", true);
+                var activity = Activity;
                 var client = new WebClient();
                 var uri = new System.Uri(GlobalVariable.ServicePath + "getInboxListItem.php");
                 var parameters = new System.Collections.Specialized.NameValueCollection();
@@ -82,10 +87,15 @@ namespace CyviMex.Fragments
 
                 client.UploadValuesCompleted += (o, e) =>
                 {
-                    // Activity is null if the fragment is detached before the reply arrives; this
-                    // line would then throw from the callback.
-                    Activity.RunOnUiThread(() =>
+                    // Activity is null if the fragment is detached before the reply arrives; the
+                    // activity captured at start is used to reach the UI thread.
+                    activity.RunOnUiThread(() =>
                     {
+                        if (Activity == null)
+                        {
+                            progressDialog.hideProgress();
+                            return;
+                        }
                         try
                         {
                             // e.Result throws when the request failed or was cancelled, which
