@@ -55,17 +55,24 @@ namespace CyviMex.Fragments
             base.OnCreate(savedInstanceState);
 
             OCSMyOrder._searchView.Visibility = ViewStates.Visible;
-            // Removing a new lambda never matches a previously added one. Each OnCreate therefore
-            // adds one more handler, and older ones stay attached.
-            OCSMyOrder._searchView.QueryTextChange -= (object s, AndroidX.AppCompat.Widget.SearchView.QueryTextChangeEventArgs e) => { };
+            // The handlers are named methods, so they can be detached again in OnDestroy.
+            OCSMyOrder._searchView.QueryTextChange -= SearchView_QueryTextChange;
             // _adapter is null until data has loaded, so typing before then is ignored.
-            OCSMyOrder._searchView.QueryTextChange += (object s, AndroidX.AppCompat.Widget.SearchView.QueryTextChangeEventArgs e) => _adapter?.Filter.InvokeFilter(e.NewText);
-            OCSMyOrder._searchView.QueryTextSubmit -= (object s, AndroidX.AppCompat.Widget.SearchView.QueryTextSubmitEventArgs e) => { e.Handled = false; };
+            OCSMyOrder._searchView.QueryTextChange += SearchView_QueryTextChange;
+            OCSMyOrder._searchView.QueryTextSubmit -= SearchView_QueryTextSubmit;
             // Marking submit as handled keeps the search view from firing its default submit
             // action; the text-change filter already did the work.
-            OCSMyOrder._searchView.QueryTextSubmit += (object s, AndroidX.AppCompat.Widget.SearchView.QueryTextSubmitEventArgs e) => e.Handled = true;
+            OCSMyOrder._searchView.QueryTextSubmit += SearchView_QueryTextSubmit;
 
         }
+        public override void OnDestroy()
+        {
+            OCSMyOrder._searchView.QueryTextChange -= SearchView_QueryTextChange;
+            OCSMyOrder._searchView.QueryTextSubmit -= SearchView_QueryTextSubmit;
+            base.OnDestroy();
+        }
+        private void SearchView_QueryTextChange(object s, AndroidX.AppCompat.Widget.SearchView.QueryTextChangeEventArgs e) => _adapter?.Filter.InvokeFilter(e.NewText);
+        private void SearchView_QueryTextSubmit(object s, AndroidX.AppCompat.Widget.SearchView.QueryTextSubmitEventArgs e) => e.Handled = true;
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             RecyclerView _recyclerView;
@@ -103,7 +110,7 @@ namespace CyviMex.Fragments
                 // starts.
                 webClient.UploadValuesCompleted += (object o, UploadValuesCompletedEventArgs e) =>
                 {
-                    this.Activity.RunOnUiThread(() =>
+                    this.Activity?.RunOnUiThread(() =>
                     {
                         try
                         {
@@ -268,15 +275,15 @@ namespace CyviMex.Fragments
                     if (constraint == null)
                         return results;
                     // Matching is a case-insensitive substring test on five fields; a null field
-                    // throws. An empty constraint matches every row.
+                    // is treated as empty. An empty constraint matches every row.
                     if (_adapter._originalData != null && _adapter._originalData.Any())
                     {
                         backingData.AddRange(_adapter._originalData.Where(ModelOCSMyOrder =>
-                            ModelOCSMyOrder.RequestNo.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            ModelOCSMyOrder.AccountNo.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            ModelOCSMyOrder.CustomerName.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            ModelOCSMyOrder.ProvinceDestination.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            ModelOCSMyOrder.ProvinceSource.ToLower().Contains(constraint.ToString().ToLower())
+                            (ModelOCSMyOrder.RequestNo ?? string.Empty).ToLower().Contains(constraint.ToString().ToLower()) ||
+                            (ModelOCSMyOrder.AccountNo ?? string.Empty).ToLower().Contains(constraint.ToString().ToLower()) ||
+                            (ModelOCSMyOrder.CustomerName ?? string.Empty).ToLower().Contains(constraint.ToString().ToLower()) ||
+                            (ModelOCSMyOrder.ProvinceDestination ?? string.Empty).ToLower().Contains(constraint.ToString().ToLower()) ||
+                            (ModelOCSMyOrder.ProvinceSource ?? string.Empty).ToLower().Contains(constraint.ToString().ToLower())
                             ));
 
                     }
