@@ -81,7 +81,7 @@ namespace CyviMex.Fragments
                 _webClient.UploadValuesAsync(_serverURL, rls);
                 _webClient.UploadValuesCompleted += (o, e) =>
                 {
-                    Activity.RunOnUiThread(() =>
+                    Activity?.RunOnUiThread(() =>
                     {
                         try
                         {
@@ -223,8 +223,8 @@ namespace CyviMex.Fragments
                 }
 
                 /// <summary>
-                /// Same search as the sale list, but without null guards on customer name or
-                /// destination.
+                /// Same search as the sale list; a null customer name or destination is treated as
+                /// empty.
                 /// </summary>
                 protected override FilterResults PerformFiltering(Java.Lang.ICharSequence constraint)
                 {
@@ -237,14 +237,14 @@ namespace CyviMex.Fragments
                     if (constraint == null)
                         return results;
 
-                    // A null customer name or destination throws here; no catch is present, so the
-                    // exception reaches the filter thread.
+                    // No catch is present, so any exception thrown here reaches the filter
+                    // thread.
                     if (_adapter._originalData != null && _adapter._originalData.Any())
                     {
                         filterList.AddRange(_adapter._originalData.Where(ModelOCSMyOrder => ModelOCSMyOrder.RequestNo.ToLower().Contains(constraint.ToString())
                                                                                                                   || ModelOCSMyOrder.AccountNo.ToLower().Contains(constraint.ToString())
-                                                                                                                  || ModelOCSMyOrder.CustomerName.ToLower().Contains(constraint.ToString())
-                                                                                                                  || ModelOCSMyOrder.ProvinceDestination.ToLower().Contains(constraint.ToString())
+                                                                                                                  || (ModelOCSMyOrder.CustomerName ?? "").ToLower().Contains(constraint.ToString())
+                                                                                                                  || (ModelOCSMyOrder.ProvinceDestination ?? "").ToLower().Contains(constraint.ToString())
                                                                                                                   || ModelOCSMyOrder.ProvinceSource.ToLower().Contains(constraint.ToString()) ));
                     }
 
