@@ -133,7 +133,9 @@ namespace CyviMex.Fragments
                 // fragment has been detached.
                 _webClient.UploadValuesCompleted += (o, e) =>
                 {
-                    Activity.RunOnUiThread(() =>
+                    var activity = Activity;
+                    if (activity == null) return;
+                    activity.RunOnUiThread(() =>
                     {
                         try
                         {
