@@ -60,7 +60,8 @@ namespace CyviMex.Fragments
 			 
 			DataHolder.CheckStatus.Text = mValues[position].CheckStatusText;
 
-			DataHolder.btnView.Click += (o, e) => {
+			if (DataHolder.ViewClick != null) DataHolder.btnView.Click -= DataHolder.ViewClick;
+			DataHolder.ViewClick = (o, e) => {
 				try
 				{
 
@@ -81,6 +82,7 @@ namespace CyviMex.Fragments
 					Toast.MakeText(ctx, "ไม่สามารถดูรูปได้ !!!", ToastLength.Long).Show();
 				}
 			};
+			DataHolder.btnView.Click += DataHolder.ViewClick;
 
 			if (GlobalVariable.UserEmployeeNo == DataHolder.TempUserInsert.Text && DataHolder.CheckStatus.Text == "รอตรวจสอบ")
 			{
@@ -90,7 +92,8 @@ namespace CyviMex.Fragments
 			{
 				DataHolder.btnDelete.Visibility = ViewStates.Gone;
 			}
-			DataHolder.btnDelete.Click += (o, e) => {
+			if (DataHolder.DeleteClick != null) DataHolder.btnDelete.Click -= DataHolder.DeleteClick;
+			DataHolder.DeleteClick = (o, e) => {
 				try
 				{
 					if (GlobalVariable.UserEmployeeNo == DataHolder.TempUserInsert.Text)
@@ -121,7 +124,8 @@ namespace CyviMex.Fragments
 										try {
 											if (Encoding.UTF8.GetString(e1.Result) != "unsuccess")
 											{
-												mValues.RemoveAt(position);
+												int index = mValues.FindIndex(x => x.ID.ToString() == parameters["id"]);
+												if (index >= 0) mValues.RemoveAt(index);
 												NotifyDataSetChanged();
 											}
 										}
@@ -152,6 +156,7 @@ namespace CyviMex.Fragments
 
 				}
 			};
+			DataHolder.btnDelete.Click += DataHolder.DeleteClick;
 
 		}
 		void Client_delete_UploadValuesCompleted(object sender, UploadValuesCompletedEventArgs e)
@@ -203,6 +208,7 @@ namespace CyviMex.Fragments
 		public readonly TextView TempBill;
 		public readonly ImageButton btnDelete;
 		public readonly ImageButton btnView;
+		public EventHandler ViewClick, DeleteClick;
 
 		public DataViewHolder(View view) : base(view)
 		{
