@@ -74,7 +74,7 @@ namespace CyviMex.Fragments
 				
 				var parameters = new NameValueCollection();
 				client.UploadValuesAsync(uri, parameters);
-				client.UploadValuesCompleted += (o, e) => Activity.RunOnUiThread(() =>
+				client.UploadValuesCompleted += (o, e) => Activity?.RunOnUiThread(() =>
 				{
 					try
 					{
@@ -252,13 +252,15 @@ namespace CyviMex.Fragments
 					
 
 					itemHolder.SetItemClickListener(this);
-					itemHolder.imgShare.Click += (s, e) => {
+					if (itemHolder.shareHandler != null) itemHolder.imgShare.Click -= itemHolder.shareHandler;
+					itemHolder.shareHandler = (s, e) => {
 
 						string t = _items[position].target.ToString();
 						shareToOtherApp.shareText(mcontext,t, _items[position].pName, _items[position].pName, "แชร์ไปยัง");
 						
 
 					};
+					itemHolder.imgShare.Click += itemHolder.shareHandler;
 
 				}
 				catch (System.Exception)
@@ -416,6 +418,7 @@ namespace CyviMex.Fragments
 				public readonly TextView mlblViewshow_price;
 				public readonly TextView mlblViewshow_bath;
 				public readonly ImageView imgShare;
+				public EventHandler shareHandler;
 				IItemClickListenerner itemClickListenerner;
 
 				public ProductListViewHolder(View view) : base(view)
