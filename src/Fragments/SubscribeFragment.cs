@@ -39,14 +39,22 @@ namespace CyviMex.Fragments
 
     public string SubscribeType = "";
     private newMyloading my_progressDialogMain = new newMyloading();
+    public SubscribeFragment()
+    {
+    }
+
     public SubscribeFragment(string subType)
     {
       SubscribeType = subType;
+      Arguments = new Bundle();
+      Arguments.PutString("subType", subType);
     }
 
     public override void OnCreate(Bundle savedInstanceState)
     {
       base.OnCreate(savedInstanceState);
+      if (Arguments != null)
+        SubscribeType = Arguments.GetString("subType", SubscribeType);
     }
 
     public override Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -81,9 +89,9 @@ namespace CyviMex.Fragments
         // The request starts before the completion handler is attached; the handler is expected to
         // run later on the UI thread, but a result that came back first would be missed.
         wclient.UploadValuesAsync(myUri, myNameValueCollection);
-        // Activity is read when the reply arrives, so the fragment must still be attached at that
-        // point.
-        wclient.UploadValuesCompleted += (o, e) => Activity.RunOnUiThread(() =>
+        // Activity is read when the reply arrives; if the fragment is no longer attached at that
+        // point the reply is dropped.
+        wclient.UploadValuesCompleted += (o, e) => Activity?.RunOnUiThread(() =>
         {
           try
           {
@@ -200,6 +208,10 @@ namespace CyviMex.Fragments
       public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
       {
         var dataHolder = holder as SubscribeToolViewHolder;
+        if (dataHolder.checkedHandler != null)
+          dataHolder.mImStar.CheckedChange -= dataHolder.checkedHandler;
+        if (dataHolder.moreHandler != null)
+          dataHolder.btnMore.Click -= dataHolder.moreHandler;
 
         dataHolder.mTxtSubscribeTitleEN.Text = _items[position].channelName.ToString();
         dataHolder.mTxtSystemDescription.Text = _items[position].SystemDescription.ToString();
@@ -211,12 +223,13 @@ namespace CyviMex.Fragments
         {
           dataHolder.mLock.Visibility = Android.Views.ViewStates.Visible;
           dataHolder.mImStar.Enabled = false;
-          // Setting Checked here, while older handlers are still attached, raises CheckedChange
-          // and can post a subscribe request for the item just bound.
+          // Earlier handlers are detached above, so setting Checked here posts no request.
           dataHolder.mImStar.Checked = true;
         }
         else
         {
+          dataHolder.mLock.Visibility = Android.Views.ViewStates.Gone;
+          dataHolder.mImStar.Enabled = true;
           if (_items[position].IsSubscribe == 1 && _items[position].IsFlag == 1)
           {
             dataHolder.mImStar.Checked = true;
@@ -227,9 +240,9 @@ namespace CyviMex.Fragments
           }
         }
         var typeface = AndroidX.Core.Content.Resources.ResourcesCompat.GetFont(mcontext, Resource.Drawable.fontawesome);
-        // This handler is added on every bind and never removed, so a recycled row carries
-        // handlers from earlier positions as well as the current one.
-        dataHolder.mImStar.CheckedChange += (s, e) =>
+        // This handler is kept on the holder so the next bind of a recycled row detaches it
+        // before attaching its own.
+        dataHolder.checkedHandler = (s, e) =>
         {
           string choiceVal;
           string choiceVal2;
@@ -298,9 +311,10 @@ namespace CyviMex.Fragments
           // request completes.
           Android.Widget.Toast.MakeText(mcontext, choiceVal2, Android.Widget.ToastLength.Short).Show();
         };
+        dataHolder.mImStar.CheckedChange += dataHolder.checkedHandler;
 
         // Opens a details dialog for the bound item showing name, description and owner.
-        dataHolder.btnMore.Click += (s, e) =>
+        dataHolder.moreHandler = (s, e) =>
         {
           Dialog dialog = new Dialog(mcontext);
           dialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
@@ -319,6 +333,7 @@ namespace CyviMex.Fragments
           };
           dialog.Show();
         };
+        dataHolder.btnMore.Click += dataHolder.moreHandler;
       }
       public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
       {
@@ -338,6 +353,8 @@ namespace CyviMex.Fragments
         public readonly RelativeLayout itemMain;
         public readonly ImageView mLock;
         public readonly TextView btnMore;
+        public EventHandler<CompoundButton.CheckedChangeEventArgs> checkedHandler;
+        public EventHandler moreHandler;
 
         public SubscribeToolViewHolder(View view) : base(view)
         {
