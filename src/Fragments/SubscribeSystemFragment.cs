@@ -43,14 +43,21 @@ namespace CyviMex.Fragments
         string jsonData;
         List<ModelSubscribe> lstData;
 
+        public SubscribeSystemFragment()
+        {
+        }
+
         public SubscribeSystemFragment(string subType)
         {
             SubscribeType = subType;
+            Arguments = new Bundle();
+            Arguments.PutString("SubscribeType", subType);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            SubscribeType = Arguments?.GetString("SubscribeType", SubscribeType) ?? SubscribeType;
         }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -88,8 +95,9 @@ namespace CyviMex.Fragments
 
                 webClient.UploadValuesCompleted += (object o, UploadValuesCompletedEventArgs e) =>
                 {
-                    Activity.RunOnUiThread(() =>
+                    Activity?.RunOnUiThread(() =>
                     {
+                        if (Activity == null) return;
                         try
                         {
                             // e.Result throws when the request failed, so a network error lands in
@@ -207,6 +215,8 @@ namespace CyviMex.Fragments
             public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
             {
                 var viewHolder = holder as SubscribeToolViewHolder;
+                if (viewHolder.checkedHandler != null) viewHolder.mImStar.CheckedChange -= viewHolder.checkedHandler;
+                if (viewHolder.moreHandler != null) viewHolder.btnMore.Click -= viewHolder.moreHandler;
 
                 viewHolder.mTxtSubscribeTitleEN.Text = _items[position].channelName.ToString();
                 viewHolder.mTxtSystemDescription.Text = _items[position].SystemDescription.ToString();
@@ -242,7 +252,7 @@ namespace CyviMex.Fragments
 
                 // The position is captured when the row is bound, so the request is sent for the
                 // channel at that index in _items.
-                viewHolder.mImStar.CheckedChange += (s, e) =>
+                viewHolder.checkedHandler = (s, e) =>
                 {
                     string subcribe;
                     string statusSubscribe;
@@ -319,11 +329,12 @@ namespace CyviMex.Fragments
                     Toast.MakeText(mcontext, statusSubscribe, ToastLength.Short).Show();
 
                 };
+                viewHolder.mImStar.CheckedChange += viewHolder.checkedHandler;
 
 
 
 
-                viewHolder.btnMore.Click += (s, e) =>
+                viewHolder.moreHandler = (s, e) =>
                 {
                     // A new dialog is built on every tap and shows the name, description and owner
                     // of the tapped row.
@@ -351,6 +362,7 @@ namespace CyviMex.Fragments
 
                     dialog.Show();
                 };
+                viewHolder.btnMore.Click += viewHolder.moreHandler;
             }
 
             public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
@@ -373,6 +385,8 @@ namespace CyviMex.Fragments
                 public readonly RelativeLayout itemMain;
                 public readonly ImageView mLock;
                 public readonly TextView btnMore;
+                public EventHandler<CompoundButton.CheckedChangeEventArgs> checkedHandler;
+                public EventHandler moreHandler;
 
                 public SubscribeToolViewHolder(View view) : base(view)
                 {
