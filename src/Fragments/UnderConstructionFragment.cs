@@ -18,6 +18,9 @@ namespace CyviMex.Fragments
     {
         string pageCode = "M408";
         string passVal = "";
+        public UnderConstructionFragment()
+        {
+        }
         public UnderConstructionFragment(string qtVal1)
         {
             passVal = qtVal1;
