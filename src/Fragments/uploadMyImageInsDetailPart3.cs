@@ -152,7 +152,8 @@ namespace CyviMex.Fragments
                 }
                 catch (Exception)
                 {
-
+                    progresssbar.Dismiss();
+                    Toast.MakeText(this.context, "อัพโหลดรูปไม่สำเร็จ", ToastLength.Short).Show();
                 }
             };
         }
