@@ -17,10 +17,15 @@ namespace CyviMex
     {
         public override void OnGeolocationPermissionsShowPrompt(string origin, GeolocationPermissions.ICallback callback)
         {
-            callback.Invoke(origin, true, false);
+            new Android.App.AlertDialog.Builder(mcontext)
+                .SetMessage(origin + " wants to use your location.")
+                .SetPositiveButton("Allow", (s, e) => callback.Invoke(origin, true, false))
+                .SetNegativeButton("Deny", (s, e) => callback.Invoke(origin, false, false))
+                .SetCancelable(false)
+                .Show();
         }
 
-        public override void OnPermissionRequestCanceled(PermissionRequest request)
+        public override void OnPermissionRequest(PermissionRequest request)
         {
             request.Grant(new string[] { PermissionRequest.ResourceAudioCapture });
         }

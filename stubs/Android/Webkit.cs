@@ -284,6 +284,5 @@ namespace Android.Webkit
     public partial class WebChromeClient
     {
         public virtual void OnPermissionRequest(PermissionRequest request) { }
-        public virtual void OnPermissionRequestCanceled(PermissionRequest request) { }
     }
 }
