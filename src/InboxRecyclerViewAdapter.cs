@@ -866,13 +866,16 @@ namespace CyviMex
 
             protected override void PublishResults(Java.Lang.ICharSequence constraint, FilterResults results)
             {
-                using (var values = results.Values)
-                    _adapter._items = values.ToArray<Java.Lang.Object>().Select(r => r.ToNetObject<InboxItems>()).ToList();
+                if (results.Values == null)
+                    _adapter._items = _adapter._originalData;
+                else
+                    using (var values = results.Values)
+                        _adapter._items = values.ToArray<Java.Lang.Object>().Select(r => r.ToNetObject<InboxItems>()).ToList();
 
                 _adapter.NotifyDataSetChanged();
 
                 // Don't do this and see GREF counts rising
-                constraint.Dispose();
+                constraint?.Dispose();
                 results.Dispose();
             }
         }
