@@ -68,8 +68,11 @@ namespace CyviMex
         {
             try
             {
-                // Every key event, down or up, goes back a page, so one press can go back twice.
-                view.GoBack();
+                // Only the back key is handled here, and it goes back a page once, on key up.
+                if (e.KeyCode != Android.Views.Keycode.Back)
+                    return false;
+                if (e.Action == Android.Views.KeyEventActions.Up)
+                    view.GoBack();
                 return true;
             }
             catch (Exception ex)
