@@ -317,7 +317,7 @@ namespace CyviMex
                 parameters.Add("Brand", CrossDeviceInfo.Current.Manufacturer.ToString());
                 parameters.Add("DeviceType", CrossDeviceInfo.Current.Idiom.ToString());
                 parameters.Add("Version", GlobalVariable.AppVersion.ToString());
-                parameters.Add("FCMToken", GlobalVariable.DeviceFCMToken.ToString());
+                parameters.Add("FCMToken", GlobalVariable.DeviceFCMToken?.ToString() ?? string.Empty);
                 parameters.Add("AndroidVersion", CrossDeviceInfo.Current.Platform.ToString() + " " + CrossDeviceInfo.Current.Version.ToString());
 
                 progressBarLoading.Visibility = Android.Views.ViewStates.Visible;
@@ -706,20 +706,19 @@ namespace CyviMex
         {
             try
             {
-                // The request is made only when none of the twelve permissions is granted. If even
-                // one is already granted, no dialog is shown.
+                // The request is made when any of the twelve permissions is not granted yet.
                 if (CheckSelfPermission(myPermissions[0]) != Android.Content.PM.Permission.Granted
-                    && CheckSelfPermission(myPermissions[1]) != Android.Content.PM.Permission.Granted
-                    && CheckSelfPermission(myPermissions[2]) != Android.Content.PM.Permission.Granted
-                    && CheckSelfPermission(myPermissions[3]) != Android.Content.PM.Permission.Granted
-                    && CheckSelfPermission(myPermissions[4]) != Android.Content.PM.Permission.Granted
-                    && CheckSelfPermission(myPermissions[5]) != Android.Content.PM.Permission.Granted
-                    && CheckSelfPermission(myPermissions[6]) != Android.Content.PM.Permission.Granted
-                    && CheckSelfPermission(myPermissions[7]) != Android.Content.PM.Permission.Granted
-                    && CheckSelfPermission(myPermissions[8]) != Android.Content.PM.Permission.Granted
-                    && CheckSelfPermission(myPermissions[9]) != Android.Content.PM.Permission.Granted
-                    && CheckSelfPermission(myPermissions[10]) != Android.Content.PM.Permission.Granted
-                    && CheckSelfPermission(myPermissions[11]) != Android.Content.PM.Permission.Granted)
+                    || CheckSelfPermission(myPermissions[1]) != Android.Content.PM.Permission.Granted
+                    || CheckSelfPermission(myPermissions[2]) != Android.Content.PM.Permission.Granted
+                    || CheckSelfPermission(myPermissions[3]) != Android.Content.PM.Permission.Granted
+                    || CheckSelfPermission(myPermissions[4]) != Android.Content.PM.Permission.Granted
+                    || CheckSelfPermission(myPermissions[5]) != Android.Content.PM.Permission.Granted
+                    || CheckSelfPermission(myPermissions[6]) != Android.Content.PM.Permission.Granted
+                    || CheckSelfPermission(myPermissions[7]) != Android.Content.PM.Permission.Granted
+                    || CheckSelfPermission(myPermissions[8]) != Android.Content.PM.Permission.Granted
+                    || CheckSelfPermission(myPermissions[9]) != Android.Content.PM.Permission.Granted
+                    || CheckSelfPermission(myPermissions[10]) != Android.Content.PM.Permission.Granted
+                    || CheckSelfPermission(myPermissions[11]) != Android.Content.PM.Permission.Granted)
                 {
                     RequestPermissions(myPermissions, PERMISSION_ALL);
                 }
