@@ -307,7 +307,7 @@ namespace CyviMex
         private void Work_DoWork(object sender, DoWorkEventArgs e)
         {
             // A refresh repeats the full chain, title first and then the list.
-            pageInitial();
+            RunOnUiThread(() => pageInitial());
         }
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Android.Content.PM.Permission[] grantResults)
         {
@@ -326,7 +326,7 @@ namespace CyviMex
             try
             {
                 MenuInflater.Inflate(Resource.Menu.menu_filter_search, menu);
-                _searchView = FindViewById<AndroidX.AppCompat.Widget.SearchView>(Resource.Id.action_search);
+                _searchView = menu.FindItem(Resource.Id.action_search).ActionView.JavaCast<AndroidX.AppCompat.Widget.SearchView>();
                 _searchView.ImeOptions = (int)Android.Views.InputMethods.ImeAction.Done;
                 var searchManager = (SearchManager)GetSystemService(Context.SearchService);
                 _searchView.SetSearchableInfo(searchManager.GetSearchableInfo(ComponentName));
@@ -336,12 +336,12 @@ namespace CyviMex
                 _searchView.QueryTextChange += (s, e) =>
                 {
                     // Start filtering the list as user types in the search box
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
                     // Handle enter/search button on keyboard here
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     // Marking the submit as handled stops the SearchView from running its default
                     // search action.
                     e.Handled = true;
@@ -475,6 +475,10 @@ namespace CyviMex
                 {
                     vh.mTxtOltPower.SetTextColor(Color.Red);
                 }
+                else
+                {
+                    vh.mTxtOltPower.SetTextColor(vh.mOltPowerDefaultColors);
+                }
                 Typeface custom_font1 = AndroidX.Core.Content.Resources.ResourcesCompat.GetFont(mcontext, Resource.Font.montserrat);
 
                 ((NetworkInfoCustomerViewHolder)holder).mView.Click -= Item_Click;
@@ -513,6 +517,7 @@ namespace CyviMex
 
                 public readonly TextView mTxtAccountNo, mTxtAccountName, mTxtDummy, mTxtRequestNo, mTxtPort, mTxtPin;
                 public readonly TextView mTxtOltPower;
+                public readonly Android.Content.Res.ColorStateList mOltPowerDefaultColors;
 
                 public NetworkInfoCustomerViewHolder(View view) : base(view)
                 {
@@ -524,6 +529,7 @@ namespace CyviMex
                     mTxtPort = view.FindViewById<TextView>(Resource.Id.txt_port);
                     mTxtPin = view.FindViewById<TextView>(Resource.Id.txt_pin);
                     mTxtOltPower = view.FindViewById<TextView>(Resource.Id.txt_txt_olt_power);
+                    mOltPowerDefaultColors = mTxtOltPower.TextColors;
                 }
             }
 

@@ -173,6 +173,11 @@ namespace Android.Runtime
     {
         public static IntPtr Handle => IntPtr.Zero;
     }
+
+    public static partial class Extensions
+    {
+        public static TResult JavaCast<TResult>(this Java.Lang.Object instance) where TResult : class { return (TResult)(object)instance; }
+    }
 }
 
 namespace Android

@@ -67,7 +67,8 @@ namespace Android.Widget
         public void SetText(Java.Lang.ICharSequence s, BufferType type) { Text = s?.ToString(); }
         public void SetTextColor(Color color) { }
         public void SetTextColor(int color) { }
-        public void SetTextColor(Android.Content.Res.ColorStateList colors) { }
+        public void SetTextColor(Android.Content.Res.ColorStateList colors) { TextColors = colors; }
+        public Android.Content.Res.ColorStateList TextColors { get; private set; } = new Android.Content.Res.ColorStateList();
         public void SetTextSize(ComplexUnitType unit, float size) { TextSize = size; }
         public void SetTypeface(Typeface tf, TypefaceStyle style) { Typeface = tf; }
         public void SetTypeface(Typeface tf) { Typeface = tf; }

@@ -46,6 +46,9 @@ namespace CyviMex.Tests
             Assert.Contains("[TextView txtItemNetworkInfoDSLAMChildGPONName] \"GPON 0/1/1\"", s.Screen);
             Assert.Contains("[TextView gpon] \"0/1/1\"", s.Run("item expandableListView 1"));
             Assert.Contains("[TextView txt_account_num] \"110012345\"", s.Run("item recyclerView 1"));
+            Assert.Contains("[my_recycler_view: 0 rows]", s.Run("search 9999"));
+            s.Store.Find("customers", "AccountNo", "110012345")["AccountName"] = "สมศักดิ์ ดีใจ";
+            Assert.Contains("[TextView txt_pin_acc_name] \"3.สมศักดิ์ ดีใจ\"", s.Run("refresh refreshLayout"));
             Assert.Contains("[TextView txtAccountNo] \"110012345\"", s.Run("item my_recycler_view 0"));
             Assert.StartsWith("== NetworkInfo |", s.Run("menu menuSearch_AccessNumberPopup", "dialog positive"));
         }
