@@ -374,11 +374,11 @@ namespace CyviMex
                 // loaded with status "200".
                 _searchView.QueryTextChange += (s, e) =>
                 {
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     // Marking the submit as handled stops the SearchView from doing its default
                     // search launch. Only the toast is shown.
                     e.Handled = true;
