@@ -309,22 +309,8 @@ namespace CyviMex
                                 area.Text = itemTitle.Area;
                                 address.Text = itemTitle.Amphur + " " + itemTitle.Province;
                                 mlocation = itemTitle.Location;
-                                mapNavi.Click += delegate
-                                {
-                                    // The destination is built when the button is pressed, so it
-                                    // uses whatever itemTitle holds at that moment.
-                                    var destination = itemTitle.Latitude.ToString() + "," + itemTitle.Longitude.ToString();
-                                    // With no device position known, only the destination is sent
-                                    // and the maps app picks the start point; the coordinates are
-                                    // joined as "latitude,longitude".
-                                    var mapUri = device_current_location != null
-                                        ? Android.Net.Uri.Parse("http://maps.google.com/maps?saddr=" + device_current_location.Latitude.ToString() + "," + device_current_location.Longitude.ToString() + "&daddr=" + destination)
-                                        : Android.Net.Uri.Parse("http://maps.google.com/maps?daddr=" + destination);
-                                    var intent = new Intent(Intent.ActionView, mapUri);
-                                    // A chooser is shown so the user can pick which app handles
-                                    // the maps link.
-                                    this.StartActivity(Intent.CreateChooser(intent, "Launch Maps"));
-                                };
+                                mapNavi.Click -= MapNavi_Click;
+                                mapNavi.Click += MapNavi_Click;
 
                              
                             }
@@ -372,6 +358,23 @@ namespace CyviMex
             {
                 SendErrorException(ex);
             }
+        }
+
+        private void MapNavi_Click(object sender, EventArgs e)
+        {
+            // The destination is built when the button is pressed, so it
+            // uses whatever itemTitle holds at that moment.
+            var destination = itemTitle.Latitude.ToString() + "," + itemTitle.Longitude.ToString();
+            // With no device position known, only the destination is sent
+            // and the maps app picks the start point; the coordinates are
+            // joined as "latitude,longitude".
+            var mapUri = device_current_location != null
+                ? Android.Net.Uri.Parse("http://maps.google.com/maps?saddr=" + device_current_location.Latitude.ToString() + "," + device_current_location.Longitude.ToString() + "&daddr=" + destination)
+                : Android.Net.Uri.Parse("http://maps.google.com/maps?daddr=" + destination);
+            var intent = new Intent(Intent.ActionView, mapUri);
+            // A chooser is shown so the user can pick which app handles
+            // the maps link.
+            this.StartActivity(Intent.CreateChooser(intent, "Launch Maps"));
         }
 
         private void ExpandableListView_ChildClick(object sender, ExpandableListView.ChildClickEventArgs ev)

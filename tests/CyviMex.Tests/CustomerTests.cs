@@ -44,6 +44,7 @@ namespace CyviMex.Tests
             using var s = SignedIn();
             s.Run("item main_viewpager 2", "type txtPageNetworkInfoSearchLocation BKK-PTW01", "tap btnPageNetworkInfoSearchLocationSearch");
             Assert.Contains("[TextView txtItemNetworkInfoDSLAMChildGPONName] \"GPON 0/1/1\"", s.Screen);
+            Assert.Single(s.Run("refresh refreshLayout", "tap mapNavi").Split('\n'), l => l.Contains("outside intent"));
             Assert.Contains("[TextView gpon] \"0/1/1\"", s.Run("item expandableListView 1"));
             Assert.Contains("[TextView txt_account_num] \"110012345\"", s.Run("item recyclerView 1"));
             Assert.Contains("[my_recycler_view: 0 rows]", s.Run("search 9999"));
