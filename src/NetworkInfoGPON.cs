@@ -362,7 +362,7 @@ namespace CyviMex
                 /// </summary>
                 void Work_DoWork(object sender, DoWorkEventArgs e)
                 {
-                        pageInitial();
+                        RunOnUiThread(() => pageInitial());
                 }
 
 
@@ -395,7 +395,7 @@ namespace CyviMex
                                 _searchView.SetSearchableInfo(searchManager.GetSearchableInfo(ComponentName));
                                 _searchView.QueryTextChange += (s, e) =>
                                 {
-                                        _adapter.Filter.InvokeFilter(e.NewText);
+                                        _adapter?.Filter.InvokeFilter(e.NewText);
 
                                 };
 
