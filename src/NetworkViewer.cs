@@ -505,13 +505,8 @@ namespace CyviMex
 
                     CameraPosition.Builder _CameraBuilder = CameraPosition.InvokeBuilder();
 
-                    var current_latitude = latitude;
-                    var current_longitute = longitude;
-                    var initial_location = new LatLng(current_latitude, current_longitute);
-
-                    // The camera targets find_location_LatLng only when a last-known device
-                    // location existed. Otherwise it goes to the (latitude, longitude) constants,
-                    // even if a point was passed in through the intent.
+                    // The camera targets find_location_LatLng, which holds the device location,
+                    // the point passed in through the intent, or the start point.
                     if (device_current_location != null)
                     {
                         if (find_location_LatLng != null)
@@ -525,7 +520,7 @@ namespace CyviMex
                     }
                     else
                     {
-                        _CameraBuilder.Target(initial_location);
+                        _CameraBuilder.Target(find_location_LatLng);
                     }
 
                     _CameraBuilder.Zoom(18);
@@ -560,9 +555,9 @@ namespace CyviMex
 
                     else
                     {
-                        // With no device location the pin is placed at (0, 0) and no search is
-                        // made until the user submits.
-                        this.FnMarkOnMap("Location", new LatLng(0, 0), Resource.Drawable.pin_mobile);
+                        // With no device location the pin is placed at find_location_LatLng and no
+                        // search is made until the user submits.
+                        this.FnMarkOnMap("Location", find_location_LatLng, Resource.Drawable.pin_mobile);
                     }
 
                     map.InfoWindowLongClick += (s, e) =>
@@ -871,6 +866,10 @@ namespace CyviMex
                 {
                     string json = System.Text.Encoding.UTF8.GetString(e.Result);
 
+                    if (sender != mClient)
+                    {
+                        return;
+                    }
                     NetworkEQ_point = JsonConvert.DeserializeObject<List<NetworkEQ>>(json);
                     if (NetworkEQ_point.Count() != 0)
                     {
