@@ -241,11 +241,11 @@ namespace CyviMex
                 _searchView.SetSearchableInfo(manager.GetSearchableInfo(ComponentName));
 
 
-                // _adapter is null until the first successful load, so typing before then throws
-                // inside this handler, outside the try block.
+                // _adapter is null until the first successful load, so typing before then is
+                // ignored.
                 _searchView.QueryTextChange += (s, e) =>
                 {
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
@@ -402,23 +402,29 @@ namespace CyviMex
                 else
                 {
                     DataHolder.linePhone2.Visibility = ViewStates.Visible;
-                    // A new Click handler is added on every bind and none are removed, so a
-                    // recycled row can stack several handlers and open the dialer more than once.
-                    DataHolder.linePhone2.Click += (s, e) =>
+                    // The Click handler is added only once per view holder, so a recycled row
+                    // keeps a single handler.
+                    if (!DataHolder.phone2ClickSet)
                     {
-                        // Dials what txtTel2 shows when clicked, so the number is read at click
-                        // time, after its text is set further down.
-                        Android.Net.Uri uri = Android.Net.Uri.Parse("tel:" + DataHolder.txtTel2.Text);
-                        Intent intent = new Intent(Intent.ActionDial, uri);
-                        mcontext.StartActivity(intent);
-                     
-                    };
+                        DataHolder.phone2ClickSet = true;
+                        DataHolder.linePhone2.Click += (s, e) =>
+                        {
+                            // Dials what txtTel2 shows when clicked, so the number is read at click
+                            // time, after its text is set further down.
+                            Android.Net.Uri uri = Android.Net.Uri.Parse("tel:" + DataHolder.txtTel2.Text);
+                            Intent intent = new Intent(Intent.ActionDial, uri);
+                            mcontext.StartActivity(intent);
+                         
+                        };
+                    }
                 }
                 
-                // When Contact1 is "-" no handler is added, but one added during an earlier bind
-                // of this recycled view stays.
-                if(_items[position].Contact1 != "-")
+                // The Click handler is added only once per view holder; when Contact1 is "-" the
+                // row is made not clickable so it does not dial.
+                DataHolder.linePhone1.Clickable = _items[position].Contact1 != "-";
+                if(_items[position].Contact1 != "-" && !DataHolder.phone1ClickSet)
                 {
+                    DataHolder.phone1ClickSet = true;
                     DataHolder.linePhone1.Click += (s, e) =>
                     {
                         Android.Net.Uri uri = Android.Net.Uri.Parse("tel:" + DataHolder.txtTel.Text);
@@ -477,6 +483,8 @@ namespace CyviMex
                 public readonly TextView txtTel2;
                 public readonly LinearLayout linePhone2;
                 public readonly LinearLayout linePhone1;
+                public bool phone1ClickSet;
+                public bool phone2ClickSet;
                 public readonly RoundedImageView imgEmployee;
                 private IItemClickListenerner itemClickListenerner;
 
