@@ -65,15 +65,19 @@ namespace CyviMex
             catch (Exception) { }
         }
         /// <summary>
-        /// Returning true consumes every key event, not only Back, and each one navigates the
-        /// WebView back a page.
+        /// Only the Back key is consumed, and its release navigates the WebView back a page.
         /// </summary>
         public override bool ShouldOverrideKeyEvent(Android.Webkit.WebView view, Android.Views.KeyEvent e)
         {
             try
             {
-                view.GoBack();
-                return true;
+                if (e.KeyCode == Android.Views.Keycode.Back)
+                {
+                    if (e.Action == Android.Views.KeyEventActions.Up)
+                        view.GoBack();
+                    return true;
+                }
+                return false;
             }
             catch (Exception ex)
             {
