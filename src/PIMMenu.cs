@@ -118,7 +118,7 @@ namespace CyviMex
                     Toast.MakeText(this, scanVal, ToastLength.Short).Show();
 
                     //PIMINV
-                    if (scanVal.Substring(0, 6) == "PIMINV")
+                    if (scanVal.StartsWith("PIMINV", StringComparison.Ordinal))
                     {
                         Intent i = new Intent(this, typeof(PIMMenuSearch));
                         i.PutExtra("tag", scanVal);
