@@ -99,8 +99,15 @@ namespace CyviMex
                     .Into(DataHolder.imgShowPIM);
 
                 DataHolder.txtViewQREmpName.Paint.UnderlineText = true;
-                // Recycled holders keep their earlier handlers, so one tap can start the employee
-                // screen once for every bind of that row.
+
+                var robotoFont = ResourcesCompat.GetFont(mcontext, Resource.Font.robotoregular);
+            }
+
+            public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
+            {
+                var DataHolder = new PIMSearchViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.pimitemrecyclerview, parent, false));
+                // The handler is attached once per holder and reads the employee number bound at
+                // the time of the tap.
                 DataHolder.txtViewQREmpName.Click += (object txtC1, EventArgs txte1) =>
                 {
                     Intent i = new Intent(mcontext, typeof(PIMMenuSearchEmployee));
@@ -109,13 +116,7 @@ namespace CyviMex
                     i.PutExtra("tag", "PIMEMP://" + DataHolder.txtViewQREmpID.Text.ToString());
                     this.mcontext.StartActivity(i);
                 };
-
-                var robotoFont = ResourcesCompat.GetFont(mcontext, Resource.Font.robotoregular);
-            }
-
-            public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
-            {
-                return new PIMSearchViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.pimitemrecyclerview, parent, false));
+                return DataHolder;
             }
 
             public class PIMSearchViewHolder : RecyclerView.ViewHolder
@@ -433,7 +434,7 @@ namespace CyviMex
 
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     // Marking the submit as handled keeps the search view from launching a search
                     // intent, since filtering already follows each text change.
                     e.Handled = true;
