@@ -686,6 +686,10 @@ namespace CyviMex
                         catch (Android.Content.ActivityNotFoundException)
                         {
                         }
+                        catch (Exception ex)
+                        {
+                            SendErrorException(ex);
+                        }
                     };
                     btn_pic1.Click += async (sa1, sae1) =>
                     {
@@ -810,6 +814,11 @@ namespace CyviMex
                     // aspect ratio.
                     Android.Graphics.Bitmap scaleImage = Android.Graphics.Bitmap.CreateScaledBitmap(((BitmapDrawable)imgUpPIM.Drawable).Bitmap, 300, 300, true);
 
+                    if (CategoryNameVal == null || LocationNameVal == null || spnCategory.SelectedItemPosition < 0 || spnLocation.SelectedItemPosition < 0)
+                    {
+                        Toast.MakeText(this, "กรุณากรอกข้อมูลให้ครบถ้วน", ToastLength.Short).Show();
+                        return;
+                    }
                     string CategoryCode = CategoryNameVal[spnCategory.SelectedItemPosition];
                     string LocationCode = LocationNameVal[spnLocation.SelectedItemPosition];
 
