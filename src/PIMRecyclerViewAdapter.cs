@@ -203,12 +203,12 @@ namespace CyviMex
                             data.Add("region", GlobalVariable.UserRegion.ToString());
 
                             // Values are read from the ListView's child views, not from listPIM.
-                            // GetChildAt only covers rows currently laid out, so the loop assumes
-                            // every row of the dialog list is on screen. Index i ties TagList[i]
+                            // GetChildAt only covers rows currently laid out, so rows that are
+                            // not on screen are built from the adapter. Index i ties TagList[i]
                             // to numRefill[i].
                             for (int i = 0; i < lstTagRefill.Count; i++)
                             {
-                                View vTag = lstTagRefill.GetChildAt(i);
+                                View vTag = lstTagRefill.GetChildAt(i - lstTagRefill.FirstVisiblePosition) ?? lstTagRefill.Adapter.GetView(i, null, lstTagRefill);
                                 string Tag = ((TextView)vTag.FindViewById(Resource.Id.txtListPimT)).Text.ToString();
                                 string TagAmount = ((TextView)vTag.FindViewById(Resource.Id.edtListPimRefill)).Text.ToString();
 
@@ -499,11 +499,11 @@ namespace CyviMex
                                 data.Add("selTargetEmployeeNo", selectedTypeCodeEmp.ToString());
                                 data.Add("selTargetLocation", selectedTypeCodeLocation.ToString());
 
-                                // Same visible-children assumption as refill. transferTagList[i]
+                                // Same row lookup as refill. transferTagList[i]
                                 // pairs with numTransfer[i].
                                 for (int i = 0; i < lstTag.Count; i++)
                                 {
-                                    View vTag = lstTag.GetChildAt(i);
+                                    View vTag = lstTag.GetChildAt(i - lstTag.FirstVisiblePosition) ?? lstTag.Adapter.GetView(i, null, lstTag);
                                     string Tag = ((TextView)vTag.FindViewById(Resource.Id.txtListPimTag)).Text.ToString();
                                     string NewNum = ((TextView)vTag.FindViewById(Resource.Id.edtListPimDesc)).Text.ToString();
 
@@ -617,7 +617,7 @@ namespace CyviMex
                             // field of the same row. All three keys share index i per row.
                             for (int i = 0; i < lstTag.Count; i++)
                             {
-                                View vTag = lstTag.GetChildAt(i);
+                                View vTag = lstTag.GetChildAt(i - lstTag.FirstVisiblePosition) ?? lstTag.Adapter.GetView(i, null, lstTag);
                                 string Tag = ((TextView)vTag.FindViewById(Resource.Id.txtListPimTag)).Text.ToString();
                                 string NumAmount = ((TextView)vTag.FindViewById(Resource.Id.txtListPimAmount)).Text.ToString();
                                 string NewNum = ((TextView)vTag.FindViewById(Resource.Id.edtListPimDesc)).Text.ToString();
@@ -1047,7 +1047,7 @@ namespace CyviMex
                     // The edit dialog only opens outside selection mode. The handler still stays
                     // attached after the row switches into selection mode, because visibility is
                     // all that changes.
-                    DataHolder.LiDetailPIM.Click += (object LIP1, EventArgs LIPE1) =>
+                    EventHandler detailHandler = (object LIP1, EventArgs LIPE1) =>
                     {
                         Dialog dialogEdit = new Dialog(mcontext);
                         dialogEdit.RequestWindowFeature(1);
@@ -1075,8 +1075,8 @@ namespace CyviMex
                             .Error(Resource.Drawable.PleaseWait)
                             .Into(imQAssetEdit);
 
-                        // The name field is pre-filled from the tag text, not from itemName.
-                        txtQRAssetNameEdit.Text = DataHolder.txtItemTag.Text.ToString();
+                        // The name field is pre-filled from the itemName text shown in the row.
+                        txtQRAssetNameEdit.Text = DataHolder.txtItemDescription.Text.ToString();
                         txtQRAssetDescEdit.Text = DataHolder.txtItemDescription.Text.ToString();
                         txtQRPerPieceEdit.Text = DataHolder.txtItemAmount.Text.ToString();
 
@@ -1148,9 +1148,8 @@ namespace CyviMex
                                                 categoryEVal = _items[position].mainCategoryID.ToString() + "|" + _items[position].subCategory1ID.ToString() + "|" + _items[position].subCategory2ID.ToString();
                                             }
 
-                                            // position is the one captured when the handler was
-                                            // attached. If the list has been filtered or changed
-                                            // since then, it may point at a different item.
+                                            // position is the one this row was last bound to,
+                                            // as the handler is attached again on every bind.
                                             int spinnerPosition = CategoryNameVal.IndexOf(categoryEVal);
                                             spnCategoryEdit.SetSelection(spinnerPosition);
 
@@ -1257,6 +1256,12 @@ namespace CyviMex
                         dialogEdit.Show();
 
                     };
+                    if (DataHolder.detailClickHandler != null)
+                    {
+                        DataHolder.LiDetailPIM.Click -= DataHolder.detailClickHandler;
+                    }
+                    DataHolder.detailClickHandler = detailHandler;
+                    DataHolder.LiDetailPIM.Click += detailHandler;
                 }
             }
             catch (Exception ex)
@@ -1511,6 +1516,7 @@ namespace CyviMex
             public readonly CheckBox chkCheckPim;
             public readonly ImageView LiDetailPIM;
             IItemClickListenerner itemClickListenerner;
+            public EventHandler detailClickHandler;
 
             public PIMViewHolder(View view, Action<int, bool> OnSelectClickChanged) : base(view)
             {

@@ -196,6 +196,7 @@ namespace Android.Widget
         public bool TextFilterEnabled { get; set; }
         public ChoiceMode ChoiceMode { get; set; }
         public bool FastScrollEnabled { get; set; }
+        public int FirstVisiblePosition => 0;
         public event EventHandler<ScrollEventArgs> Scroll;
         public void SetItemChecked(int position, bool value) { }
         public void SmoothScrollToPosition(int p) { }

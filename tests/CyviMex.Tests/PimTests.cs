@@ -71,6 +71,15 @@ namespace CyviMex.Tests
         }
 
         [Fact]
+        public void EditSavedWithoutRetypingTheNameKeepsIt()
+        {
+            using var s = Pim();
+            s.Run("tap btnPim2", "item my_recycler_view 0 liPIMdetail", "type edtPIMPriceEdit 3600", "tap btnPIMEdit");
+            Assert.Contains("toast: แก้ไขข้อมูลสำเร็จ", s.Screen);
+            Assert.Contains(Row("PIMINV://1001", "สาย LAN Cat6", 5), s.Screen);
+        }
+
+        [Fact]
         public void RefillUseAndRejectChangeMyList()
         {
             using var s = Pim();
