@@ -47,6 +47,11 @@ namespace CyviMex
             return PIMVal;
         }//toString
 
+        public override string ToString()
+        {
+            return toString();
+        }//ToString
+
         /**returns true if this object is the same as
          * the incoming object
          */
