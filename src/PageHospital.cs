@@ -387,7 +387,7 @@ namespace CyviMex
 
         private void load_hospital_Data(Android.Locations.Location _cur_location)
         {
-            Helpers.newMyloading progressDialog;
+            Helpers.newMyloading progressDialog = null;
             try
             {
                 // A separate dialog instance is used so that hiding the map loader does not close
@@ -439,6 +439,7 @@ namespace CyviMex
             }
             catch (Exception ex)
             {
+                progressDialog?.hideProgress();
                 SendErrorException(ex);
             }
         }
@@ -463,7 +464,7 @@ namespace CyviMex
                 OnMapReadyClass _onMapReadyClass = new OnMapReadyClass();
                 _onMapReadyClass.MapReadyAction += (googleMap) =>
                 {
-                    // The map is kept in a static field, so it outlives this activity instance.
+                    // The map is kept in a static field until this activity instance is destroyed.
                     map_HospitalPage = googleMap;
                     if (map_HospitalPage != null)
                     {
@@ -737,12 +738,20 @@ namespace CyviMex
             base.OnResume();
             // A minimum time and distance of 0 request every update. The updates are removed again
             // in OnPause so they do not run while the page is hidden.
-            myLocationManager2.RequestLocationUpdates(locationProvider, 0, 0, this);
+            if (locationProvider != null)
+            {
+                myLocationManager2.RequestLocationUpdates(locationProvider, 0, 0, this);
+            }
         }
         protected override void OnPause()
         {
             base.OnPause();
             myLocationManager2.RemoveUpdates(this);
+        }
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            map_HospitalPage = null;
         }
 
         public View GetInfoWindow(Marker marker)
