@@ -143,9 +143,9 @@ namespace CyviMex
                 // is off.
                 locationProvider = myLocationManager2.GetBestProvider(locationCriteria2, true);
 
-                device_current_location = myLocationManager2.GetLastKnownLocation(locationProvider);
+                device_current_location = locationProvider != null ? myLocationManager2.GetLastKnownLocation(locationProvider) : null;
 
-                // With no network nothing is built and the loading dialog stays on screen.
+                // With no network nothing is built; the loading dialog is hidden and a retry is offered.
                 if (CrossConnectivity.Current.IsConnected)
                 {
                     // Checked before any await. No cached fix, or both GPS and network providers
@@ -235,6 +235,18 @@ namespace CyviMex
                         My_viewPager.PageSelected += My_viewPager_PageSelected;
 
                     }
+                }
+                else
+                {
+                    my_progressDoalogMain.hideProgress();
+
+                    Snackbar.Make(My_viewPager, "ไม่สามารถดึงข้อมูลได้", Snackbar.LengthIndefinite)
+                    .SetAction("Refresh", (v) =>
+                    {
+                        Finish();
+                        StartActivity(Intent);
+                    })
+                    .Show();
                 }
             }
             catch (Exception ex)
@@ -340,7 +352,7 @@ namespace CyviMex
 
                 var _recyclerView = FindViewById<RecyclerView>(Resource.Id.recyclerViewInstallList);
 
-                map_install.Clear();
+                map_install?.Clear();
                 loadData(_recyclerView);
 
 
@@ -555,7 +567,10 @@ namespace CyviMex
         protected override void OnResume()
         {
             base.OnResume();
-            myLocationManager2.RequestLocationUpdates(locationProvider, 0, 0, this);
+            if (locationProvider != null)
+            {
+                myLocationManager2.RequestLocationUpdates(locationProvider, 0, 0, this);
+            }
         }
 
         protected override void OnPause()
@@ -574,7 +589,7 @@ namespace CyviMex
             {
                 MenuInflater.Inflate(Resource.Menu.searchMenu, menu);
 
-                _searchView = FindViewById<AndroidX.AppCompat.Widget.SearchView>(Resource.Id.action_search);
+                _searchView = menu.FindItem(Resource.Id.action_search).ActionView.JavaCast<AndroidX.AppCompat.Widget.SearchView>();
 
                 // Done replaces the default search key. Filtering already happens on every
                 // keystroke through QueryTextChange.
@@ -587,7 +602,7 @@ namespace CyviMex
                 _searchView.QueryTextChange += (s, e) =>
                 {
                     // _adapter is null until the first successful load.
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
 
                 _searchView.QueryTextSubmit += (s, e) =>

@@ -28,6 +28,16 @@ namespace CyviMex.Tests
         }
 
         [Fact]
+        public void WithNoJobsTypingInTheSearchBoxDoesNotCrash()
+        {
+            using var s = new Session();
+            s.Store.Table("installJobs").Clear();
+            s.Pin("123456");
+            s.Run("tab 2", "item main_viewpager 4", "dialog positive", "search ณัฐ");
+            Assert.Contains("toast: คุณกำลังค้นหาข้อความ : ณัฐ", s.Screen);
+        }
+
+        [Fact]
         public void AMapPinOpensItsJobOnceAndRefreshRedrawsThePins()
         {
             using var s = FaultTests.Open("M104-2");
