@@ -104,7 +104,7 @@ namespace CyviMex
                 };
                 _searchView.QueryTextSubmit += delegate (object s, AndroidX.AppCompat.Widget.SearchView.QueryTextSubmitEventArgs e)
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     e.Handled = true;
                 };
                 
