@@ -62,10 +62,16 @@ namespace CyviMex
                 SupportActionBar.SetHomeAsUpIndicator(Resource.Mipmap.icons8_back_arrow_white); SupportActionBar.SetDisplayHomeAsUpEnabled(true);
                 imgCamera = FindViewById<RoundedImageView>(Resource.Id.imgCamera);
                 imgEmployee = FindViewById<RoundedImageView>(Resource.Id.imgEmployee);
-                // GlobalVariable.EmployeeImage must hold decodable image bytes before this screen
-                // opens. An exception anywhere in this block is swallowed, and the later view
-                // lookups and click handlers are then never set up.
-                imgEmployee.SetImageBitmap(BitmapFactory.DecodeByteArray(GlobalVariable.EmployeeImage, 0, GlobalVariable.EmployeeImage.Length));
+                // GlobalVariable.EmployeeImage should hold decodable image bytes before this screen
+                // opens. A decode failure is logged and the rest of the setup still runs.
+                try
+                {
+                    imgEmployee.SetImageBitmap(BitmapFactory.DecodeByteArray(GlobalVariable.EmployeeImage, 0, GlobalVariable.EmployeeImage.Length));
+                }
+                catch (Exception exImg)
+                {
+                    SendErrorException(exImg);
+                }
                 tvEmpFulName = FindViewById<TextView>(Resource.Id.textView59);
                 tvDepartment = FindViewById<TextView>(Resource.Id.textView60);
                 tvEmpPosition = FindViewById<TextView>(Resource.Id.textView61);
@@ -93,6 +99,7 @@ namespace CyviMex
             }
             catch (Exception ex)
             {
+                SendErrorException(ex);
             }
 
 
