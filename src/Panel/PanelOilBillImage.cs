@@ -21,13 +21,23 @@ namespace CyviMex.Panel
         private newMyloading progressDialog = newMyloading.getInstance();
         ImageView imageShow;
         string imagePath;
+        public PanelOilBillImage()
+        {
+        }
         public PanelOilBillImage(String imagePathP)
         {
             this.imagePath = imagePathP;
+            Bundle args = new Bundle();
+            args.PutString("imagePath", imagePathP);
+            Arguments = args;
         }
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (Arguments != null)
+            {
+                imagePath = Arguments.GetString("imagePath");
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
