@@ -370,16 +370,15 @@ namespace CyviMex
                     // It they are contained they are added to results.
                     try
                     {
-                        // A null Code, Place, TankType, TankSize or TankPosition throws inside
-                        // Where, and the empty catch leaves results empty, so the whole list
-                        // filters to zero rows, not just the bad one.
+                        // Null entries are skipped and null Code, Place, TankType, TankSize or
+                        // TankPosition fields are compared as empty text.
                         results.AddRange(
                         _adapter._originalData.Where(
-                            FireItems => FireItems.Code.ToLower().Contains(constraint.ToString().ToLower())
-                            || FireItems.Place.ToLower().Contains(constraint.ToString().ToLower())
-                            || FireItems.TankType.ToLower().Contains(constraint.ToString().ToLower())
-                            || FireItems.TankSize.ToLower().Contains(constraint.ToString().ToLower())
-                            || FireItems.TankPosition.ToLower().Contains(constraint.ToString().ToLower()))
+                            FireItems => FireItems != null && ((FireItems.Code ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                            || (FireItems.Place ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                            || (FireItems.TankType ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                            || (FireItems.TankSize ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                            || (FireItems.TankPosition ?? "").ToLower().Contains(constraint.ToString().ToLower())))
                     );
                     }
                     catch { }
@@ -398,6 +397,7 @@ namespace CyviMex
 
             protected override void PublishResults(Java.Lang.ICharSequence constraint, FilterResults results)
             {
+                if (results.Values == null) return;
                 using (var values = results.Values)
                     _adapter._items = values.ToArray<Java.Lang.Object>().Select(r => r.ToNetObject<ParamFireExtinguisher>()).ToList();
 
