@@ -77,9 +77,9 @@ namespace CyviMex.SyncService
         {
             try
             {
-                // A restart with a null intent, which Sticky can deliver, throws here and is only
-                // logged; commands with other actions are ignored.
-                if (intent.Action.Equals("cyvimex.action.START_SERVICE"))
+                // A restart with a null intent, which Sticky can deliver, is handled as a start;
+                // commands with other actions are ignored.
+                if (intent == null || intent.Action.Equals("cyvimex.action.START_SERVICE"))
                 {
                     // A second START only enables the receiver component again; it does not
                     // re-register it or post the loop a second time.
