@@ -12,8 +12,7 @@ namespace CyviMex.SyncWidget
         bool enabled;
 
         /// <summary>
-        /// Only the constructor used for layout inflation sets paging on. The code-only constructor
-        /// leaves enabled false, so swiping starts off.
+        /// Both constructors set paging on, so swiping starts on.
         /// </summary>
         public SwipeViewPager(Context context, IAttributeSet attrs)
             : base(context, attrs)
@@ -24,6 +23,7 @@ namespace CyviMex.SyncWidget
         public SwipeViewPager(Context context)
             : base(context)
         {
+            this.Initialize();
         }
 
         void Initialize()
