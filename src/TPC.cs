@@ -12,6 +12,7 @@ namespace CyviMex
     using Android.Content.PM;
     using Android.Locations;
     using Android.OS;
+    using Android.Runtime;
     using Android.Views;
     using Android.Widget;
     using AndroidX.SwipeRefreshLayout.Widget;
@@ -126,7 +127,7 @@ namespace CyviMex
                 // With enabledOnly set to true, only providers that are switched on are
                 // considered. The result is null when none are on.
                 locationProvider = myLocationManager2.GetBestProvider(geoCriteria, true);
-                device_current_location = myLocationManager2.GetLastKnownLocation(locationProvider);
+                device_current_location = locationProvider != null ? myLocationManager2.GetLastKnownLocation(locationProvider) : null;
 
 
                 if (CrossConnectivity.Current.IsConnected)
@@ -212,9 +213,9 @@ namespace CyviMex
             try
             {
                 MenuInflater.Inflate(Resource.Menu.put_search, menu);
-                // Found through the activity after the menu is inflated. If it is missing, the
+                // Taken from the inflated menu item's action view. If it is missing, the
                 // resulting exception is reported and the menu is still shown.
-                _searchView = FindViewById<AndroidX.AppCompat.Widget.SearchView>(Resource.Id.action_search);
+                _searchView = menu.FindItem(Resource.Id.action_search).ActionView.JavaCast<AndroidX.AppCompat.Widget.SearchView>();
 
                 _searchView.ImeOptions = 6;
                 Android.App.SearchManager manager = (Android.App.SearchManager)GetSystemService(SearchService);
@@ -230,7 +231,7 @@ namespace CyviMex
                 // listening for submit of SearchView *to give a toast of displaying the item
                 _searchView.QueryTextSubmit += (object s, SearchView.QueryTextSubmitEventArgs e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาทีม : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาทีม : " + e.Query, ToastLength.Short).Show();
                     // Marking the event handled stops the SearchView from doing its default submit
                     // handling.
                     e.Handled = true;
