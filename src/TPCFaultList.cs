@@ -11,6 +11,7 @@ namespace CyviMex
     using Android.Content;
     using Android.Content.PM;
     using Android.OS;
+    using Android.Runtime;
     using Android.Views;
     using Android.Widget;
     using AndroidX.SwipeRefreshLayout.Widget;
@@ -314,7 +315,7 @@ namespace CyviMex
         {
             try { 
             MenuInflater.Inflate(Resource.Menu.PutSearchOnly, menu);
-            _searchView = FindViewById<AndroidX.AppCompat.Widget.SearchView>(Resource.Id.action_search);
+            _searchView = menu.FindItem(Resource.Id.action_search).ActionView.JavaCast<AndroidX.AppCompat.Widget.SearchView>();
 
             _searchView.ImeOptions = 6;
             Android.App.SearchManager manager = (Android.App.SearchManager)GetSystemService(SearchService);
