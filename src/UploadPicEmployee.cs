@@ -37,6 +37,7 @@ namespace CyviMex
         Android.Net.Uri picUri;
 
         Button btnSaveUpload, btnCancelUpload;
+        EventHandler saveUploadHandler;
         string pageCode = "M301";
 
         readonly string[] permissionGroup =
@@ -179,8 +180,8 @@ namespace CyviMex
 
                             btnSaveUpload.Visibility = ViewStates.Visible;
                             btnCancelUpload.Visibility = ViewStates.Visible;
-                            // Handlers are added again on every crop, so after two crops one tap
-                            // on save sends two uploads.
+                            // The close handler is added again on every crop; the save handler
+                            // is replaced, so one tap on save sends one upload.
                             btnCancelUpload.Click += (s1, e2) =>
                             {
                                 this.Finish();
@@ -188,7 +189,9 @@ namespace CyviMex
 
                             // bitmapData is captured by this closure, so a save sends the bytes
                             // from the crop that added this handler.
-                            btnSaveUpload.Click += (s1, e2) =>
+                            if (saveUploadHandler != null)
+                                btnSaveUpload.Click -= saveUploadHandler;
+                            saveUploadHandler = (s1, e2) =>
                             {
                                 WebClient client = new WebClient();
                                 System.Uri uri = new System.Uri(GlobalVariable.ServicePath + "SaveImageProfile.php");
@@ -227,6 +230,7 @@ namespace CyviMex
                                     }
                                 };
                             };
+                            btnSaveUpload.Click += saveUploadHandler;
                         } catch (Exception ex)
                         {
                             SendErrorException(ex);
@@ -249,6 +253,10 @@ namespace CyviMex
             catch (Android.Content.ActivityNotFoundException)
             {
 
+            }
+            catch (Exception ex)
+            {
+                SendErrorException(ex);
             }
         }
 
@@ -315,7 +323,9 @@ namespace CyviMex
                                 this.Finish();
                             };
 
-                            btnSaveUpload.Click += (s2, e2) =>
+                            if (saveUploadHandler != null)
+                                btnSaveUpload.Click -= saveUploadHandler;
+                            saveUploadHandler = (s2, e2) =>
                             {
                                 WebClient client = new WebClient();
                                 System.Uri uri = new System.Uri(GlobalVariable.ServicePath + "SaveImageProfile.php");
@@ -344,6 +354,7 @@ namespace CyviMex
                                     }
                                 };
                             };
+                            btnSaveUpload.Click += saveUploadHandler;
 
                         }
                         catch (Exception ex)

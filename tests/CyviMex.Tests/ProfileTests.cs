@@ -16,7 +16,9 @@ namespace CyviMex.Tests
             string file = Session.Photo(40, 30, 20);
             s.Run("tap fabProfileSetting", "tap imgCamera", "tap buttonupload", "tap buttonAlbum", "photo " + file);
             Assert.Contains("[ImageView imageuploadsummary] bitmap 500x500", s.Run("tap btncrop"));
-            Assert.Contains("toast: UPLOAD SUCCESS", s.Run("tap buttonuploadsave"));
+            // cropped again from another photo: one save sends one upload
+            s.Run("tap buttonupload", "tap buttonAlbum", "photo " + Session.Photo(50, 60, 70), "tap btncrop");
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(s.Run("tap buttonuploadsave"), "toast: UPLOAD SUCCESS"));
             Assert.Contains("[RoundedImageView imgEmployee] bitmap 200x200", s.Screen);
             s.Launch("DEV-0001", 13.7, 100.5);
             Assert.Contains("[RoundedImageView image_employee] bitmap 200x200", s.Screen);
