@@ -331,8 +331,8 @@ namespace CyviMex
 
         /// <summary>
         /// Appends a null placeholder row, which the adapter draws with the loading layout, then
-        /// asks for the next 10 rows 2 seconds later. The count already includes the placeholder.
-        /// For example, with 25 rows shown the count is 26, so st=27 and en=36.
+        /// asks for the next 10 rows 2 seconds later. The placeholder is left out of the count.
+        /// For example, with 25 rows shown the count is 26, so st=26 and en=35.
         /// </summary>
         void loadMore()
         {
@@ -344,7 +344,7 @@ namespace CyviMex
                 {
                     try
                     {
-                        int lastItem = _adapter.getItemCount();
+                        int lastItem = _adapter.getItemCount() - 1;
                         int endItem = lastItem + 10;
 
                         WebClient client = new WebClient();
