@@ -428,17 +428,17 @@ namespace CyviMex
                                 }
                                 // Full redraw after every reply, successful or not.
                                 _adapter.NotifyDataSetChanged();
+                                isLoading = false;
                             });
                         };
                     }
                     catch (Exception ex)
                     {
                         SendErrorException(ex);
+                        // Cleared here when the request could not be sent, otherwise when the
+                        // reply has been handled.
+                        isLoading = false;
                     }
-
-                    // Cleared once the request has been sent, inside the delayed action, not when
-                    // the reply arrives.
-                    isLoading = false;
                 });
                 handler.PostDelayed(_Action, 2000);
             }
