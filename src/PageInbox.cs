@@ -396,17 +396,17 @@ namespace CyviMex
                                 };
 
                                 _adapter.NotifyDataSetChanged();
+                                isLoading = false;
                             });
                         };
                     }
                     catch (Exception ex)
                     {
                         SendErrorException(ex);
+                        // Cleared here when the request could not be sent, otherwise when the
+                        // reply has been handled.
+                        isLoading = false;
                     }
-
-                    // isLoading only covers the two-second delay until the request is sent; it is
-                    // cleared before the response arrives.
-                    isLoading = false;
                 }, 2000);
             }
             catch
