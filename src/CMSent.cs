@@ -524,17 +524,17 @@ namespace CyviMex
                                     Toast.MakeText(this, $"ไม่สามารถดึงข้อมูลได้", ToastLength.Short).Show();
                                 }
                                 this._adapter.NotifyDataSetChanged();
+                                isLoading = false;
                             });
                         };
                     }
                     catch (Exception ex)
                     {
                         SendErrorException(ex);
+                        // Cleared here when the request could not be sent, otherwise when the
+                        // reply has been handled.
+                        isLoading = false;
                     }
-
-                    // isLoading is cleared when the delayed block finishes dispatching the
-                    // request, not when the response arrives.
-                    isLoading = false;
                 }, 2000);
             }
             catch
