@@ -846,10 +846,9 @@ namespace CyviMex
                 {
                     try
                     {
-                        // Matching is a case-insensitive substring test on title or body. A null
-                        // title or body throws, the catch drops the whole match, and the result is
-                        // an empty list.
-                        filteredList.AddRange(_adapter._originalData.Where(InboxItems => (InboxItems.messageTitle.ToLower().Contains(constraint.ToString().ToLower())) || InboxItems.messageValue.ToLower().Contains(constraint.ToString().ToLower())));
+                        // Matching is a case-insensitive substring test on title or body. Null
+                        // entries (loading rows) are skipped, and a null title or body does not match.
+                        filteredList.AddRange(_adapter._originalData.Where(InboxItems => InboxItems != null && ((InboxItems.messageTitle?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) || (InboxItems.messageValue?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))));
                     }
                     catch { }
                 }
