@@ -117,8 +117,8 @@ namespace CyviMex
 
             /// <summary>
             /// Runs on a worker thread. The match is a case-insensitive substring test on four
-            /// fields, so an empty constraint matches every row. A null in any of those fields
-            /// throws, and the catch leaves the result empty or partial.
+            /// fields, so an empty constraint matches every row. Null entries (loading rows) are
+            /// skipped, and a null field does not match.
             /// </summary>
             protected override FilterResults PerformFiltering(Java.Lang.ICharSequence constraint)
             {
@@ -136,7 +136,7 @@ namespace CyviMex
                     // Compare constraint to all values coerced to lower case
                     try
                     {
-                        filteredData.AddRange(_adapter._originalData.Where(FireItems => (FireItems.channelName.ToLower().Contains(constraint.ToString().ToLower()) || FireItems.SystemDescription.ToLower().Contains(constraint.ToString().ToLower()) || FireItems.sender.ToLower().Contains(constraint.ToString().ToLower()) || FireItems.sentTime.ToLower().Contains(constraint.ToString().ToLower()))));
+                        filteredData.AddRange(_adapter._originalData.Where(FireItems => FireItems != null && ((FireItems.channelName?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) || (FireItems.SystemDescription?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) || (FireItems.sender?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) || (FireItems.sentTime?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))));
 
                     }
                     catch { }
