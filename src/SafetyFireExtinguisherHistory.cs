@@ -402,8 +402,7 @@ namespace CyviMex
             /// <summary>
             /// Runs on a worker thread. Matches the constraint as a case-insensitive substring of
             /// Code, Place, TankType, TankSize or TankPosition, so "co2" matches a TankType of "CO2
-            /// 5kg". A null field throws, filtering stops at that record, and the exception is
-            /// swallowed.
+            /// 5kg". A null field is compared as empty text.
             /// </summary>
             protected override Filter.FilterResults PerformFiltering(Java.Lang.ICharSequence constraint)
             {
@@ -425,11 +424,11 @@ namespace CyviMex
                 {
                     try
                     {
-                        FireList.AddRange(_adapter._originalData.Where(FireItems => FireItems.Code.ToLower().Contains(constraint.ToString().ToLower())
-                        || FireItems.Place.ToLower().Contains(constraint.ToString().ToLower())
-                        || FireItems.TankType.ToLower().Contains(constraint.ToString().ToLower())
-                        || FireItems.TankSize.ToLower().Contains(constraint.ToString().ToLower())
-                        || FireItems.TankPosition.ToLower().Contains(constraint.ToString().ToLower())
+                        FireList.AddRange(_adapter._originalData.Where(FireItems => (FireItems.Code ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                        || (FireItems.Place ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                        || (FireItems.TankType ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                        || (FireItems.TankSize ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                        || (FireItems.TankPosition ?? "").ToLower().Contains(constraint.ToString().ToLower())
                         ));
                     }
                     catch { }
