@@ -763,16 +763,16 @@ namespace CyviMex
                     // For example, "nb" keeps an item whose Brand is "NB-X", even when no other
                     // field matches.
                     if (_adapter._originalData != null && _adapter._originalData.Any())
-                        results.AddRange(_adapter._originalData.Where(InboxItems => InboxItems.Tag.ToLower().Contains(searchText)
-                                             || InboxItems.Category.ToLower().Contains(searchText)
-                                             || InboxItems.Brand.ToLower().Contains(searchText)
-                                             || InboxItems.Model.ToLower().Contains(searchText)
-                                             || InboxItems.EmpID.ToLower().Contains(searchText)
-                                             || InboxItems.EmpFirstname.ToLower().Contains(searchText)
-                                             || InboxItems.EmpLastname.ToLower().Contains(searchText)
-                                             || InboxItems.LocationCode.ToLower().Contains(searchText)
-                                             || InboxItems.LocationName.ToLower().Contains(searchText)
-                                             || InboxItems.Serial.ToLower().Contains(searchText))
+                        results.AddRange(_adapter._originalData.Where(InboxItems => (InboxItems.Tag ?? string.Empty).ToLower().Contains(searchText)
+                                             || (InboxItems.Category ?? string.Empty).ToLower().Contains(searchText)
+                                             || (InboxItems.Brand ?? string.Empty).ToLower().Contains(searchText)
+                                             || (InboxItems.Model ?? string.Empty).ToLower().Contains(searchText)
+                                             || (InboxItems.EmpID ?? string.Empty).ToLower().Contains(searchText)
+                                             || (InboxItems.EmpFirstname ?? string.Empty).ToLower().Contains(searchText)
+                                             || (InboxItems.EmpLastname ?? string.Empty).ToLower().Contains(searchText)
+                                             || (InboxItems.LocationCode ?? string.Empty).ToLower().Contains(searchText)
+                                             || (InboxItems.LocationName ?? string.Empty).ToLower().Contains(searchText)
+                                             || (InboxItems.Serial ?? string.Empty).ToLower().Contains(searchText))
                                       );
 
                     // FilterResults can only carry Java objects, so each item is wrapped here and
