@@ -405,7 +405,8 @@ namespace CyviMex
                     // it is not cancelable until then.
                     progressDialogLoading.Dismiss();
                 });
-                alert.Show();
+                var previewDialog = alert.Show();
+                previewDialog.DismissEvent += (sender2, e2) => progressDialogLoading.Dismiss();
             });
             wCli.DownloadDataAsync(new Uri(uri));//url is a string containing the Picture URL
         }
