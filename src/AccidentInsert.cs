@@ -510,7 +510,7 @@ namespace CyviMex
                 WebClient client = new WebClient();
 
                 client.DownloadDataCompleted += (s, data) => {
-                    byte[] bytes = data.Result;
+                    byte[] bytes = data.Error == null && !data.Cancelled ? data.Result : null;
                     if (bytes != null && bytes.Length > 0)
                     {
                         imageBitmap = BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length);
@@ -530,7 +530,7 @@ namespace CyviMex
                     {
                         progressDialogLoading.Dismiss();
                     });
-                    alert.Show();
+                    alert.Show().DismissEvent += (sender2, e2) => progressDialogLoading.Dismiss();
                 };
 
                 client.DownloadDataAsync(new Uri(image));
