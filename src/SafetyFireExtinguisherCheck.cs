@@ -341,7 +341,7 @@ namespace CyviMex
             String imageLocation = GlobalVariable.ServicePathUpload + "Safety/FireExtinguisher/" + imageName;
             WebClient webClient = new WebClient();
             webClient.DownloadDataCompleted += (s, data) => {
-                byte[] bytes = data.Result;
+                byte[] bytes = data.Error == null && !data.Cancelled ? data.Result : null;
 
                 if (bytes != null && bytes.Length > 0)
                 {
@@ -356,7 +356,7 @@ namespace CyviMex
                 {
                     progressDialogLoading.Dismiss();
                 });
-                inputAlert.Show();
+                inputAlert.Show().DismissEvent += (sender2, e2) => progressDialogLoading.Dismiss();
             };
             webClient.DownloadDataAsync(new Uri(imageLocation));
         }
