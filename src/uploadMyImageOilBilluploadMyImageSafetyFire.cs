@@ -134,7 +134,10 @@ namespace CyviMex
                     }
                 }
                 catch (System.Exception)
-                {}
+                {
+                    progresssbar.Dismiss();
+                    Toast.MakeText(context, "อัพโหลดรูปไม่สำเร็จ", ToastLength.Short).Show();
+                }
             };
         }
     }
