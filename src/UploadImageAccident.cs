@@ -115,8 +115,8 @@ namespace CyviMex
             {
                 try
                 {
-                    // e.Result throws if the upload failed or was cancelled; the empty catch below
-                    // then swallows it and the dialog stays open.
+                    // e.Result throws if the upload failed or was cancelled; the catch below then
+                    // closes the dialog and reports the failure.
                     var str = System.Text.Encoding.UTF8.GetString(e.Result);
 
                     // A reply of exactly "200" is success; any other reply shows the failure alert.
@@ -143,7 +143,11 @@ namespace CyviMex
                         ac.Show();
                     }
                 }
-                catch (Exception) { }
+                catch (Exception)
+                {
+                    progresssbar.Dismiss();
+                    Toast.MakeText(context, "อัพโหลดรูปไม่สำเร็จ", ToastLength.Short).Show();
+                }
             };
         }
     }
