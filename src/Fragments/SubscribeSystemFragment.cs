@@ -232,6 +232,8 @@ namespace CyviMex.Fragments
                 }
                 else
                 {
+                    viewHolder.mLock.Visibility = ViewStates.Gone;
+                    viewHolder.mImStar.Enabled = true;
                     // An unlocked item shows as on only when IsSubscribe and IsFlag are both 1;
                     // any other pair shows it as off.
                     if (_items[position].IsSubscribe == 1 && _items[position].IsFlag == 1)
