@@ -327,7 +327,7 @@ namespace CyviMex
             WebClient myWebClient = new WebClient();
             myWebClient.DownloadDataCompleted += (s, data) =>
             {
-                byte[] bytes = data.Result;
+                byte[] bytes = data.Error == null && !data.Cancelled ? data.Result : null;
                 if (bytes != null && bytes.Length > 0)
                 {
                     imageBitmap = BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length);
