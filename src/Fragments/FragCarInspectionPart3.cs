@@ -425,7 +425,7 @@ namespace CyviMex.Fragments
         /// </summary>
         void Client_UploadValuesCompleted(object sender, System.Net.UploadValuesCompletedEventArgs e)
         {
-            Activity.RunOnUiThread(() =>
+            ((Activity)this.mcontext).RunOnUiThread(() =>
             {
                 try
                 {
