@@ -49,7 +49,7 @@ namespace CyviMex.Fragments
                 parameter.Add("RegionID", GlobalVariable.UserRegion);
                 parameter.Add("emp", GlobalVariable.UserEmployeeNo);
                 webClient.UploadValuesAsync(uri, parameter);
-                webClient.UploadValuesCompleted += (o, e) => Activity.RunOnUiThread(() =>
+                webClient.UploadValuesCompleted += (o, e) => Activity?.RunOnUiThread(() =>
                 {
                     try
                     {
