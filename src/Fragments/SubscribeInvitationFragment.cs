@@ -26,6 +26,10 @@ namespace CyviMex.Fragments
         RecyclerView my_recyclerView;
         string jsonData;
 
+        public SubscribeInvitationFragment()
+        {
+        }
+
         public SubscribeInvitationFragment(string subType)
         {
             SubscribeType = subType;
