@@ -340,7 +340,7 @@ namespace CyviMex
 
         private void Work_DoWork(object sender, DoWorkEventArgs e)
         {
-            pageInitial();
+            RunOnUiThread(() => pageInitial());
         }
         #endregion
         public override void
