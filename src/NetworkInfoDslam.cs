@@ -198,16 +198,16 @@ namespace CyviMex
         }
 
         /// <summary>
-        /// Both loaders only start asynchronous requests and return, so this work item ends
-        /// quickly; the views are updated later on the UI thread.
+        /// Both loaders are handed to the UI thread, where they show their dialogs and start
+        /// asynchronous requests, so this work item ends quickly.
         /// </summary>
         private void Work_DoWork(object sender, DoWorkEventArgs e)
         {
 
             // The title is requested first so that mlocation is set from the reply before the user
             // can open a distribution list.
-            SetDataTitle();
-            SetData();
+            RunOnUiThread(() => SetDataTitle());
+            RunOnUiThread(() => SetData());
         }
         private void SetData()
         {
