@@ -364,7 +364,7 @@ namespace CyviMex
             {
                 MenuInflater.Inflate(Resource.Menu.menu_search_common, menu);
                 //search box
-                _searchView = FindViewById<SearchView>(Resource.Id.searchView);
+                _searchView = menu.FindItem(Resource.Id.searchView).ActionView.JavaCast<SearchView>();
                 // The keyboard shows a Done action. Filtering already happens on every keystroke,
                 // so submitting adds nothing.
                 _searchView.ImeOptions = (int)Android.Views.InputMethods.ImeAction.Done;
