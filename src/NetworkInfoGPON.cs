@@ -389,7 +389,7 @@ namespace CyviMex
                         try
                         {
                                 MenuInflater.Inflate(Resource.Menu.top_nav_search_menu, menu);
-                                _searchView = FindViewById<SearchView>(Resource.Id.action_searchNetWorkInfoList);
+                                _searchView = menu.FindItem(Resource.Id.action_searchNetWorkInfoList).ActionView.JavaCast<SearchView>();
                                 _searchView.ImeOptions = (int)Android.Views.InputMethods.ImeAction.Done;
                                 SearchManager searchManager = (SearchManager)GetSystemService(Context.SearchService);
                                 _searchView.SetSearchableInfo(searchManager.GetSearchableInfo(ComponentName));
