@@ -330,7 +330,7 @@ namespace CyviMex
             // listening for submit of SearchView *to give a toast of displaying the item
             _searchView.QueryTextSubmit += (object s, SearchView.QueryTextSubmitEventArgs e) =>
             {
-                Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                 e.Handled = true;
             };
             }
