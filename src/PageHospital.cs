@@ -605,7 +605,7 @@ namespace CyviMex
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     // Handled is set to true so the submit is not passed on to the system search.
                     e.Handled = true;
                 };
