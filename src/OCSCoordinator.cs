@@ -249,7 +249,7 @@ namespace CyviMex
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     // Marks submit as handled so the search view does not launch a search intent;
                     // filtering already happens on every text change.
                     e.Handled = true;
