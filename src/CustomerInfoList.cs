@@ -272,7 +272,7 @@ namespace CyviMex
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
 
-                    Toast.MakeText(this, @"คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, @"คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
 
                     // Marking the submit handled keeps SearchView from also running its default
                     // submit action.
