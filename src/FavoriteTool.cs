@@ -248,7 +248,7 @@ namespace CyviMex
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     // Marking the submit as handled stops SearchView from launching its own search
                     // intent; the list is already filtered by QueryTextChange.
                     e.Handled = true;
