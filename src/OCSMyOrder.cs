@@ -304,7 +304,7 @@ namespace CyviMex
                 // happens on each text change.
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     e.Handled = true;
                 };
             }
