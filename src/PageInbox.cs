@@ -452,7 +452,7 @@ namespace CyviMex
 
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     // Marking the submit as handled keeps the SearchView from launching a search
                     // intent. Filtering already happens as the text changes.
                     e.Handled = true;
