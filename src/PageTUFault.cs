@@ -1069,7 +1069,7 @@ namespace CyviMex
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
 
                     // Marking the submit as handled stops the SearchView from starting the default
                     // search action; only the toast is shown.
