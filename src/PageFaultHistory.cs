@@ -144,9 +144,9 @@ namespace CyviMex
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    if (e.NewText.Length > 0)
+                    if (e.Query.Length > 0)
                     {
-                        _adapter.Filter.InvokeFilter(e.NewText);
+                        _adapter.Filter.InvokeFilter(e.Query);
                     }
                     else
                     {
