@@ -223,9 +223,9 @@ namespace CyviMex
                 // this is for listening to query updates and deal with them accordingly.
                 _searchView.QueryTextChange += (object s, SearchView.QueryTextChangeEventArgs e) =>
                 {
-                    // There is no null check here, so the list adapter must exist before the first
-                    // keystroke. Each change of the text refilters the list.
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    // Typing before the list adapter exists is ignored. Each change of the text
+                    // refilters the list.
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
 
                 // listening for submit of SearchView *to give a toast of displaying the item
