@@ -100,7 +100,7 @@ namespace CyviMex
                 _searchView.SetSearchableInfo(searchManager.GetSearchableInfo(ComponentName));
                 _searchView.QueryTextChange += delegate (object s, AndroidX.AppCompat.Widget.SearchView.QueryTextChangeEventArgs e)
                 {
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
                 _searchView.QueryTextSubmit += delegate (object s, AndroidX.AppCompat.Widget.SearchView.QueryTextSubmitEventArgs e)
                 {
