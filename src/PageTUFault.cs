@@ -140,7 +140,7 @@ namespace CyviMex
                 // Passing true limits the choice to enabled providers, so the result can be null
                 // when none are on.
                 locationProvider = myLocationManager2.GetBestProvider(_criteria, true);
-                device_current_location = myLocationManager2.GetLastKnownLocation(locationProvider);
+                device_current_location = locationProvider != null ? myLocationManager2.GetLastKnownLocation(locationProvider) : null;
 
 
 
