@@ -91,9 +91,9 @@ namespace CyviMex.Fragments
                 _webClient.UploadValuesAsync(_serverURL, rls);
                 _webClient.UploadValuesCompleted += (o, e) =>
                 {
-                    // The callback runs off the UI thread and Activity can be null if the fragment
-                    // was detached before the reply came back.
-                    Activity.RunOnUiThread(() =>
+                    // The callback runs off the UI thread; a fragment detached before the reply
+                    // came back has no Activity, and the reply is dropped.
+                    Activity?.RunOnUiThread(() =>
                     {
                         try
                         {
