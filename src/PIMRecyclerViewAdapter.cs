@@ -985,7 +985,7 @@ namespace CyviMex
                     .Error(Resource.Drawable.PleaseWait)
                     .Into(DataHolder.imIcon);
 
-                DataHolder.imIcon.Click += (object imc1, EventArgs ime1) =>
+                EventHandler photoHandler = (object imc1, EventArgs ime1) =>
                 {
                     Dialog dialogReceiveImages = new Dialog(mcontext);
                     dialogReceiveImages.RequestWindowFeature(1);
@@ -1015,6 +1015,9 @@ namespace CyviMex
                         SendErrorException(ex);
                     }
                 };
+                DataHolder.imIcon.Click -= DataHolder.photoClickHandler;
+                DataHolder.photoClickHandler = photoHandler;
+                DataHolder.imIcon.Click += photoHandler;
 
                 var typeFaceContent = ResourcesCompat.GetFont(mcontext, Resource.Font.prompt_light);
 
@@ -1517,6 +1520,7 @@ namespace CyviMex
             public readonly ImageView LiDetailPIM;
             IItemClickListenerner itemClickListenerner;
             public EventHandler detailClickHandler;
+            public EventHandler photoClickHandler;
 
             public PIMViewHolder(View view, Action<int, bool> OnSelectClickChanged) : base(view)
             {
