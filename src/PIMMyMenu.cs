@@ -771,6 +771,10 @@ namespace CyviMex
                         catch (Android.Content.ActivityNotFoundException)
                         {
                         }
+                        catch (Exception ex)
+                        {
+                            SendErrorException(ex);
+                        }
                     };
                     btn_pic1.Click += async (sa1, sae1) =>
                     {
