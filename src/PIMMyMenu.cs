@@ -406,7 +406,7 @@ namespace CyviMex
                 /*** Event handling for search query ***/
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     // Marking the submit as handled stops SearchView's own submit action.
                     e.Handled = true; // event is handled and consumed..
                 };
