@@ -340,7 +340,7 @@ namespace CyviMex
 
         private void Work_DoWork(object sender, DoWorkEventArgs e)
         {
-            pageInitial();
+            RunOnUiThread(() => pageInitial());
         }
         #endregion
         public override void
@@ -364,7 +364,7 @@ namespace CyviMex
             {
                 MenuInflater.Inflate(Resource.Menu.menu_search_common, menu);
                 //search box
-                _searchView = FindViewById<SearchView>(Resource.Id.searchView);
+                _searchView = menu.FindItem(Resource.Id.searchView).ActionView.JavaCast<SearchView>();
                 // The keyboard shows a Done action. Filtering already happens on every keystroke,
                 // so submitting adds nothing.
                 _searchView.ImeOptions = (int)Android.Views.InputMethods.ImeAction.Done;
@@ -374,11 +374,11 @@ namespace CyviMex
                 // loaded with status "200".
                 _searchView.QueryTextChange += (s, e) =>
                 {
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     // Marking the submit as handled stops the SearchView from doing its default
                     // search launch. Only the toast is shown.
                     e.Handled = true;

@@ -362,7 +362,7 @@ namespace CyviMex
                 /// </summary>
                 void Work_DoWork(object sender, DoWorkEventArgs e)
                 {
-                        pageInitial();
+                        RunOnUiThread(() => pageInitial());
                 }
 
 
@@ -389,19 +389,19 @@ namespace CyviMex
                         try
                         {
                                 MenuInflater.Inflate(Resource.Menu.top_nav_search_menu, menu);
-                                _searchView = FindViewById<SearchView>(Resource.Id.action_searchNetWorkInfoList);
+                                _searchView = menu.FindItem(Resource.Id.action_searchNetWorkInfoList).ActionView.JavaCast<SearchView>();
                                 _searchView.ImeOptions = (int)Android.Views.InputMethods.ImeAction.Done;
                                 SearchManager searchManager = (SearchManager)GetSystemService(Context.SearchService);
                                 _searchView.SetSearchableInfo(searchManager.GetSearchableInfo(ComponentName));
                                 _searchView.QueryTextChange += (s, e) =>
                                 {
-                                        _adapter.Filter.InvokeFilter(e.NewText);
+                                        _adapter?.Filter.InvokeFilter(e.NewText);
 
                                 };
 
                                 _searchView.QueryTextSubmit += (s, e) =>
                                 {
-                                        Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                                        Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                                         // Marking the submit as handled stops the SearchView from
                                         // running its default search action; filtering already
                                         // happened as the text changed.

@@ -406,7 +406,7 @@ namespace CyviMex
                 /*** Event handling for search query ***/
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     // Marking the submit as handled stops SearchView's own submit action.
                     e.Handled = true; // event is handled and consumed..
                 };
@@ -686,6 +686,10 @@ namespace CyviMex
                         catch (Android.Content.ActivityNotFoundException)
                         {
                         }
+                        catch (Exception ex)
+                        {
+                            SendErrorException(ex);
+                        }
                     };
                     btn_pic1.Click += async (sa1, sae1) =>
                     {
@@ -767,6 +771,10 @@ namespace CyviMex
                         catch (Android.Content.ActivityNotFoundException)
                         {
                         }
+                        catch (Exception ex)
+                        {
+                            SendErrorException(ex);
+                        }
                     };
                     btn_pic1.Click += async (sa1, sae1) =>
                     {
@@ -810,6 +818,11 @@ namespace CyviMex
                     // aspect ratio.
                     Android.Graphics.Bitmap scaleImage = Android.Graphics.Bitmap.CreateScaledBitmap(((BitmapDrawable)imgUpPIM.Drawable).Bitmap, 300, 300, true);
 
+                    if (CategoryNameVal == null || LocationNameVal == null || spnCategory.SelectedItemPosition < 0 || spnLocation.SelectedItemPosition < 0)
+                    {
+                        Toast.MakeText(this, "กรุณากรอกข้อมูลให้ครบถ้วน", ToastLength.Short).Show();
+                        return;
+                    }
                     string CategoryCode = CategoryNameVal[spnCategory.SelectedItemPosition];
                     string LocationCode = LocationNameVal[spnLocation.SelectedItemPosition];
 

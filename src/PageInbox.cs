@@ -396,17 +396,17 @@ namespace CyviMex
                                 };
 
                                 _adapter.NotifyDataSetChanged();
+                                isLoading = false;
                             });
                         };
                     }
                     catch (Exception ex)
                     {
                         SendErrorException(ex);
+                        // Cleared here when the request could not be sent, otherwise when the
+                        // reply has been handled.
+                        isLoading = false;
                     }
-
-                    // isLoading only covers the two-second delay until the request is sent; it is
-                    // cleared before the response arrives.
-                    isLoading = false;
                 }, 2000);
             }
             catch
@@ -452,7 +452,7 @@ namespace CyviMex
 
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     // Marking the submit as handled keeps the SearchView from launching a search
                     // intent. Filtering already happens as the text changes.
                     e.Handled = true;

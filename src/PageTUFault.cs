@@ -140,7 +140,7 @@ namespace CyviMex
                 // Passing true limits the choice to enabled providers, so the result can be null
                 // when none are on.
                 locationProvider = myLocationManager2.GetBestProvider(_criteria, true);
-                device_current_location = myLocationManager2.GetLastKnownLocation(locationProvider);
+                device_current_location = locationProvider != null ? myLocationManager2.GetLastKnownLocation(locationProvider) : null;
 
 
 
@@ -1069,7 +1069,7 @@ namespace CyviMex
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
 
                     // Marking the submit as handled stops the SearchView from starting the default
                     // search action; only the toast is shown.

@@ -100,11 +100,11 @@ namespace CyviMex
                 _searchView.SetSearchableInfo(searchManager.GetSearchableInfo(ComponentName));
                 _searchView.QueryTextChange += delegate (object s, AndroidX.AppCompat.Widget.SearchView.QueryTextChangeEventArgs e)
                 {
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
                 _searchView.QueryTextSubmit += delegate (object s, AndroidX.AppCompat.Widget.SearchView.QueryTextSubmitEventArgs e)
                 {
-                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.NewText, ToastLength.Short).Show();
+                    Toast.MakeText(this, "คุณกำลังค้นหาข้อความ : " + e.Query, ToastLength.Short).Show();
                     e.Handled = true;
                 };
                 

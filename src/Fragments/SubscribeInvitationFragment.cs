@@ -26,6 +26,10 @@ namespace CyviMex.Fragments
         RecyclerView my_recyclerView;
         string jsonData;
 
+        public SubscribeInvitationFragment()
+        {
+        }
+
         public SubscribeInvitationFragment(string subType)
         {
             SubscribeType = subType;
@@ -49,7 +53,7 @@ namespace CyviMex.Fragments
                 parameter.Add("RegionID", GlobalVariable.UserRegion);
                 parameter.Add("emp", GlobalVariable.UserEmployeeNo);
                 webClient.UploadValuesAsync(uri, parameter);
-                webClient.UploadValuesCompleted += (o, e) => Activity.RunOnUiThread(() =>
+                webClient.UploadValuesCompleted += (o, e) => Activity?.RunOnUiThread(() =>
                 {
                     try
                     {

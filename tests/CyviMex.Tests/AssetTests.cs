@@ -41,6 +41,17 @@ namespace CyviMex.Tests
         }
 
         [Fact]
+        public void WithoutARoundTheRoundCardsStayOnTheMenu()
+        {
+            using var s = Session.SignedIn();
+            s.Store.Table("avsRounds").Clear();
+            s.Run("tab 1", "item main_viewpager 0");
+            foreach (var card in new[] { "btnPart4", "btnPart5", "btnPart6" })
+                Assert.DoesNotContain("error:", s.Run("tap " + card));
+            Assert.Contains("== AVSMenu", s.Screen);
+        }
+
+        [Fact]
         public void LookUpAnAssetByTagOrBarcode()
         {
             using var s = AssetMenu();
@@ -97,6 +108,17 @@ namespace CyviMex.Tests
         }
 
         [Fact]
+        public void AFailedCheckSaveLetsTheUserRetry()
+        {
+            using var s = AssetMenu();
+            s.Run("tap btnPart4", "type edtAssetKey 100000012347", "tap ibnSubmit", "check radioNotFound", "type txtViewRemark ไม่พบที่โต๊ะ");
+            s.Dispose(); // the backend goes away, so the save request fails
+            s.Run("tap btnSave", "dialog positive");
+            Assert.Contains("toast: การบันทึกไม่สำเร็จ", s.Screen);
+            Assert.DoesNotContain("Uploading Data...", s.Screen);
+        }
+
+        [Fact]
         public void FilterConfirmReloadsTotalsAndEditStillOpens()
         {
             using var s = AssetMenu();
@@ -110,6 +132,19 @@ namespace CyviMex.Tests
             s.Run("item recyclerView 0", "item recyclerView 0 btnEdit");
             Assert.Contains("== AVSCheckFound", s.Screen);
             Assert.Contains("[TextView txtViewTagSTag] \"100000012346\"", s.Screen);
+        }
+
+        [Fact]
+        public void AFailedConfirmInTheFilterListLetsTheUserRetry()
+        {
+            using var s = AssetMenu();
+            s.Run("tap btnPart5", "type edtEmployee 1000", "tap image_search", "item EmployeeList 1");
+            Search(s, "11011");
+            s.Run("item recyclerView 1");
+            s.Dispose(); // the backend goes away, so the save request fails
+            s.Run("item recyclerView 1 btnOK", "dialog positive");
+            Assert.Contains("toast: การบันทึกไม่สำเร็จ", s.Screen);
+            Assert.DoesNotContain("-- dialog", s.Screen);
         }
 
         [Fact]
