@@ -14,7 +14,7 @@ namespace Backend
             Kit.Dates(store, "customerInvoices", "customerDebtFollows", "radiusSessions");
             const string sp = BackendApp.SP;
 
-            // #90: by name (byName) or account number (byAcc).
+            // By name (byName) or account number (byAcc).
             app.Serve(store, sp + "getCustomerList.php", ctx =>
             {
                 string by = Kit.F(ctx, "passCon"), q = Kit.F(ctx, "passVal").ToLowerInvariant();
@@ -24,14 +24,14 @@ namespace Backend
                 return Kit.StatusList(rows, "ไม่พบข้อมูลลูกค้า");
             });
 
-            // #91: the general and network tabs.
+            // The general and network tabs.
             app.Serve(store, sp + "getCustomerInfoGeneral.php", ctx =>
             {
                 var c = store.Find("customers", "AccountNo", Kit.F(ctx, "AccountNo"));
                 return Http.Json(c == null ? Kit.Status("404", "ไม่พบข้อมูลลูกค้า") : General(store, c));
             });
 
-            // #92: the router, with the model's newest firmware.
+            // The router, with the model's newest firmware.
             app.Serve(store, sp + "getCustomerInfoRouter.php", ctx =>
             {
                 var c = store.Find("customers", "AccountNo", Kit.F(ctx, "AccountNo")) ?? store.Find("customers", "UserName", Kit.F(ctx, "UserName"));
@@ -50,14 +50,14 @@ namespace Backend
                 return Http.Json(o);
             });
 
-            // #93: line performance measured on the customer's port.
+            // Line performance measured on the customer's port.
             app.Serve(store, sp + "linePerformanceCheck.php", ctx =>
             {
                 var line = Line(store, Kit.F(ctx, "UserName"), Kit.F(ctx, "account"), Kit.F(ctx, "IP"), Kit.F(ctx, "Slot"), Kit.F(ctx, "Port"));
                 return line == null ? Http.Text("error connect") : Http.Json(Measure(store, line));
             });
 
-            // #94: radius sessions, newest first; an open session is online.
+            // Radius sessions, newest first; an open session is online.
             app.Serve(store, sp + "radiusCheck.php", ctx => Http.List(Sessions(store, Kit.F(ctx, "UserName")).Select(s =>
             {
                 var o = Session(s);
@@ -65,7 +65,7 @@ namespace Backend
                 return o;
             })));
 
-            // #95, #96 and the contacts tab (new: getCustomerInfoContact.php).
+            // The customer's invoices, debt follow-up and contacts.
             app.Serve(store, sp + "getCustomerInfoDebtFollow.php", ctx => Http.List(store.Where("customerDebtFollows", "AccountNo", Kit.F(ctx, "AccountNo"))
                 .OrderByDescending(r => Store.Text(r["DateFollow"])).Select(r => Store.Copy(r, "DateFollow", "Method", "Operator", "Remark"))));
             app.Serve(store, sp + "getCustomerInfoInvoice.php", ctx => Http.List(store.Where("customerInvoices", "AccountNo", Kit.F(ctx, "AccountNo"))

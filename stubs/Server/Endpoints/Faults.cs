@@ -12,17 +12,17 @@ namespace Backend
             Kit.Dates(store, "faults");
             const string sp = BackendApp.SP;
 
-            // #97: open tickets within 50 km (or one team's tickets, tu=team), nearest first.
+            // Open tickets within 50 km (or one team's tickets, tu=team), nearest first.
             app.Serve(store, sp + "getFaultListItem1.22.php", ctx => Http.List(Nearby(store, ctx).OrderBy(f => f.d).Select(f => Item(store, f.t, f.d))));
 
-            // #98: the same tickets grouped node by node.
+            // The same tickets grouped node by node.
             app.Serve(store, sp + "getFaultListItemByNode1.22.php", ctx => Http.List(Nearby(store, ctx)
                 .OrderBy(f => Store.Text(Loc(store, f.t)?["Location"])).ThenBy(f => f.d).Select(f => Item(store, f.t, f.d))));
 
-            // #99: ticket markers with appointment and KPI state.
+            // Ticket markers with appointment and KPI state.
             app.Serve(store, sp + "getFaultMarkerItem1.22.php", ctx => Http.List(Nearby(store, ctx).Select(f => Marker(store, f.t))));
 
-            // #100: one marker per node and line type (FTTx or copper): count, oldest ticket age.
+            // One marker per node and line type (FTTx or copper): count, oldest ticket age.
             app.Serve(store, sp + "getFaultMarkerItemByNode1.22.php", ctx => Http.List(Nearby(store, ctx).GroupBy(f => (code: Store.Text(Loc(store, f.t)?["Location"]), fttx: Fttx(store, f.t))).Where(g => g.Key.code != "").Select(g =>
             {
                 var loc = store.Find("networkLocations", "Location", g.Key.code);
@@ -33,7 +33,7 @@ namespace Backend
                 };
             })));
 
-            // #101: open tickets of one node.
+            // Open tickets of one node.
             app.Serve(store, sp + "getFaultListItemByLocationCode.php", ctx =>
             {
                 string code = Kit.F(ctx, "lcode"), fttx = Kit.F(ctx, "isfttx");
@@ -41,7 +41,7 @@ namespace Backend
                     .Select(t => (t, d: Kit.From(ctx, Cust(store, t) ?? new JsonObject()))).OrderBy(f => f.d).Select(f => Item(store, f.t, f.d)));
             });
 
-            // #102: ticket with customer and port details; unknown ticket → TicketNo "".
+            // Ticket with customer and port details; unknown ticket → TicketNo "".
             app.Serve(store, sp + "getFaultCustDetail.php", ctx =>
             {
                 var t = store.Find("faults", "TicketNo", Kit.F(ctx, "No"));
@@ -73,7 +73,7 @@ namespace Backend
                 return Http.Json(o);
             });
 
-            // #103: all tickets of an account, newest first.
+            // All tickets of an account, newest first.
             app.Serve(store, sp + "getFaultHistory.php", ctx => Http.List(store.Where("faults", "ACCOUNT_NUM", Kit.F(ctx, "account")).OrderByDescending(t => Store.Text(t["OPEN_DTM"])).Select(t =>
             {
                 var o = Store.Copy(t, "TicketNo", "Invest", "CloseDate", "Status");
@@ -87,14 +87,14 @@ namespace Backend
                 return o;
             })));
 
-            // #104: line performance of the ticket's / install job's port.
+            // Line performance of the ticket's / install job's port.
             app.Serve(store, sp + "linePerformance.php", ctx =>
             {
                 var line = Customers.Line(store, Kit.F(ctx, "account"), "", Kit.F(ctx, "ip"), Kit.F(ctx, "slot"), Kit.F(ctx, "port"));
                 return line == null ? Http.Text("error connect") : Http.Json(Customers.Measure(store, line));
             });
 
-            // #105: provinces with TPC teams in the user's region.
+            // Provinces with TPC teams in the user's region.
             app.Serve(store, sp + "getParamTPCProvince.php", ctx =>
             {
                 string region = Store.Text(store.Employee(Kit.F(ctx, "emp"))?["Region"]);
@@ -102,7 +102,7 @@ namespace Backend
                     .Select(g => Kit.Item(g.Key, g.Count() + " ทีม", "ภาค " + Store.Text(g.First()["Region"]))));
             });
 
-            // #106: a province's teams with their work counts, car position and members.
+            // A province's teams with their work counts, car position and members.
             app.Serve(store, sp + "getTPCTeam.php", ctx => Http.List(store.Where("tpcTeams", "Province", Kit.F(ctx, "province")).Select(t =>
             {
                 string code = Store.Text(t["TeamCode"]);
@@ -121,7 +121,7 @@ namespace Backend
                 return o;
             })));
 
-            // #107: live car position of each team in the province.
+            // Live car position of each team in the province.
             app.Serve(store, sp + "team_gps_realtime_now.php", ctx => Http.List(store.Where("tpcTeams", "Province", Kit.F(ctx, "province")).Select(t =>
             {
                 var car = store.Find("cars", "Whitelabel", Store.Text(t["LicensePlate"]));
@@ -131,7 +131,7 @@ namespace Backend
                 return o;
             })));
 
-            // #108: open tickets assigned to the province's teams.
+            // Open tickets assigned to the province's teams.
             app.Serve(store, sp + "getFaultTPCMarkerItem.php", ctx =>
             {
                 var teams = store.Where("tpcTeams", "Province", Kit.F(ctx, "prv")).Select(t => Store.Text(t["TeamCode"])).ToList();

@@ -11,7 +11,7 @@ namespace Backend
             Kit.Dates(store, "hrDays", "hrOvertime");
             const string sp = BackendApp.SP;
 
-            // #12: 200 once the employee has signed in on the personal page (#13).
+            // 200 once the employee has signed in on the personal page (oauthPersonalLogin.php below).
             app.Serve(store, sp + "oauthPersonalExist.php", ctx =>
             {
                 string emp = Kit.F(ctx, "employeeNo");
@@ -19,7 +19,7 @@ namespace Backend
                 return Http.Json(new JsonObject { ["Code"] = ok ? "200" : "401", ["CodeDescription"] = ok ? "เข้าสู่ระบบบุคคลแล้ว" : "กรุณาเข้าสู่ระบบบุคคล", ["EmployeeNo"] = emp });
             });
 
-            // #13: sign-in page; the right HR password marks the employee and ends on oauthSuccess.php.
+            // Sign-in page; the right HR password marks the employee and ends on oauthSuccess.php.
             app.Serve(store, sp + "oauthPersonalLogin.php", ctx =>
             {
                 string emp = Kit.F(ctx, "employeeNo"), error = "";
@@ -43,7 +43,7 @@ namespace Backend
                     + "<input type=\"submit\" value=\"เข้าสู่ระบบ\"></form>");
             });
 
-            // #14: late / early leave / absence counts over the employee's working days.
+            // Late / early leave / absence counts over the employee's working days.
             app.Serve(store, sp + "empStat.php", ctx => Reply(store, ctx, (acc, days, o) =>
             {
                 var work = days.Where(d => Store.Text(d["Type"]) == "WORKDAY").ToList();
@@ -61,7 +61,7 @@ namespace Backend
                 o["quota_balance"] = quota - late.Count;
             }));
 
-            // #15: today's clock-in/out (or the latest day on record).
+            // Today's clock-in/out (or the latest day on record).
             app.Serve(store, sp + "empWorkingTime.php", ctx => Reply(store, ctx, (acc, days, o) =>
             {
                 var d = days.FirstOrDefault(x => Kit.Day(Store.Text(x["Date"])) == DateTime.Today) ?? days.LastOrDefault();
@@ -77,7 +77,7 @@ namespace Backend
                 o["time_out_source"] = Store.Text(d?["OutSrc"]);
             }));
 
-            // #16: leave days taken, against the quotas.
+            // Leave days taken, against the quotas.
             app.Serve(store, sp + "empLeaveQuota.php", ctx => Reply(store, ctx, (acc, days, o) =>
             {
                 int Used(string kind) => days.Count(d => Store.Text(d["Leave"]) == kind);
@@ -89,7 +89,7 @@ namespace Backend
                 o["usedOTH"] = Used("other");
             }));
 
-            // #17: overtime hours per rate and their pay as a percentage of the salary.
+            // Overtime hours per rate and their pay as a percentage of the salary.
             app.Serve(store, sp + "empOT.php", ctx => Reply(store, ctx, (acc, days, o) =>
             {
                 var ot = store.Where("hrOvertime", "EmployeeNo", Store.Text(acc["EmployeeNo"])).ToList();

@@ -14,7 +14,7 @@ namespace Backend
             Kit.Dates(store, "installJobs");
             const string sp = BackendApp.SP;
 
-            // #109: jobs of the user's teams (else of the user's region), nearest first; DateDiff = days to the appointment.
+            // Jobs of the user's teams (else of the user's region), nearest first; DateDiff = days to the appointment.
             app.Serve(store, sp + "getInstallListItem.php", ctx =>
             {
                 string emp = Kit.F(ctx, "emp"), region = Store.Text(store.Employee(emp)?["Region"]);
@@ -36,7 +36,7 @@ namespace Backend
                 return Kit.StatusList(rows, "ไม่พบงานติดตั้งของทีม");
             });
 
-            // #110: one job with its network values (edited values included); unknown → RequestNo "".
+            // One job with its network values (edited values included); unknown → RequestNo "".
             app.Serve(store, sp + "getInstallListItemDetail.php", ctx =>
             {
                 var j = store.Find("installJobs", "RequestNo", Kit.F(ctx, "RequestNo"));
@@ -61,7 +61,7 @@ namespace Backend
                 return Http.Json(o);
             });
 
-            // #111: network values of a job in progress (started, not ended).
+            // Network values of a job in progress (started, not ended).
             app.Serve(store, sp + "updateInstallNetworkDetail.php", ctx =>
             {
                 var j = store.Find("installJobs", "RequestNo", Kit.F(ctx, "RequestNo"));

@@ -12,7 +12,7 @@ namespace Backend
             foreach (var s in Kit.Rows(store, "shops").ToList()) Kit.Save(store, "Shop/" + Store.Text(s["ShopCode"]) + ".png", Store.Text(s["ImageBase64"]));
             Kit.ServeFiles(app, store, "Shop");
 
-            // #115: splitters / DPs within dist metres (isfttx 1, 0 or all) with pins and node ports in use.
+            // Splitters / DPs within dist metres (isfttx 1, 0 or all) with pins and node ports in use.
             app.Serve(store, sp + "getNetworkAvability.php", ctx =>
             {
                 string kind = Kit.F(ctx, "isfttx");
@@ -34,7 +34,7 @@ namespace Backend
                     }));
             });
 
-            // #116: 7-Eleven shops within 5 km.
+            // 7-Eleven shops within 5 km.
             app.Serve(store, sp + "seven.php", ctx => Http.List(Kit.Rows(store, "sevenEleven").Select(s => (s, d: Kit.From(ctx, s, "lat", "lon"))).Where(x => x.d <= 5000)
                 .OrderBy(x => x.d).Select(x => new JsonObject
                 {
@@ -42,7 +42,7 @@ namespace Backend
                     ["distance"] = x.d < 1000 ? Math.Round(x.d) + " ม." : (x.d / 1000).ToString("0.00", Kit.Inv) + " กม.",
                 })));
 
-            // #117, #118: company shops within 10 km and one shop's card.
+            // Company shops within 10 km and one shop's card.
             app.Serve(store, sp + "shopInArea.php", ctx => Http.List(Kit.Rows(store, "shops").Where(s => Kit.From(ctx, s, "ShopLatitude", "ShopLongitude") <= 10000)
                 .Select(s => new JsonObject { ["ShopCode"] = Store.Text(s["ShopCode"]), ["ShopLatitude"] = Kit.Num(s["ShopLatitude"]), ["ShopLongitude"] = Kit.Num(s["ShopLongitude"]) })));
             app.Serve(store, sp + "shopDetail.php", ctx =>
@@ -53,7 +53,7 @@ namespace Backend
                 return Http.Json(o);
             });
 
-            // #119: site header for a node (dslam) or the site's first node of that kind; unknown → Location "".
+            // Site header for a node (dslam) or the site's first node of that kind; unknown → Location "".
             app.Serve(store, sp + "getNetworkInfoDSPTitle.php", ctx =>
             {
                 var site = store.Find("networkLocations", "Location", Kit.F(ctx, "location"));
@@ -62,7 +62,7 @@ namespace Backend
                 return Http.Json(site == null ? new JsonObject { ["Location"] = "", ["Latitude"] = 0, ["Longitude"] = 0 } : Dslam(store, site, node));
             });
 
-            // #120: splitters (FTTx, of a GPON port) or DPs (copper) of a site, with pins in use.
+            // Splitters (FTTx, of a GPON port) or DPs (copper) of a site, with pins in use.
             app.Serve(store, sp + "getNetworkInfoDSP.php", ctx => Kit.StatusList(Points(store, ctx).Select(p =>
             {
                 int used = store.Where("customers", "DSP", Store.Text(p["DSP"])).Count();
@@ -76,7 +76,7 @@ namespace Backend
                 return o;
             }), "ไม่พบข้อมูลจุดกระจายสาย"));
 
-            // #121: GPON ports of the site's OLTs; CountCustomer = splitters on the port.
+            // GPON ports of the site's OLTs; CountCustomer = splitters on the port.
             app.Serve(store, sp + "getNetworkInfoGPON.php", ctx =>
             {
                 string dslam = Kit.F(ctx, "dslam");
@@ -88,7 +88,7 @@ namespace Backend
                     })), "ไม่พบข้อมูล GPON");
             });
 
-            // #122: customers on a splitter / DP (or on the site's points), by pin; powerOlt "Down" when the line is off.
+            // Customers on a splitter / DP (or on the site's points), by pin; powerOlt "Down" when the line is off.
             app.Serve(store, sp + "getNetworkInfoCustomer.php", ctx =>
             {
                 string dsp = Kit.F(ctx, "dsp");
@@ -102,14 +102,14 @@ namespace Backend
                 }), "ไม่พบลูกค้าบนจุดกระจายสายนี้");
             });
 
-            // #123: the nodes of the site found by code (or by a customer's user name / account) with their GPON ports.
+            // The nodes of the site found by code (or by a customer's user name / account) with their GPON ports.
             app.Serve(store, sp + "getNetworkInfoDslam.php", ctx =>
             {
                 var site = Site(store, Kit.F(ctx, "passVal"));
                 return Http.List(site == null ? Enumerable.Empty<JsonObject>() : Nodes(store, Store.Text(site["Location"])).Select(n => Dslam(store, site, n)));
             });
 
-            // #124: the site header; "[]" when not found.
+            // The site header; "[]" when not found.
             app.Serve(store, sp + "getNetworkInfoDslamTitle.php", ctx =>
             {
                 var site = Site(store, Kit.F(ctx, "passVal"));

@@ -14,7 +14,7 @@ namespace Backend
             const string sp = BackendApp.SP;
             Kit.ServeFiles(app, store, "Safety/FireExtinguisher");
 
-            // New (for the missing tank list screen): the region's tanks with their last check.
+            // The region's tanks with their last check.
             app.Serve(store, sp + "getFireExtinguisherList.php", ctx =>
             {
                 string region = Kit.F(ctx, "region");
@@ -22,7 +22,7 @@ namespace Backend
                     .Select(t => Shape(Checks(store, Store.Text(t["Code"])).FirstOrDefault() ?? new JsonObject(), t)));
             });
 
-            // #54: the check photo, Safety/FireExtinguisher/{yyyyMMdd}/{code}_{yyyyMMdd}.jpg.
+            // The check photo, Safety/FireExtinguisher/{yyyyMMdd}/{code}_{yyyyMMdd}.jpg.
             app.Serve(store, sp + "SaveImageSafetyExt.php", ctx =>
             {
                 string date = Path.GetFileName(Kit.F(ctx, "date")), file = Path.GetFileName(Kit.F(ctx, "filename"));
@@ -30,7 +30,7 @@ namespace Backend
                 return Http.Text(ok ? "200" : "fail");
             });
 
-            // #53: a check of a known tank whose photo was uploaded.
+            // A check of a known tank whose photo was uploaded.
             app.Serve(store, sp + "insertSafetyFireExtinguisher.php", ctx =>
             {
                 string code = Kit.F(ctx, "code"), image = Kit.F(ctx, "imagePath");
@@ -48,7 +48,7 @@ namespace Backend
                 return Http.Text("success");
             });
 
-            // #56: a tank's checks, newest first.
+            // A tank's checks, newest first.
             app.Serve(store, sp + "getFireExtinguisherCheckList.php", ctx =>
             {
                 string code = Kit.F(ctx, "code");
@@ -56,14 +56,13 @@ namespace Backend
                 return Http.List(tank == null ? Enumerable.Empty<JsonObject>() : Checks(store, code).Select(c => Shape(c, tank)));
             });
 
-            // #57: one check; ImagePath is the photo's path under Safety/FireExtinguisher/. Unknown id → no ID.
+            // One check; ImagePath is the photo's path under Safety/FireExtinguisher/. Unknown id → no ID.
             app.Serve(store, sp + "getSafetyFireExtingiusherCheckDetail.php", ctx =>
             {
                 var c = store.Find("fireChecks", "ID", Kit.F(ctx, "id"));
                 return Http.Json(c == null ? new JsonObject() : Shape(c, store.Find("fireTanks", "Code", Store.Text(c["Code"]))));
             });
 
-            // #59
             app.Serve(store, sp + "deleteSafetyFireExtinguisher.php", ctx =>
             {
                 var c = store.Find("fireChecks", "ID", Kit.F(ctx, "id"));

@@ -16,15 +16,15 @@ namespace Backend
             for (int i = 0; i < products.Count; i++) Kit.Save(store, "Product/" + i + ".png", Store.Text(products[i]["ImageBase64"]));
             Kit.ServeFiles(app, store, "Product");
 
-            // #85: provinces that have OCS zones.
+            // Provinces that have OCS zones.
             app.Serve(store, sp + "getParamOCSProvince.php", ctx => Http.List(Kit.Rows(store, "ocsZones").GroupBy(z => Store.Text(z["Province"]))
                 .Select(g => Kit.Item("ภาค " + Store.Text(g.First()["Region"]), g.Key, g.Count() + " โซน"))));
 
-            // #86: a province's zones; the id rides in SubHeading and SubHeading2.
+            // A province's zones; the id rides in SubHeading and SubHeading2.
             app.Serve(store, sp + "getParamOCSZone.php", ctx => Http.List(store.Where("ocsZones", "Province", Kit.F(ctx, "ProvinceName"))
                 .Select(z => Kit.Item(Store.Text(z["Zone"]), Store.Text(z["ProvinceID"]), Store.Text(z["ProvinceID"])))));
 
-            // #87: a zone's coordinators; staff details come from the employee record when there is one.
+            // A zone's coordinators; staff details come from the employee record when there is one.
             app.Serve(store, sp + "getOCSCoordinator.php", ctx => Kit.StatusList(store.Where("ocsCoordinators", "ProvinceID", Kit.F(ctx, "ProvinceID")).Select(c =>
             {
                 var e = store.Employee(Store.Text(c["EmployeeNo"]));
@@ -40,7 +40,7 @@ namespace Backend
                 };
             }), "ไม่พบผู้ประสานงานของโซนนี้"));
 
-            // #88: case 1 = my sales, 2 = orders keyed in my region, 3 = orders to be installed in my region.
+            // Case 1 = my sales, 2 = orders keyed in my region, 3 = orders to be installed in my region.
             app.Serve(store, sp + "getOCSMyOrderSale.php", ctx =>
             {
                 string emp = Kit.F(ctx, "EmployeeNo"), region = Kit.F(ctx, "Region"), email = Kit.F(ctx, "Email"), c = Kit.F(ctx, "Case");
@@ -52,14 +52,13 @@ namespace Backend
                 }).OrderByDescending(o => Store.Text(o["PaidDate"])).Select(Order));
             });
 
-            // #89
             app.Serve(store, sp + "getOCSMyOrderDetail.php", ctx =>
             {
                 var o = store.Find("ocsOrders", "RequestNo", Kit.F(ctx, "RequestNo"));
                 return Http.Json(o == null ? new JsonObject { ["RequestNo"] = "" } : Order(o));
             });
 
-            // #112: hospitals within 50 km, nearest first (distance in metres).
+            // Hospitals within 50 km, nearest first (distance in metres).
             app.Serve(store, sp + "getHospitalListItem.php", ctx => Http.List(Kit.Rows(store, "hospitals")
                 .Select(h => (h, d: Kit.From(ctx, h))).Where(x => x.d <= 50000).OrderBy(x => x.d).Select(x =>
                 {
@@ -70,7 +69,7 @@ namespace Backend
                     return o;
                 })));
 
-            // #113, #114: current packages / promotions (expired promotions drop out).
+            // Current packages / promotions (expired promotions drop out).
             foreach (var (path, kind) in new[] { ("getPackage3BB.php", "package"), ("getPromotion3BB.php", "promotion") })
             {
                 app.Serve(store, sp + path, ctx => Http.List(products.Select((p, i) => (p, i))

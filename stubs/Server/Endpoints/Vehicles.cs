@@ -16,15 +16,15 @@ namespace Backend
             const string sp = BackendApp.SP;
             foreach (string folder in new[] { "Accident", "CarInspection", "OilBill" }) Kit.ServeFiles(app, store, folder);
 
-            // #30, #37: the region's cars (and insurance), optionally by plate text, paged.
+            // The region's cars (and insurance), optionally by plate text, paged.
             app.Serve(store, sp + "getAccidentCarList.php", ctx => Http.List(Http.Page(ctx, Cars(store, ctx, Kit.F(ctx, "queryVal")))));
             app.Serve(store, sp + "getCarList.php", ctx => Http.List(Http.Page(ctx, Cars(store, ctx, ""))));
 
-            // #31: car picker.
+            // Car picker.
             app.Serve(store, sp + "getParamCar.php", ctx => Http.List(Cars(store, ctx, "")
                 .Select(c => Kit.Item(Store.Text(c["Whitelabel"]), Store.Text(c["Province"]) + " | " + Store.Text(c["Name1"]), Store.Text(c["Company"])))));
 
-            // #32: employee picker by number or name (first word typed).
+            // Employee picker by number or name (first word typed).
             app.Serve(store, sp + "getParamEmployeeOUSearch.php", ctx =>
             {
                 string q = Kit.F(ctx, "q").ToLowerInvariant(), region = Kit.F(ctx, "region");
@@ -34,7 +34,7 @@ namespace Backend
                     .Select(e => Kit.Item(Store.Text(e["EmployeeNo"]), Store.Text(e["ThaiFullName"]), Store.Text(e["Province"]), Store.Text(e["Division"]), Store.Text(e["Section"]), Store.Text(e["ImageBase64"]))));
             });
 
-            // #33: a new accident report; the reply is its id.
+            // A new accident report; the reply is its id.
             app.Serve(store, sp + "insertAccident.php", ctx =>
             {
                 var o = new JsonObject();
@@ -52,7 +52,7 @@ namespace Backend
                 return Http.Text(id);
             });
 
-            // #34: an accident photo; "200" once it is stored, like the other photo uploads.
+            // An accident photo; "200" once it is stored, like the other photo uploads.
             app.Serve(store, sp + "SaveImageAccident.php", ctx =>
             {
                 var acc = store.Find("accidents", "ID", Kit.F(ctx, "insertID"));
@@ -62,7 +62,7 @@ namespace Backend
                 return Http.Text("200");
             });
 
-            // #36: sends the report out once it has a photo; the reply is the id again.
+            // Sends the report out once it has a photo; the reply is the id again.
             app.Serve(store, sp + "alertAccident.php", ctx =>
             {
                 var acc = store.Find("accidents", "ID", Kit.F(ctx, "id"));
@@ -72,16 +72,16 @@ namespace Backend
                 return Http.Text(Store.Text(acc["ID"]));
             });
 
-            // #38-#40: the three inspection parts, kept per car until #43 closes the inspection.
+            // The three inspection parts, kept per car until closeCarInspection.php closes the inspection.
             app.Serve(store, sp + "insertCarInspectionPart1.php", ctx => Part(store, ctx, 1, Part1));
             app.Serve(store, sp + "insertCarInspectionPart2.php", ctx => Part(store, ctx, 2, Part2));
             app.Serve(store, sp + "insertCarInspectionPart3.php", ctx => Part(store, ctx, 3, Part3));
 
-            // #41: a side photo of the car, served back at #42.
+            // A side photo of the car, served back from the CarInspection folder.
             app.Serve(store, sp + "SaveImageCarInspection.php", ctx =>
                 Http.Text(Kit.F(ctx, "whiteLabel") != "" && Kit.Save(store, "CarInspection/" + Path.GetFileName(Kit.F(ctx, "filename")), Http.Field(ctx, "image")) ? "200" : "fail"));
 
-            // #43: all three parts in → one history row with each part's result.
+            // All three parts in → one history row with each part's result.
             app.Serve(store, sp + "closeCarInspection.php", ctx =>
             {
                 string wl = Kit.F(ctx, "whiteLabel");
@@ -102,7 +102,7 @@ namespace Backend
                 return Http.Json(new JsonObject { ["StatusCode"] = "200", ["StatusTitle"] = "สำเร็จ", ["StatusDetail"] = "บันทึกผลตรวจสภาพรถเรียบร้อย" });
             });
 
-            // #44: inspections of a car, newest first.
+            // Inspections of a car, newest first.
             app.Serve(store, sp + "getCarInspectionHistory.php", ctx => Http.List(Http.Page(ctx, store.Where("carInspections", "WhiteLabel", Kit.F(ctx, "whitelabel"))
                 .OrderByDescending(r => Store.Text(r["DateCheck"]))
                 .Select(r =>
@@ -113,7 +113,7 @@ namespace Backend
                     return o;
                 }))));
 
-            // #45: the car's GPS box; parked within 150 m of its parking spot counts as "park".
+            // The car's GPS box; parked within 150 m of its parking spot counts as "park".
             app.Serve(store, sp + "gps_realtime_now.php", ctx =>
             {
                 var c = store.Find("cars", "Whitelabel", Kit.F(ctx, "carchk"));
@@ -121,14 +121,14 @@ namespace Backend
                 return Http.Json(Gps(store, c));
             });
 
-            // #46: car header of the oil bill screen.
+            // Car header of the oil bill screen.
             app.Serve(store, sp + "getCarDetail.php", ctx =>
             {
                 var c = store.Find("cars", "Whitelabel", Kit.F(ctx, "WhiteLabel"));
                 return Http.Json(new JsonObject { ["WhiteLabel"] = Store.Text(c?["Whitelabel"]), ["Province"] = Store.Text(c?["Province"]), ["NameDiv"] = Store.Text(c?["NameDiv"]), ["Name1"] = Store.Text(c?["Name1"]) });
             });
 
-            // #47 (oil bill host): the bill photo, kept as OilBill/{today}/{WL}_{fill date}.jpg.
+            // Oil bill host: the bill photo, kept as OilBill/{today}/{WL}_{fill date}.jpg.
             app.Serve(store, "/Webservices/SyncMobile/services/SaveImageOilBillTemp.php", ctx =>
             {
                 var fill = Kit.Day(Kit.F(ctx, "date"));
@@ -138,7 +138,7 @@ namespace Backend
                 return Http.Text(Kit.Save(store, path, Http.Field(ctx, "image")) ? "200" : "fail");
             });
 
-            // #48: a bill needs the car, a fill date, a mile number and the uploaded photo of that date.
+            // A bill needs the car, a fill date, a mile number and the uploaded photo of that date.
             app.Serve(store, sp + "insertOilBill.php", ctx =>
             {
                 string wl = Kit.F(ctx, "whiteLabel"), mile = Kit.F(ctx, "mile");
@@ -154,7 +154,7 @@ namespace Backend
                 return Http.Text("success");
             });
 
-            // #50: a car's bills filled this month (1) or last month (2).
+            // A car's bills filled this month (1) or last month (2).
             app.Serve(store, sp + "getOilBillListItem.php", ctx =>
             {
                 DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(Kit.F(ctx, "month") == "2" ? -1 : 0);
@@ -171,7 +171,7 @@ namespace Backend
                     }));
             });
 
-            // #52: only bills not yet checked can go.
+            // Only bills not yet checked can go.
             app.Serve(store, sp + "deleteOilBill.php", ctx =>
             {
                 var b = store.Find("oilBills", "ID", Kit.F(ctx, "id"));
