@@ -106,9 +106,9 @@ namespace CyviMex
             try
             {
 
-                // -1 is Result.Ok; OK and Canceled both unlock submitting again, while any other
+                // OK and Canceled both unlock submitting again, while any other
                 // code leaves the counter as it is.
-                if (requestCode == 101 && (int)resultCode == -1)
+                if (requestCode == 101 && resultCode == Android.App.Result.Ok)
                 {
                     countIntent = 0;
                 }

@@ -87,7 +87,7 @@ namespace CyviMex
             try
             {
                 Platform.Init(this, savedInstanceState);
-                RequestedOrientation = (Android.Content.PM.ScreenOrientation)ScreenOrientation.Portrait;
+                RequestedOrientation = ScreenOrientation.Portrait;
                 MainMenu.ThedeiceTracker.FunctionUsedName = this.LocalClassName.ToString();
                 // Create your application here
                 SetContentView(Resource.Layout.AccidentInsert);

@@ -90,7 +90,7 @@ namespace CyviMex
                 _mywhiteLabel = whiteLabel;
                 SupportActionBar.Title = SupportActionBar.Title + @"ทะเบียน : " +whiteLabel; 
                 Mytabs = FindViewById<TabLayout>(Resource.Id.tabs);
-                viewPager = (SwipeViewPager)FindViewById<SwipeViewPager>(Resource.Id.viewPager);
+                viewPager = FindViewById<SwipeViewPager>(Resource.Id.viewPager);
                 this.SetUpViewPager(viewPager);
                 Mytabs.SetupWithViewPager(viewPager);
 
@@ -110,14 +110,14 @@ namespace CyviMex
 
         void ViewPager_PageScrollStateChanged(object sender, ViewPager.PageScrollStateChangedEventArgs e)
         {
-            mScrollState = (int)e.State;
+            mScrollState = e.State;
         }
 
         void ViewPager_PageScrolled(object sender, ViewPager.PageScrolledEventArgs e)
         {
             // currentPosition changes only while the scroll state is idle. These two handlers are
             // not attached to the pager in this class.
-            if (mScrollState is (int)ViewPager.ScrollStateIdle)
+            if (mScrollState is ViewPager.ScrollStateIdle)
             {
                 // Idle state means a swipe event completed.
                 currentPosition = e.Position;

@@ -219,9 +219,9 @@ namespace CyviMex
                                 // quota has been used, this value is negative and the pie has no
                                 // sensible slice for it. For example, quota 10 and used 4 give
                                 // slices of 4 and 6.
-                                float diffveriable = dataTimeLate.quota_late - dataTimeLate.quota_use;
+                                float lateQuotaLeft = dataTimeLate.quota_late - dataTimeLate.quota_use;
                                 entries.Add(new PieEntry((dataTimeLate.quota_use), "สาย"));
-                                entries.Add(new PieEntry(diffveriable, "โควต้า"));
+                                entries.Add(new PieEntry(lateQuotaLeft, "โควต้า"));
                                 colors.Add(Resource.Color.FlashRed);
                                 colors.Add(Resource.Color.FlashGreen);
 
@@ -468,9 +468,9 @@ namespace CyviMex
                                 // The second slice is the sick leave left. For example, quota 30
                                 // and used 3 give slices of 3 and 27, shown in the center as
                                 // "3/30".
-                                float diffveriable = dataLeave.quotaSick - dataLeave.usedSick;
+                                float sickQuotaLeft = dataLeave.quotaSick - dataLeave.usedSick;
                                 entry_s.Add(new PieEntry((dataLeave.usedSick), "ป่วย"));
-                                entry_s.Add(new PieEntry(diffveriable,
+                                entry_s.Add(new PieEntry(sickQuotaLeft,
                                     "โควต้า"));
 
                                 var dataset = new PieDataSet(entry_s, "");
@@ -510,9 +510,9 @@ namespace CyviMex
 
                                 // The second slice is the personal leave left, worked out the same
                                 // way as the sick leave slices.
-                                float diffveriable2 = dataLeave.quotaBusiness - dataLeave.usedBusiness;
+                                float businessQuotaLeft = dataLeave.quotaBusiness - dataLeave.usedBusiness;
                                 entry_p.Add(new PieEntry((dataLeave.usedBusiness), "กิจ"));
-                                entry_p.Add(new PieEntry(diffveriable2,
+                                entry_p.Add(new PieEntry(businessQuotaLeft,
                                     "โควต้า"));
 
                                 var dataset2 = new PieDataSet(entry_p, "");

@@ -71,28 +71,28 @@ namespace CyviMex
 
                 // The file holds "yes" or "no". A missing or unreadable file counts as "no", and
                 // anything other than exactly "yes" turns the switch off.
-                var _string_test = "no";
+                var isUserTTL = "no";
                 try
                 {
                     string settingsIsUserTTLPath = System.IO.Path.Combine(path, GlobalVariable.settingsIsUserTTL);
                     if (!File.Exists(settingsIsUserTTLPath))
                     {
-                        _string_test = "no";
+                        isUserTTL = "no";
                     }
                     else
                     {
-                        _string_test = File.ReadAllText(settingsIsUserTTLPath);
+                        isUserTTL = File.ReadAllText(settingsIsUserTTLPath);
                     }
                 }
                 catch (Exception ex)
                 {
                     SendErrorException(ex);
-                    _string_test = "no";
+                    isUserTTL = "no";
                 }
 
-                if (_string_test != null)
+                if (isUserTTL != null)
                 {
-                    if (_string_test.Equals("yes"))
+                    if (isUserTTL.Equals("yes"))
                     {
                         isStarted = true;
                         notify_Switch.Checked = true;

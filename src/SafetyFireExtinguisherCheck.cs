@@ -105,13 +105,13 @@ namespace CyviMex
                 btnSave = FindViewById<Button>(Resource.Id.btnSave);
                 btnCancel = FindViewById<Button>(Resource.Id.btnCancel);
 
-                imgView = (ImageButton)FindViewById<ImageButton>(Resource.Id.imgSFEC_View);
-                imgUp = (ImageButton)FindViewById<ImageButton>(Resource.Id.imgSFEC_Up);
+                imgView = FindViewById<ImageButton>(Resource.Id.imgSFEC_View);
+                imgUp = FindViewById<ImageButton>(Resource.Id.imgSFEC_Up);
 
-                txtUserCheck = (EditText)FindViewById<EditText>(Resource.Id.txtSFEC_UserCheck);
-                txtDateCheck = (EditText)FindViewById<EditText>(Resource.Id.txtSFEC_DateCheck);
-                txtTimeCheck = (EditText)FindViewById<EditText>(Resource.Id.txtSFEC_TimeCheck);
-                txtCode = (EditText)FindViewById<EditText>(Resource.Id.txtSFEC_Code);
+                txtUserCheck = FindViewById<EditText>(Resource.Id.txtSFEC_UserCheck);
+                txtDateCheck = FindViewById<EditText>(Resource.Id.txtSFEC_DateCheck);
+                txtTimeCheck = FindViewById<EditText>(Resource.Id.txtSFEC_TimeCheck);
+                txtCode = FindViewById<EditText>(Resource.Id.txtSFEC_Code);
 
                 rdoR1.Click += rdoR1_Click;
                 rdoR2.Click += rdoR2_Click;

@@ -26,7 +26,7 @@ namespace CyviMex
         private string insertID;
         private LinearLayout statusImg;
         private int picNo;
-        private int pgdrum;
+        private int progress;
         private int statusComplete;
         private string UPLOAD_IMAGE = GlobalVariable.ServicePath + "SaveImageAccident.php";
         AccidentInsert newAct = new AccidentInsert();
@@ -76,13 +76,13 @@ namespace CyviMex
 
             // The bar climbs by 10 every 1.5 seconds, reaching 100 after 10 steps (about 15
             // seconds), whether or not the upload has finished.
-            pgdrum = 0;
+            progress = 0;
             new Thread(new ThreadStart(delegate
             {
-                while (pgdrum < 100)
+                while (progress < 100)
                 {
-                    pgdrum += 10;
-                    progresssbar.Progress = pgdrum;
+                    progress += 10;
+                    progresssbar.Progress = progress;
                     Thread.Sleep(1500);
                 }
                 return;

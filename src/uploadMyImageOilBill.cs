@@ -28,7 +28,7 @@ namespace CyviMex
         int picNo;
 
         ProgressDialog progressDialogLoading;
-        int pgdrum;
+        int progress;
         int statusComplete;
 
         /// <summary>
@@ -84,17 +84,17 @@ namespace CyviMex
             progresssbar.Show();
             progresssbar.SetCancelable(false);
 
-            pgdrum = 0;
+            progress = 0;
 
             // The bar is driven by time, not by bytes sent: ten steps of 10 every 1.2 s, so it
             // reaches 100 after about 12 s whatever the upload does.
             new System.Threading.Thread(new System.Threading.ThreadStart(() =>
             {
-                while (pgdrum < 100)
+                while (progress < 100)
                 {
-                    pgdrum += 10;
+                    progress += 10;
 
-                    progresssbar.Progress = pgdrum;
+                    progresssbar.Progress = progress;
                     System.Threading.Thread.Sleep(1200);
 
                 }
@@ -134,7 +134,7 @@ namespace CyviMex
                         statusImg.Enabled = true;
                         // Both branches do the same thing, so whether the timed bar finished makes
                         // no difference.
-                        if (pgdrum < 100)
+                        if (progress < 100)
                         {
                             Toast.MakeText(context, "อัพโหลดรูปสำเร็จ ", ToastLength.Short).Show();
                             statusImg.Visibility = ViewStates.Visible;

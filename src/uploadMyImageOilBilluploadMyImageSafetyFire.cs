@@ -27,7 +27,7 @@ namespace CyviMex
         private int picNo;
         private ProgressDialog progressDialogLoading;
         private String UPLOAD_IMAGE = GlobalVariable.ServicePath + "SaveImageSafetyExt.php";
-        private int pgdrum;
+        private int progress;
         private int statusComplete;
 
         public uploadMyImageOilBilluploadMyImageSafetyFire(Bitmap _image, string _name, string wDate, Context context, int param_picNo, ImageButton status)
@@ -72,14 +72,14 @@ namespace CyviMex
             progresssbar.Max = 100;
             progresssbar.Show();
             progresssbar.SetCancelable(false);
-            pgdrum = 0;
+            progress = 0;
             new Thread(new ThreadStart(delegate
             {
-                while (pgdrum < 100)
+                while (progress < 100)
                 {
-                    pgdrum += 10;
+                    progress += 10;
                     // below code to locate the progress value in dialog box.
-                    progresssbar.Progress = pgdrum;
+                    progresssbar.Progress = progress;
                     Thread.Sleep(1200);
                 }
             })).Start();
@@ -108,7 +108,7 @@ namespace CyviMex
                     {
                         statusComplete = 1;
                         statusImg.Enabled = true;
-                        if (pgdrum >= 100)
+                        if (progress >= 100)
                         {
                             Toast.MakeText(context, "อัพโหลดรูปสำเร็จ ", ToastLength.Short).Show();
                             statusImg.Visibility = Android.Views.ViewStates.Visible;

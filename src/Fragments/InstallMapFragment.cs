@@ -161,20 +161,20 @@ namespace CyviMex.Fragments
                     if (_myInstall_Marker_Item.Count != 0)
                     {
                         int i = 0;
-                        foreach(var testItem in _myInstall_Marker_Item)
+                        foreach(var installItem in _myInstall_Marker_Item)
                         {
                             // DateDiff 0 means today and uses the default pin, greater than 0 is
                             // upcoming, less than 0 is past.
                             int ic_datenow = Resource.Drawable.map_mark_default;
-                            if (testItem.DateDiff == 0)
+                            if (installItem.DateDiff == 0)
                             { 
                                 ic_datenow = Resource.Drawable.map_mark_default; 
                             } 
-                            else if (testItem.DateDiff > 0) 
+                            else if (installItem.DateDiff > 0) 
                             { 
                                 ic_datenow = Resource.Drawable.map_mark_future;
                             } 
-                            else if (testItem.DateDiff < 0) 
+                            else if (installItem.DateDiff < 0) 
                             { 
                                 ic_datenow = Resource.Drawable.map_mark_past; 
                             }
@@ -182,7 +182,7 @@ namespace CyviMex.Fragments
                             i++;
                             // The marker title carries the RequestNo, which the click handler
                             // reads back to open the detail.
-                            FnMarkInstallOnMap(testItem.RequestNo, new LatLng(testItem.Lat ,testItem.Lng), ic_datenow);
+                            FnMarkInstallOnMap(installItem.RequestNo, new LatLng(installItem.Lat ,installItem.Lng), ic_datenow);
 
                         }
                     }

@@ -33,7 +33,7 @@ namespace CyviMex.Fragments
         private string UPLOAD_IMAGE = GlobalVariable.ServicePath + "SaveImageCarInspection.php";
         ImageButton statusImg;
         int picNo;
-        int pgdrum;
+        int progress;
 
         public uploadMyImageInsDetailPart3(Bitmap _image, string _name, string wLabel, Context context, int param_picNo, ImageButton status)
         {
@@ -88,16 +88,16 @@ namespace CyviMex.Fragments
             progresssbar.Show();
             progresssbar.SetCancelable(false);
 
-            pgdrum = 0;
+            progress = 0;
             // Progress is simulated: 10 steps of 10% every 1.5 seconds, so it reaches 100% after
             // about 15 seconds whatever the real upload time. The bar is dismissed only by the
             // reply handler.
             new System.Threading.Thread(new System.Threading.ThreadStart(delegate
             {
-                while (pgdrum < 100)
+                while (progress < 100)
                 {
-                    pgdrum += 10;
-                    progresssbar.Progress = pgdrum;
+                    progress += 10;
+                    progresssbar.Progress = progress;
                     System.Threading.Thread.Sleep(1500);
                 }
             })).Start();
