@@ -401,7 +401,6 @@ namespace Android.Widget
         {
             public bool Handled { get; set; }
             public string Query { get; }
-            public string NewText => Query;
             public QueryTextSubmitEventArgs(bool handled, string query) { Handled = handled; Query = query; }
         }
     }
