@@ -606,7 +606,7 @@ namespace CyviMex
                             intent.PutExtra("RoundYear", localRoundYear);
                             intent.PutExtra("region", GlobalVariable.UserRegion.ToString());
                             intent.PutExtra("FlagPage", "1");
-                            ((Activity)(AndroidX.AppCompat.App.AppCompatActivity)mcontext).StartActivityForResult(intent, 102);
+                            ((AndroidX.AppCompat.App.AppCompatActivity)mcontext).StartActivityForResult(intent, 102);
                         }
                     }
                     catch
@@ -713,7 +713,7 @@ namespace CyviMex
 
             void ClientUploadValuesCompleted(object sender, UploadValuesCompletedEventArgs e)
             {
-                ((Activity)(AndroidX.AppCompat.App.AppCompatActivity)mcontext).RunOnUiThread(() =>
+                ((AndroidX.AppCompat.App.AppCompatActivity)mcontext).RunOnUiThread(() =>
                 {
                     try
                     {
@@ -730,7 +730,7 @@ namespace CyviMex
                                 // back from it reloads the activity's data.
                                 var intent = new Intent(mcontext, typeof(AVSBlank));
 
-                                ((Activity)(AndroidX.AppCompat.App.AppCompatActivity)mcontext).StartActivityForResult(intent, 102);
+                                ((AndroidX.AppCompat.App.AppCompatActivity)mcontext).StartActivityForResult(intent, 102);
                             }
                         }
                         else

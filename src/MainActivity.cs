@@ -794,7 +794,7 @@ namespace CyviMex
             {
                 // Notification channels exist only from API 26 onward. Older versions post
                 // notifications without one.
-                if ((int)Build.VERSION.SdkInt < 26)
+                if (Build.VERSION.SdkInt < BuildVersionCodes.O)
                 {
 
                     // Notification channels are new in API 26 (and not a part of the

@@ -593,7 +593,7 @@ namespace CyviMex
                         // NetworkInfoCustomer.
                         intent.PutExtra("gpon", dataIndex.Primary);
                         intent.PutExtra("detail", "Detail");
-                        ((Activity)(AppCompatActivity)mcontext).StartActivityForResult(intent, 102);
+                        ((AppCompatActivity)mcontext).StartActivityForResult(intent, 102);
                     }
                     else
                     {

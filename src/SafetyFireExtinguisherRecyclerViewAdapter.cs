@@ -179,7 +179,7 @@ namespace CyviMex
         /// </summary>
         public override long GetItemId(int position)
         {
-            return (long)position;
+            return position;
         }
 
         public int getItemOriginaCount()
@@ -242,7 +242,7 @@ namespace CyviMex
                         // history screen gets the same code under "dataType". Both screens use
                         // request code 102, so the result alone cannot tell which screen returned.
                         i.PutExtra("tankCode", DataHolder.Code.Text);
-                        ((Activity)(AppCompatActivity)ctx).StartActivityForResult(i, 102);
+                        ((AppCompatActivity)ctx).StartActivityForResult(i, 102);
                     }
                 }
                 catch
@@ -261,7 +261,7 @@ namespace CyviMex
                         GlobalVariable.IntentIEventOnRecycleView = true;
                         Intent i = new Intent(ctx, typeof(SafetyFireExtinguisherHistory));
                         i.PutExtra("dataType", DataHolder.Code.Text);
-                        ((Activity)(AppCompatActivity)ctx).StartActivityForResult(i, 102);
+                        ((AppCompatActivity)ctx).StartActivityForResult(i, 102);
                     }
                 }
                 catch

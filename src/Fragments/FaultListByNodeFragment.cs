@@ -126,7 +126,7 @@ namespace CyviMex.Fragments
                     {
                         return;
                     }
-                    ((Activity)activity).RunOnUiThread(() =>
+                    activity.RunOnUiThread(() =>
                     {
                         if (Activity == null)
                         {

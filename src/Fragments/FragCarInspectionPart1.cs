@@ -539,7 +539,7 @@ namespace CyviMex.Fragments
             {
                 //Send Mobile Device Error Log
                 System.Diagnostics.StackTrace st = new System.Diagnostics.StackTrace(ex, true);
-                int exline = (int)st.GetFrame(0).GetFileLineNumber();
+                int exline = st.GetFrame(0).GetFileLineNumber();
                 new SendMobileDeviceErrorLog(this.Context, this.pageCode, ex, exline).Execute();
             }
             catch (Exception)

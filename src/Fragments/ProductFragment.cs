@@ -48,7 +48,7 @@ namespace CyviMex.Fragments
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
 			RecyclerView view = inflater.Inflate(Resource.Layout.fragment_product_list, container, false) as RecyclerView;
-			my_recyclerView = view as RecyclerView;
+			my_recyclerView = view;
 			loadData();
 			return view;
 		}

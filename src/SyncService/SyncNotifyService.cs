@@ -189,7 +189,7 @@ namespace CyviMex.SyncService
                                     .SetContentTitle(this.Resources.GetString(Resource.String.app_name))
                                     .SetContentText(this.Resources.GetString(Resource.String.waitToClosed))
                                     .SetSmallIcon(Resource.Drawable.icon2)
-                                    .SetPriority(1)
+                                    .SetPriority(NotificationCompat.PriorityHigh)
                                     .SetStyle(stext)
                                     .SetContentIntent(BuildIntentToShowMainActivity())
                                     .SetLargeIcon(icon)
