@@ -242,10 +242,10 @@ namespace CyviMex
                             else
                             {
                                 SetUpRecyclerView(recyclerView);
-                                AlertDialog.Builder alert22 = new AlertDialog.Builder(this);
-                                alert22.SetTitle("แจ้งเตือน");
-                                alert22.SetMessage("ไม่พบข้อมูล");
-                                AlertDialog.Builder builder2 = alert22;
+                                AlertDialog.Builder alert = new AlertDialog.Builder(this);
+                                alert.SetTitle("แจ้งเตือน");
+                                alert.SetMessage("ไม่พบข้อมูล");
+                                AlertDialog.Builder builder2 = alert;
                                 string message = "ปิด";
                                 // The close handler is created once and reused for later empty
                                 // results in this call. Its only job is to end the screen.
@@ -388,11 +388,11 @@ namespace CyviMex
                         return true;
 
                     case Resource.Id.action_search:
-                        DialogAVSFilter fragment9 = new DialogAVSFilter(TermsNo, RoundYear);
-                        Android.App.FragmentTransaction transaction9 = FragmentManager.BeginTransaction();
-                        fragment9.itemSelect += DialogSearchSetValue;
-                        fragment9.Cancelable = false;
-                        fragment9.Show(transaction9, "dialog fragment");
+                        DialogAVSFilter filterDialog = new DialogAVSFilter(TermsNo, RoundYear);
+                        Android.App.FragmentTransaction transaction = FragmentManager.BeginTransaction();
+                        filterDialog.itemSelect += DialogSearchSetValue;
+                        filterDialog.Cancelable = false;
+                        filterDialog.Show(transaction, "dialog fragment");
                         return true;
 
 

@@ -103,16 +103,16 @@ namespace CyviMex
                 if (!CrossGeolocator.Current.IsGeolocationEnabled)
                 {
                     // Not Enable Location
-                    AndroidX.AppCompat.App.AlertDialog.Builder alert33 = new AndroidX.AppCompat.App.AlertDialog.Builder(this);
-                    alert33.SetTitle("Warning");
-                    alert33.SetMessage("โทรศัพท์ของคุณปิดการระบุตำแหน่งไว้\nกรุณาเปิดโปรแกรมใหม่อีกครั้ง");
-                    alert33.SetPositiveButton("Close", (senderAlert, args) =>
+                    AndroidX.AppCompat.App.AlertDialog.Builder alert = new AndroidX.AppCompat.App.AlertDialog.Builder(this);
+                    alert.SetTitle("Warning");
+                    alert.SetMessage("โทรศัพท์ของคุณปิดการระบุตำแหน่งไว้\nกรุณาเปิดโปรแกรมใหม่อีกครั้ง");
+                    alert.SetPositiveButton("Close", (senderAlert, args) =>
                     {
                         Toast.MakeText(this, "Exit!", ToastLength.Short).Show();
                         FinishAffinity();
                         System.Environment.Exit(0);
                     });
-                    alert33.Show();
+                    alert.Show();
                 }
 
                 geocoder = new Geocoder(this);

@@ -347,9 +347,9 @@ namespace CyviMex
                     e.Handled = true;
                 };
             }
-            catch (Exception eeeeeeeee)
+            catch (Exception ex)
             {
-                SendErrorException(eeeeeeeee);
+                SendErrorException(ex);
             }
             return base.OnCreateOptionsMenu(menu);
         }

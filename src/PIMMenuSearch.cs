@@ -270,14 +270,14 @@ namespace CyviMex
         {
             try
             {
-                WebClient webClientnn = new WebClient();
-                var urinn = new System.Uri(GlobalVariable.ServicePath.ToString() + "getQRAll.php");
-                NameValueCollection parametersnn = new NameValueCollection();
-                parametersnn.Add("tag", tag);
+                WebClient webClient = new WebClient();
+                var uri = new System.Uri(GlobalVariable.ServicePath.ToString() + "getQRAll.php");
+                NameValueCollection parameters = new NameValueCollection();
+                parameters.Add("tag", tag);
                 // The request starts before the completion handler is attached below; the handler
                 // only sees the result if the upload does not finish in between.
-                webClientnn.UploadValuesAsync(urinn, parametersnn);
-                webClientnn.UploadValuesCompleted += (object o4, UploadValuesCompletedEventArgs e4) =>
+                webClient.UploadValuesAsync(uri, parameters);
+                webClient.UploadValuesCompleted += (object o4, UploadValuesCompletedEventArgs e4) =>
                 {
                     //This Code will execute and fetch the value from the database//
                     this.RunOnUiThread(() =>

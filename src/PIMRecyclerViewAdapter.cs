@@ -729,11 +729,11 @@ namespace CyviMex
                             i++;
                         }
 
-                        var resulta = from x in selectedList
+                        var selectedRows = from x in selectedList
                                      select new { amount = (x.amount).ToString()};
-                        foreach (var itemsa in resulta)
+                        foreach (var selectedRow in selectedRows)
                         {
-                            data.Add("Amount[" + a + "]", itemsa.amount);
+                            data.Add("Amount[" + a + "]", selectedRow.amount);
                             a++;
                         }
 

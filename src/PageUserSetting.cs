@@ -147,14 +147,14 @@ namespace CyviMex
                     {
                         // The flag file lives in the app's Personal folder, next to the other
                         // stored settings.
-                        String content_ptrs = System.IO.Path.Combine(path, GlobalVariable.settingsIsUserTTL);
-                        if (!File.Exists(content_ptrs))
+                        String settingsIsUserTTLPath = System.IO.Path.Combine(path, GlobalVariable.settingsIsUserTTL);
+                        if (!File.Exists(settingsIsUserTTLPath))
                         {
                             istts = "no";
                         }
                         else
                         {
-                            istts = File.ReadAllText(content_ptrs);
+                            istts = File.ReadAllText(settingsIsUserTTLPath);
                         }
                     }
                     catch

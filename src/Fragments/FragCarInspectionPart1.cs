@@ -84,10 +84,10 @@ namespace CyviMex.Fragments
         /// The completed flag decides whether the confirm checkbox starts checked and locked. The
         /// view pager is advanced one page after a successful save.
         /// </summary>
-        public FragCarInspectionPart1(string whiteLabel,Android.Content.Context myConyext,bool completed_stat,CyviMex.SyncWidget.SwipeViewPager viewPager)
+        public FragCarInspectionPart1(string whiteLabel,Android.Content.Context myContext,bool completed_stat,CyviMex.SyncWidget.SwipeViewPager viewPager)
         {
             this.whiteLabel = whiteLabel;
-            this.mcontext = myConyext;
+            this.mcontext = myContext;
             this.Iscompleted = completed_stat;
             this.ThisviewPager = viewPager;
         }
@@ -475,8 +475,8 @@ namespace CyviMex.Fragments
                         // The tick icon on tab 0 and enabling tab 1 are what let the user reach
                         // part 2. Both are undone by reCheck if an answer changes afterwards.
                         CarInspectionCheck.Mytabs.GetTabAt(0).SetIcon(CyviMex.Resource.Drawable.check8);
-                        View vieww = CarInspectionCheck.Mytabs.GetTabAt(1).View;
-                        vieww.Enabled = true;
+                        View tabView = CarInspectionCheck.Mytabs.GetTabAt(1).View;
+                        tabView.Enabled = true;
 
                         chkConfirm.Checked = true;
                         chkConfirm.Enabled = false;
