@@ -886,17 +886,17 @@ namespace CyviMex
 
                         // Select values satisfying the condition into 
                         // expectedResults collection.
-                        expectedResults.AddRange(_adapter._originalData.Where(InboxItems =>
-                                (InboxItems.Tag ?? string.Empty).ToLower().Contains(search)
-                            || (InboxItems.Category ?? string.Empty).ToLower().Contains(search)
-                            || (InboxItems.Brand ?? string.Empty).ToLower().Contains(search)
-                            || (InboxItems.Model ?? string.Empty).ToLower().Contains(search)
-                            || (InboxItems.EmpID ?? string.Empty).ToLower().Contains(search)
-                            || (InboxItems.EmpFirstname ?? string.Empty).ToLower().Contains(search)
-                            || (InboxItems.EmpLastname ?? string.Empty).ToLower().Contains(search)
-                            || (InboxItems.LocationCode ?? string.Empty).ToLower().Contains(search)
-                            || (InboxItems.LocationName ?? string.Empty).ToLower().Contains(search)
-                            || (InboxItems.Serial ?? string.Empty).ToLower().Contains(search)
+                        expectedResults.AddRange(_adapter._originalData.Where(item =>
+                                (item.Tag ?? string.Empty).ToLower().Contains(search)
+                            || (item.Category ?? string.Empty).ToLower().Contains(search)
+                            || (item.Brand ?? string.Empty).ToLower().Contains(search)
+                            || (item.Model ?? string.Empty).ToLower().Contains(search)
+                            || (item.EmpID ?? string.Empty).ToLower().Contains(search)
+                            || (item.EmpFirstname ?? string.Empty).ToLower().Contains(search)
+                            || (item.EmpLastname ?? string.Empty).ToLower().Contains(search)
+                            || (item.LocationCode ?? string.Empty).ToLower().Contains(search)
+                            || (item.LocationName ?? string.Empty).ToLower().Contains(search)
+                            || (item.Serial ?? string.Empty).ToLower().Contains(search)
                             ));
                     }
 

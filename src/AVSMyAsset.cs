@@ -763,16 +763,16 @@ namespace CyviMex
                     // For example, "nb" keeps an item whose Brand is "NB-X", even when no other
                     // field matches.
                     if (_adapter._originalData != null && _adapter._originalData.Any())
-                        results.AddRange(_adapter._originalData.Where(InboxItems => (InboxItems.Tag ?? string.Empty).ToLower().Contains(searchText)
-                                             || (InboxItems.Category ?? string.Empty).ToLower().Contains(searchText)
-                                             || (InboxItems.Brand ?? string.Empty).ToLower().Contains(searchText)
-                                             || (InboxItems.Model ?? string.Empty).ToLower().Contains(searchText)
-                                             || (InboxItems.EmpID ?? string.Empty).ToLower().Contains(searchText)
-                                             || (InboxItems.EmpFirstname ?? string.Empty).ToLower().Contains(searchText)
-                                             || (InboxItems.EmpLastname ?? string.Empty).ToLower().Contains(searchText)
-                                             || (InboxItems.LocationCode ?? string.Empty).ToLower().Contains(searchText)
-                                             || (InboxItems.LocationName ?? string.Empty).ToLower().Contains(searchText)
-                                             || (InboxItems.Serial ?? string.Empty).ToLower().Contains(searchText))
+                        results.AddRange(_adapter._originalData.Where(item => (item.Tag ?? string.Empty).ToLower().Contains(searchText)
+                                             || (item.Category ?? string.Empty).ToLower().Contains(searchText)
+                                             || (item.Brand ?? string.Empty).ToLower().Contains(searchText)
+                                             || (item.Model ?? string.Empty).ToLower().Contains(searchText)
+                                             || (item.EmpID ?? string.Empty).ToLower().Contains(searchText)
+                                             || (item.EmpFirstname ?? string.Empty).ToLower().Contains(searchText)
+                                             || (item.EmpLastname ?? string.Empty).ToLower().Contains(searchText)
+                                             || (item.LocationCode ?? string.Empty).ToLower().Contains(searchText)
+                                             || (item.LocationName ?? string.Empty).ToLower().Contains(searchText)
+                                             || (item.Serial ?? string.Empty).ToLower().Contains(searchText))
                                       );
 
                     // FilterResults can only carry Java objects, so each item is wrapped here and

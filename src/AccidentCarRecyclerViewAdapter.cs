@@ -417,11 +417,11 @@ namespace CyviMex
                     {
                         searchs
                             .AddRange(_adapter._originalData
-                            .Where(FireItems => FireItems != null
-                            && ((FireItems.Province?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
-                            || (FireItems.Whitelabel?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
-                            || (FireItems.InsuranceCompany?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
-                            || (FireItems.Name1?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))));
+                            .Where(item => item != null
+                            && ((item.Province?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
+                            || (item.Whitelabel?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
+                            || (item.InsuranceCompany?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
+                            || (item.Name1?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))));
                     }
                     catch { }
 

@@ -136,7 +136,7 @@ namespace CyviMex
                     // Compare constraint to all values coerced to lower case
                     try
                     {
-                        filteredData.AddRange(_adapter._originalData.Where(FireItems => FireItems != null && ((FireItems.channelName?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) || (FireItems.SystemDescription?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) || (FireItems.sender?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) || (FireItems.sentTime?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))));
+                        filteredData.AddRange(_adapter._originalData.Where(item => item != null && ((item.channelName?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) || (item.SystemDescription?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) || (item.sender?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) || (item.sentTime?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))));
 
                     }
                     catch { }

@@ -368,9 +368,9 @@ namespace CyviMex
                         // skipped, and a null messageValue, sender or sentTime simply does not
                         // match, so one such item does not empty the whole search.
                         resultData.AddRange(
-                            _adapter._originalData.Where(FireItems => FireItems != null && ((FireItems.messageValue?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
-                            || (FireItems.sender?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
-                            || (FireItems.sentTime?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))));
+                            _adapter._originalData.Where(item => item != null && ((item.messageValue?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
+                            || (item.sender?.ToLower().Contains(constraint.ToString().ToLower()) ?? false)
+                            || (item.sentTime?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))));
                     }
                     catch (Exception e)
                     {

@@ -795,10 +795,10 @@ namespace CyviMex
                         // search.
                         filteredResults.AddRange(
                             _adapter._originalData.Where(
-                                FireItems => FireItems.Province.ToLower().Contains(constraint.ToString().ToLower()) ||
-                                FireItems.Whitelabel.ToLower().Contains(constraint.ToString().ToLower()) ||
-                                FireItems.InsuranceCompany.ToLower().Contains(constraint.ToString().ToLower()) ||
-                                FireItems.Name1.ToLower().Contains(constraint.ToString().ToLower())));
+                                item => item.Province.ToLower().Contains(constraint.ToString().ToLower()) ||
+                                item.Whitelabel.ToLower().Contains(constraint.ToString().ToLower()) ||
+                                item.InsuranceCompany.ToLower().Contains(constraint.ToString().ToLower()) ||
+                                item.Name1.ToLower().Contains(constraint.ToString().ToLower())));
                     }
                     catch { }
                 }

@@ -817,11 +817,11 @@ namespace CyviMex
                         // null field throws, and the catch publishes whatever filteredData holds.
                         filteredData.AddRange(
                         _adapter._originalData.Where(
-                            FireItems => FireItems.DateCheck.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            FireItems.NameCheck.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            FireItems.Status1.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            FireItems.Status2.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            FireItems.Status3.ToLower().Contains(constraint.ToString().ToLower())
+                            item => item.DateCheck.ToLower().Contains(constraint.ToString().ToLower()) ||
+                            item.NameCheck.ToLower().Contains(constraint.ToString().ToLower()) ||
+                            item.Status1.ToLower().Contains(constraint.ToString().ToLower()) ||
+                            item.Status2.ToLower().Contains(constraint.ToString().ToLower()) ||
+                            item.Status3.ToLower().Contains(constraint.ToString().ToLower())
                             ));
                     }
                     catch

@@ -132,7 +132,7 @@ namespace CyviMex
                         // One row whose itemTag or itemName is null makes ToLower throw. The catch
                         // then leaves returnList empty, so the search shows no rows at all, not
                         // just fewer rows.
-                        returnList.AddRange(_adapter._originalData.Where(MainMenuItems => MainMenuItems.itemTag.ToLower().Contains(constraint.ToString().ToLower()) || MainMenuItems.itemName.ToLower().Contains(constraint.ToString().ToLower())));
+                        returnList.AddRange(_adapter._originalData.Where(item => item.itemTag.ToLower().Contains(constraint.ToString().ToLower()) || item.itemName.ToLower().Contains(constraint.ToString().ToLower())));
                     }
                     catch (Exception)
                     {

@@ -412,8 +412,8 @@ namespace CyviMex
                         // It they are contained they are added to results.
                         results.AddRange(
                             _adapter._originalData.Where(
-                                InboxItems => (InboxItems.TicketNum ?? "").ToLower().Contains(constraint.ToString().ToLower())
-                                || (InboxItems.TicketDetail ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                                item => (item.TicketNum ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                                || (item.TicketDetail ?? "").ToLower().Contains(constraint.ToString().ToLower())
                                 ));
                     }
 

@@ -246,11 +246,11 @@ namespace CyviMex.Fragments
                     if (_adapter._originalData != null && _adapter._originalData.Any())
                     {
                         filteredResults.AddRange(_adapter._originalData
-                            .Where(InboxItems =>
-                               (InboxItems.CUSR_NAME ?? "").ToLower().Contains(constraint.ToString().ToLower())
-                            || (InboxItems.ACCOUNTNUM ?? "").ToLower().Contains(constraint.ToString().ToLower())
-                            || (InboxItems.CONTACT_TEL ?? "").ToLower().Contains(constraint.ToString().ToLower())
-                            || (InboxItems.LOCATION_CODE ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                            .Where(item =>
+                               (item.CUSR_NAME ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                            || (item.ACCOUNTNUM ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                            || (item.CONTACT_TEL ?? "").ToLower().Contains(constraint.ToString().ToLower())
+                            || (item.LOCATION_CODE ?? "").ToLower().Contains(constraint.ToString().ToLower())
                             ));
                     }
                     // Items go through Java objects because Filter results have to cross the Java

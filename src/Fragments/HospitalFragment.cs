@@ -370,11 +370,11 @@ namespace CyviMex.Fragments
 
                     if (_adapter._originalData != null && _adapter._originalData.Any())
                     {
-                        filteredResults.AddRange(_adapter._originalData.Where(InboxItems => 
-                                (InboxItems.HospitalName ?? "").ToLower().Contains(constraint.ToString()) ||
-                                (InboxItems.Province ?? "").ToLower().Contains(constraint.ToString()) ||
-                                (InboxItems.HospitalAddress ?? "").ToLower().Contains(constraint.ToString()) ||
-                                (InboxItems.GovOwner ?? "").ToLower().Contains(constraint.ToString())
+                        filteredResults.AddRange(_adapter._originalData.Where(item => 
+                                (item.HospitalName ?? "").ToLower().Contains(constraint.ToString()) ||
+                                (item.Province ?? "").ToLower().Contains(constraint.ToString()) ||
+                                (item.HospitalAddress ?? "").ToLower().Contains(constraint.ToString()) ||
+                                (item.GovOwner ?? "").ToLower().Contains(constraint.ToString())
                         ));
                     }
 

@@ -249,16 +249,16 @@ namespace CyviMex.Fragments
                     // It they are contained they are added to results.
                     filteredList.AddRange(
                         _adapter._originalData.Where(
-                            InboxItems =>
-                            ((InboxItems.CustName ?? "").ToLower().Contains(constraint.ToString().ToLower()))
+                            item =>
+                            ((item.CustName ?? "").ToLower().Contains(constraint.ToString().ToLower()))
                             ||
-                            ((InboxItems.RequestNo ?? "").ToLower().Contains(constraint.ToString().ToLower()))
+                            ((item.RequestNo ?? "").ToLower().Contains(constraint.ToString().ToLower()))
                             ||
-                            ((InboxItems.Dummy ?? "").ToLower().Contains(constraint.ToString().ToLower()))
+                            ((item.Dummy ?? "").ToLower().Contains(constraint.ToString().ToLower()))
                             ||
-                            ((InboxItems.TeamCode ?? "").ToLower().Contains(constraint.ToString().ToLower()))
+                            ((item.TeamCode ?? "").ToLower().Contains(constraint.ToString().ToLower()))
                             ||
-                            ((InboxItems.DSLAM ?? "").ToLower().Contains(constraint.ToString().ToLower()))
+                            ((item.DSLAM ?? "").ToLower().Contains(constraint.ToString().ToLower()))
                             ));
                 }
                 // Nasty piece of .NET to Java wrapping, be careful with this!
