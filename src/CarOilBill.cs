@@ -405,8 +405,7 @@ namespace CyviMex
                     // it is not cancelable until then.
                     progressDialogLoading.Dismiss();
                 });
-                var previewDialog = alert.Show();
-                previewDialog.DismissEvent += (sender2, e2) => progressDialogLoading.Dismiss();
+                alert.Show().DismissEvent += (sender2, e2) => progressDialogLoading.Dismiss();
             });
             wCli.DownloadDataAsync(new Uri(uri));//url is a string containing the Picture URL
         }

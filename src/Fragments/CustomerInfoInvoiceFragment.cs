@@ -86,13 +86,7 @@ namespace CyviMex.Fragments
 
                     // This runs on the UI thread. Activity is null if the fragment is detached
                     // before the response comes back.
-                    var activity = Activity;
-                    if (activity == null)
-                    {
-                        return;
-                    }
-
-                    activity.RunOnUiThread(() =>
+                    Activity?.RunOnUiThread(() =>
                     {
 
                         try

@@ -201,8 +201,7 @@ namespace CyviMex.Fragments
                 {
                     // Views may only be changed on the UI thread. That is why the result is
                     // handled inside RunOnUiThread.
-                    if (this.Activity == null) return;
-                    this.Activity.RunOnUiThread(() => {
+                    this.Activity?.RunOnUiThread(() => {
                         if (this.Activity == null) return;
 
                         try

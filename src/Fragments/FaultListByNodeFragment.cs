@@ -121,12 +121,7 @@ namespace CyviMex.Fragments
                 client.UploadValuesCompleted += (object o, UploadValuesCompletedEventArgs e) =>
                 {
 
-                    var activity = Activity;
-                    if (activity == null)
-                    {
-                        return;
-                    }
-                    activity.RunOnUiThread(() =>
+                    Activity?.RunOnUiThread(() =>
                     {
                         if (Activity == null)
                         {

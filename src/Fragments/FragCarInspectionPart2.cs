@@ -356,10 +356,7 @@ namespace CyviMex.Fragments
             // WebClient raises the completion event off the UI thread, so every view and tab
             // change is marshalled back here. If the user has left the fragment by the time the
             // reply arrives, Activity is null and the reply is ignored.
-            var activity = this.Activity;
-            if (activity == null)
-                return;
-            activity.RunOnUiThread(() =>
+            this.Activity?.RunOnUiThread(() =>
             {
                 try
                 {

@@ -622,8 +622,7 @@ namespace CyviMex.Fragments
                 {
                     progressDialogLoading.Dismiss();
                 });
-                var previewDialog = builder.Show();
-                previewDialog.DismissEvent += (sender2, e2) => progressDialogLoading.Dismiss();
+                builder.Show().DismissEvent += (sender2, e2) => progressDialogLoading.Dismiss();
             };
             imgurl.DownloadDataAsync(new Uri(path));
         }

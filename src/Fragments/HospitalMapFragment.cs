@@ -131,12 +131,7 @@ namespace CyviMex.Fragments
 
         private void Client_UploadValuesCompleted(object sender, UploadValuesCompletedEventArgs e)
         {
-            var activity = this.Activity;
-            if (activity == null)
-            {
-                return;
-            }
-            activity.RunOnUiThread(() =>
+            this.Activity?.RunOnUiThread(() =>
             {
                 try
                 {

@@ -133,9 +133,7 @@ namespace CyviMex.Fragments
                 // fragment has been detached.
                 _webClient.UploadValuesCompleted += (o, e) =>
                 {
-                    var activity = Activity;
-                    if (activity == null) return;
-                    activity.RunOnUiThread(() =>
+                    Activity?.RunOnUiThread(() =>
                     {
                         try
                         {
