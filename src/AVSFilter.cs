@@ -9,6 +9,7 @@ using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
 using Android.OS;
+using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Views.InputMethods;
@@ -109,7 +110,7 @@ namespace CyviMex
             {
                 MenuInflater.Inflate(Resource.Menu.topmenu, menu);
 
-                _searchView = FindViewById<AndroidX.AppCompat.Widget.SearchView>(Resource.Id.action_search);
+                _searchView = menu.FindItem(Resource.Id.action_search).ActionView.JavaCast<AndroidX.AppCompat.Widget.SearchView>();
                 // The Done action only closes the keyboard. Results are already filtered as the
                 // user types.
                 _searchView.ImeOptions = (int)Android.Views.InputMethods.ImeAction.Done;

@@ -258,7 +258,7 @@ namespace CyviMex
 
                 // _searchView is only assigned here, so refreshing before the menu exists has no
                 // search view to collapse.
-                _searchView = FindViewById<AndroidX.AppCompat.Widget.SearchView>(Resource.Id.snapshot_searchview);
+                _searchView = menu.FindItem(Resource.Id.snapshot_searchview).ActionView.JavaCast<AndroidX.AppCompat.Widget.SearchView>();
                 _searchView.ImeOptions = (int)Android.Views.InputMethods.ImeAction.Done;
 
                 SearchManager manager = (SearchManager)GetSystemService(Context.SearchService);

@@ -236,7 +236,7 @@ namespace CyviMex
             {
                 //Set the menu layout on Search Action Item
                MenuInflater.Inflate(Resource.Menu.menu_search, menu);
-                _searchView = FindViewById<SearchView>(Resource.Id.msearch);
+                _searchView = menu.FindItem(Resource.Id.msearch).ActionView.JavaCast<SearchView>();
                 // Done as the IME action keeps the keyboard from offering a newline or "go" key.
                 // Filtering already happens as the user types.
                 _searchView.ImeOptions = (int) ImeAction.Done;

@@ -439,7 +439,7 @@ namespace CyviMex
             {
                 this.MenuInflater.Inflate(Resource.Layout.orders_list_menu, menu);
 
-                _searchView = FindViewById<SearchView>(Resource.Id.action_search);
+                _searchView = menu.FindItem(Resource.Id.action_search).ActionView.JavaCast<SearchView>();
                 // The keyboard shows a Done key instead of a search key.
                 _searchView.ImeOptions = (int)Android.Views.InputMethods.ImeAction.Done;
                 SearchManager searchManager = (SearchManager)GetSystemService(Context.SearchService);

@@ -1054,7 +1054,7 @@ namespace CyviMex
 
                 MenuInflater.Inflate(Resource.Menu.faultsubmenu, menu);
 
-                _searchView = FindViewById<AndroidX.AppCompat.Widget.SearchView>(Resource.Id.searchViewFault);
+                _searchView = menu.FindItem(Resource.Id.searchViewFault).ActionView.JavaCast<AndroidX.AppCompat.Widget.SearchView>();
                 // 6 is the Android IME action "done", so the keyboard shows a done key instead of
                 // a search key.
                 _searchView.ImeOptions = 6;

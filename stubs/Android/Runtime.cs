@@ -195,11 +195,13 @@ namespace StandIn
 
         public static void BuildOptionsMenu(Activity a)
         {
+            // As on Android, the menu's action views join the activity's views (FindViewById) only
+            // once the menu is built and prepared.
             var menu = new MenuImpl();
-            a.OptionsMenu = menu;
             a.OnCreateOptionsMenu(menu);
             foreach (var f in Fragments(a).Where(f => f.HasOptionsMenu && f.IsAdded)) f.OnCreateOptionsMenu(menu, a.MenuInflater);
             a.OnPrepareOptionsMenu(menu);
+            a.OptionsMenu = menu;
         }
 
         public static IEnumerable<FragmentCore> Fragments(Activity a)
