@@ -118,8 +118,8 @@ namespace CyviMex.DialogFragments
         private void clientFaultDetail_UploadValuesCompleted(object sender, UploadValuesCompletedEventArgs e)
         {
             // If the dialog has been dismissed and detached before the reply arrives, Activity is
-            // null and this call throws outside the try block.
-            Activity.RunOnUiThread(() =>
+            // null and the reply is dropped.
+            Activity?.RunOnUiThread(() =>
             {
                 try
                 {

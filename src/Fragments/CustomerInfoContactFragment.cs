@@ -58,7 +58,7 @@ namespace CyviMex.Fragments
                 webClient.UploadValuesAsync(uri, parameters);
                 webClient.UploadValuesCompleted += (o, e) =>
                 {
-                    Activity.RunOnUiThread(() =>
+                    Activity?.RunOnUiThread(() =>
                     {
                         try
                         {

@@ -117,7 +117,7 @@ namespace CyviMex.Fragments
                 client.UploadValuesAsync(uri, parameters);
                 client.UploadValuesCompleted += (object o, UploadValuesCompletedEventArgs e) =>
                 {
-                    Activity.RunOnUiThread(() =>
+                    Activity?.RunOnUiThread(() =>
                     {
                         try
                         {

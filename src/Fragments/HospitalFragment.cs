@@ -87,8 +87,8 @@ namespace CyviMex.Fragments
                 client.UploadValuesCompleted += (object o, UploadValuesCompletedEventArgs e) =>
                 {
                     // Completion can arrive after the fragment is detached, when Activity is null
-                    // and this call throws outside any catch here.
-                    Activity.RunOnUiThread(() =>
+                    // and the reply is dropped.
+                    Activity?.RunOnUiThread(() =>
                     {
                         try
                         {

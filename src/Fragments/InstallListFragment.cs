@@ -88,7 +88,7 @@ namespace CyviMex.Fragments
 
                 client.UploadValuesCompleted += (o, e) =>
                 {
-                    Activity.RunOnUiThread(() =>
+                    Activity?.RunOnUiThread(() =>
                     {
                         try
                         {

@@ -149,7 +149,7 @@ namespace CyviMex.Fragments
         /// </summary>
         private void Client_UploadValuesCompleted(object sender, UploadValuesCompletedEventArgs e)
         {
-            this.Activity.RunOnUiThread(() => {
+            this.Activity?.RunOnUiThread(() => {
                 try 
                 {
                     // e.Result throws if the request failed or was cancelled; the catch below then

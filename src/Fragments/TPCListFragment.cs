@@ -80,9 +80,8 @@ namespace CyviMex.Fragments
                 webClient.UploadValuesAsync(webServiceUri, nvc);
                 webClient.UploadValuesCompleted += (o, e) =>
                 {
-                    // Activity is dereferenced when the response arrives, so the fragment must
-                    // still be attached at that time.
-                    Activity.RunOnUiThread(() =>
+                    // Activity is null once the fragment is detached; the reply is then dropped.
+                    Activity?.RunOnUiThread(() =>
                     {
                         try
                         {

@@ -156,7 +156,7 @@ namespace CyviMex.Fragments
         /// </summary>
         private void Client_UploadValuesCompleted(object sender, UploadValuesCompletedEventArgs e)
         {
-            Activity.RunOnUiThread(() =>
+            Activity?.RunOnUiThread(() =>
             {
                 try
                 {
@@ -228,7 +228,7 @@ namespace CyviMex.Fragments
         /// </summary>
         private void ClientFault_UploadValuesCompleted(object sender, UploadValuesCompletedEventArgs e)
         {
-            Activity.RunOnUiThread(() =>
+            Activity?.RunOnUiThread(() =>
             {
                 try
                 {
