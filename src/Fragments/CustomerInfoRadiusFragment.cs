@@ -261,7 +261,7 @@ namespace CyviMex.Fragments
             txtEnd = view.FindViewById<TextView>(Resource.Id.txtEnd);
             txtFrameIP = view.FindViewById<TextView>(Resource.Id.txtFrameIP);
             txtIPv6 = view.FindViewById<TextView>(Resource.Id.txtIPv6);
-            txtCause = view.FindViewById<TextView>(Resource.Id.txtTerminateCause);
+            txtCause = view.FindViewById<TextView>(Resource.Id.txtCause);
             txtCallStation = view.FindViewById<TextView>(Resource.Id.txtCallStation);
             txtMac = view.FindViewById<TextView>(Resource.Id.txtMac);
             txtUsage = view.FindViewById<TextView>(Resource.Id.txtUsage);

@@ -22,6 +22,7 @@ namespace CyviMex.Tests
             Assert.Contains("[RecyclerView: 3 rows]", s.Run("tab 4"));
             Assert.Contains("[TextView txtName] \"วิไล วงศ์ดี\" [TextView txtPhoneNo] \"089-765-4321\"", s.Run("tab 7"));
             Assert.Contains("outside intent: android.intent.action.DIAL tel:081-234-5678", s.Run("tap btnContactPersonCall"));
+            Assert.Contains("[TextView txtCause] \"Accept\" [TextView txtTerminateCause] \"Lost-Carrier\"", s.Run("tab 9"));
             Assert.Contains("== CustomerInfoSearch", s.Run("menu menuSearch_AccessNumberPopup", "dialog positive"));
         }
 
