@@ -774,9 +774,9 @@ namespace CyviMex.Fragments
                     string[] carData = paramcarData.Split("|");
                     if (carData.Count() > 1)
                     {
-                        view.FindViewById<TextView>(CyviMex.Resource.Id.txt_detail).Text = paramTeamCode.Trim() + " (" + carData[0].Trim() + ")";
-                        view.FindViewById<TextView>(CyviMex.Resource.Id.txt_plate).Text = carData[1].Trim();
-                        view.FindViewById<TextView>(CyviMex.Resource.Id.txt_WorkType).Text = carData[2].Trim();
+                        view.FindViewById<TextView>(CyviMex.Resource.Id.txt_detail).Text = paramTeamCode.Trim() + " (" + carData[2].Trim() + ")";
+                        view.FindViewById<TextView>(CyviMex.Resource.Id.txt_plate).Text = carData[0].Trim();
+                        view.FindViewById<TextView>(CyviMex.Resource.Id.txt_WorkType).Text = carData[1].Trim();
                         view.FindViewById<TextView>(CyviMex.Resource.Id.txt_status).Text = carData[3].Trim();
                         view.FindViewById<TextView>(CyviMex.Resource.Id.txt_alert_count).Text = carData[4].Trim();
                     }

@@ -95,6 +95,7 @@ namespace CyviMex.Tests
             using var s = Open("801");
             s.Run("item EmployeeList 0", "tap nav_map");
             s.Run(Marker(s, "TU|TPC-BKK01"));
+            Assert.Contains("[TextView txt_plate] \"1กข1234\"", s.Screen);
             Assert.Contains("[TextView txt_status] \"จอดตรงจุดจอดหลัก\"", s.Screen);
             Assert.Contains("[recyclerview_faultTPC: 2 rows]", s.Run("info"));
             Assert.Contains("[TextView txt_team] \"TPC-BKK01\"", s.Screen);
