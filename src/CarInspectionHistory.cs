@@ -544,7 +544,8 @@ namespace CyviMex
 
         /// <summary>
         /// null appends a footer placeholder to _items. Otherwise the JSON rows are appended to
-        /// _originalData, and an empty array adds nothing.
+        /// _originalData, and to _items too once a filter has made it a list of its own; an empty
+        /// array adds nothing.
         /// </summary>
         public void addItem(string items)
         {
@@ -559,6 +560,7 @@ namespace CyviMex
             {
                 //Update output
                 _originalData.AddRange(moreInboxItem);
+                if (_items != _originalData) _items.AddRange(moreInboxItem);
             }
         }
 
@@ -842,7 +844,7 @@ namespace CyviMex
 
             /// <summary>
             /// Copies the Java wrappers back into a new .NET list. From here _items is separate
-            /// from _originalData, and rows that addItem appends show up on the next filter run.
+            /// from _originalData, and addItem appends its rows to both.
             /// </summary>
             protected override void PublishResults(ICharSequence constraint, FilterResults results)
             {

@@ -62,12 +62,13 @@ namespace CyviMex.Tests
             using var s = Car("1กข");
             s.Run("tap btnCarInspectionHistory");
             Assert.Contains("[inspection_history_recycler_view: 10 rows]", s.Screen);
-            s.Run("scroll inspection_history_recycler_view", "wait");
-            Assert.Contains("[inspection_history_recycler_view: 11 rows]", s.Screen);
-            Assert.Contains("\"ผิดปกติ 1 รายการ (wiper)\"", s.Screen);
             s.Run("search oilLevel");
             Assert.Contains("[inspection_history_recycler_view: 1 rows]", s.Screen);
             Assert.Contains("\"ผิดปกติ 1 รายการ (oilLevel)\"", s.Screen);
+            // with the search cleared, the next page shows
+            s.Run("search ", "scroll inspection_history_recycler_view", "wait");
+            Assert.Contains("[inspection_history_recycler_view: 11 rows]", s.Screen);
+            Assert.Matches("#10 .*\"ผิดปกติ 1 รายการ \\(wiper\\)\"", s.Screen);
         }
 
         [Fact]
