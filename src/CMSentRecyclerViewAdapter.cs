@@ -82,8 +82,8 @@ namespace CyviMex
         }
         /// <summary>
         /// A null argument adds a null entry, which GetItemViewType turns into a loading row. Real
-        /// items go into _originalData only, so they appear in _items only while both names point
-        /// to the same list. After a filter has run, they show up only on the next filter pass.
+        /// items go into _originalData, and into _items too once a filter has made it a list of
+        /// its own.
         /// </summary>
         public void addItem(string items)
         {
@@ -98,6 +98,7 @@ namespace CyviMex
             if (ListItems.Count > 0)
             {
                 _originalData.AddRange(ListItems);
+                if (_items != _originalData) _items.AddRange(ListItems);
             }
         }
 
