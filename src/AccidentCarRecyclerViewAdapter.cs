@@ -93,10 +93,10 @@ namespace CyviMex
                 var newItems = JsonConvert.DeserializeObject<List<ModelCarList>>(items);
                 if (newItems.Count != 0)
                 {
-                    // New rows go only into _originalData. They reach _items directly only while
-                    // both fields still share one list; after a filter they appear only when the
-                    // filter runs again.
+                    // New rows go into _originalData, and into _items too once a filter has made
+                    // it a list of its own.
                     _originalData.AddRange(newItems);
+                    if (_items != _originalData) _items.AddRange(newItems);
                 }
 
             }
