@@ -494,8 +494,7 @@ namespace CyviMex
 
             // This makes _originalData and _items the same list, so AddRange in addItem grows the
             // shown list too, until PublishResults replaces _items with a new list. After any
-            // search, the two are separate and additions to _originalData appear only on the next
-            // filter.
+            // search, the two are separate and addItem appends to both.
             _originalData = _items;
 
             mResource = res;
@@ -528,7 +527,8 @@ namespace CyviMex
 
         /// <summary>
         /// A null argument adds a loading placeholder to _items. A JSON array adds its entries to
-        /// _originalData, and an empty or null array adds nothing.
+        /// _originalData (and to _items once a filter has made it a list of its own), and an empty
+        /// or null array adds nothing.
         /// </summary>
         public void addItem(string items)
         {
@@ -538,6 +538,7 @@ namespace CyviMex
                 if (moreItems.Count != 0)
                 {
                     _originalData.AddRange(moreItems);
+                    if (_items != _originalData) _items.AddRange(moreItems);
                     return;
                 }
             }
