@@ -57,10 +57,9 @@ namespace CyviMex
         }
 
         /// <summary>
-        /// null adds the placeholder to the displayed list. JSON rows are appended to _originalData
-        /// only. Until the first filter result is published, _items and _originalData are the same
-        /// list, so appended rows show at once. After that, they appear only when the filter runs
-        /// again.
+        /// null adds the placeholder to the displayed list. JSON rows are appended to _originalData.
+        /// Until the first filter result is published, _items and _originalData are the same list;
+        /// after that, the rows are appended to _items too, so they show at once either way.
         /// </summary>
         public void addItem(string items)
         {
@@ -74,6 +73,7 @@ namespace CyviMex
                 if (data.Count != 0)
                 {
                     _originalData.AddRange(data);
+                    if (_items != _originalData) _items.AddRange(data);
                 }
             }
         }
