@@ -188,10 +188,13 @@ namespace CyviMex
                 if (new_ar.Count != 0)
                 {
                     // Only the first element's StatusCode decides whether the whole page is
-                    // appended. New items go into _originalData, so they only show in _items while
-                    // both still share one list.
+                    // appended. New items go into _originalData, and into _items too once a filter
+                    // has made it a list of its own.
                     if (new_ar[0].StatusCode == "200")
+                    {
                         _originalData.AddRange(new_ar);
+                        if (_items != _originalData) _items.AddRange(new_ar);
+                    }
                 }
 
             }
