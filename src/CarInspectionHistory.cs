@@ -816,14 +816,14 @@ namespace CyviMex
                     {
                         // Case-insensitive substring match on date, name and the three status
                         // fields. An empty query matches every row, since Contains("") is true. A
-                        // null field throws, and the catch publishes whatever filteredData holds.
+                        // null field does not match, and the loading footer (a null row) is left out.
                         filteredData.AddRange(
                         _adapter._originalData.Where(
-                            item => item.DateCheck.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            item.NameCheck.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            item.Status1.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            item.Status2.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            item.Status3.ToLower().Contains(constraint.ToString().ToLower())
+                            item => item != null && ((item.DateCheck?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) ||
+                            (item.NameCheck?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) ||
+                            (item.Status1?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) ||
+                            (item.Status2?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) ||
+                            (item.Status3?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))
                             ));
                     }
                     catch
