@@ -544,7 +544,8 @@ namespace CyviMex
 
         /// <summary>
         /// null appends a footer placeholder to _items. Otherwise the JSON rows are appended to
-        /// _originalData, and an empty array adds nothing.
+        /// _originalData, and to _items too once a filter has made it a list of its own; an empty
+        /// array adds nothing.
         /// </summary>
         public void addItem(string items)
         {
@@ -559,6 +560,7 @@ namespace CyviMex
             {
                 //Update output
                 _originalData.AddRange(moreInboxItem);
+                if (_items != _originalData) _items.AddRange(moreInboxItem);
             }
         }
 
@@ -814,14 +816,14 @@ namespace CyviMex
                     {
                         // Case-insensitive substring match on date, name and the three status
                         // fields. An empty query matches every row, since Contains("") is true. A
-                        // null field throws, and the catch publishes whatever filteredData holds.
+                        // null field does not match, and the loading footer (a null row) is left out.
                         filteredData.AddRange(
                         _adapter._originalData.Where(
-                            item => item.DateCheck.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            item.NameCheck.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            item.Status1.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            item.Status2.ToLower().Contains(constraint.ToString().ToLower()) ||
-                            item.Status3.ToLower().Contains(constraint.ToString().ToLower())
+                            item => item != null && ((item.DateCheck?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) ||
+                            (item.NameCheck?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) ||
+                            (item.Status1?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) ||
+                            (item.Status2?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) ||
+                            (item.Status3?.ToLower().Contains(constraint.ToString().ToLower()) ?? false))
                             ));
                     }
                     catch
@@ -842,7 +844,7 @@ namespace CyviMex
 
             /// <summary>
             /// Copies the Java wrappers back into a new .NET list. From here _items is separate
-            /// from _originalData, and rows that addItem appends show up on the next filter run.
+            /// from _originalData, and addItem appends its rows to both.
             /// </summary>
             protected override void PublishResults(ICharSequence constraint, FilterResults results)
             {
