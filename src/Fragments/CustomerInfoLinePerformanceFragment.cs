@@ -75,15 +75,24 @@ namespace CyviMex.Fragments
         string passVal = "";
         newMyloading my_progressDialogMain = new newMyloading();
 
+        public CustomerInfoLinePerformanceFragment()
+        {
+        }
+
         public CustomerInfoLinePerformanceFragment(string qtVal1, ModelCustomer itemVal)
         {
             passVal = qtVal1;
             itemDataPass = itemVal;
+            Arguments = new Bundle();
+            Arguments.PutString("passVal", qtVal1);
+            Arguments.PutString("itemDataPass", JsonConvert.SerializeObject(itemVal));
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            passVal = Arguments?.GetString("passVal", passVal) ?? passVal;
+            itemDataPass = itemDataPass ?? JsonConvert.DeserializeObject<ModelCustomer>(Arguments.GetString("itemDataPass"));
         }
         public override View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
         {

@@ -36,10 +36,14 @@ namespace CyviMex.Fragments
         /// and reason boxes.
         /// </summary>
         private string checkCode1 = "0", checkCode2 = "0", checkCode3 = "0", checkCode4 = "0", checkCode5 = "0", checkCode6 = "0", checkCode7 = "0", checkCode8 = "0";
+        public FragCarInspectionPart2()
+        {
+        }
+
         /// <summary>
-        /// The fragment is built with its context, pager and completion state passed straight in,
-        /// with no Bundle. If the system recreates the fragment through its default constructor,
-        /// these fields would not be restored.
+        /// The fragment is built with its context, pager and completion state passed straight in.
+        /// The plate and completion state are also kept in Arguments; when the system recreates
+        /// the fragment, the context and pager are taken from its activity instead.
         /// </summary>
         public FragCarInspectionPart2(string whiteLabel, Context myConyext, bool completed_stat, SwipeViewPager viewPager)
         {
@@ -47,14 +51,22 @@ namespace CyviMex.Fragments
             this.mcontext = myConyext;
             this.Iscompleted = completed_stat;
             this.ThisviewPager = viewPager;
+            Arguments = new Bundle();
+            Arguments.PutString("whiteLabel", whiteLabel);
+            Arguments.PutBoolean("Iscompleted", completed_stat);
         }
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            whiteLabel = Arguments?.GetString("whiteLabel", whiteLabel) ?? whiteLabel;
+            Iscompleted = Arguments?.GetBoolean("Iscompleted", Iscompleted) ?? Iscompleted;
+            mcontext = mcontext ?? Activity;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            // Read here, not in OnCreate: a recreated fragment's OnCreate runs before the activity has its views.
+            ThisviewPager = ThisviewPager ?? Activity.FindViewById<SwipeViewPager>(Resource.Id.viewPager);
             try
             {
                 base.OnCreateView(inflater, container, savedInstanceState);

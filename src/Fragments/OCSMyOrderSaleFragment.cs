@@ -29,6 +29,10 @@ namespace CyviMex.Fragments
         string Case;
         Helpers.newMyloading my_progressDialogMain = new newMyloading();
         RecyclerView my_recyclerView;
+        public OCSMyOrderSaleFragment()
+        {
+        }
+
         /// <summary>
         /// The case value is sent unchanged as the "Case" field of every request this fragment
         /// makes.
@@ -36,11 +40,14 @@ namespace CyviMex.Fragments
         public OCSMyOrderSaleFragment(String passCon)
         {
             Case = passCon;
+            Arguments = new Bundle();
+            Arguments.PutString("Case", passCon);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            Case = Arguments?.GetString("Case", Case) ?? Case;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -41,6 +41,10 @@ namespace CyviMex.Fragments
         public double device_current_lng { get; set; }
         public LocationManager FaultFragmentLocationManager { get; set; }
         newMyloading progressDialog = new newMyloading();
+        public TUFaultMapFragment()
+        {
+        }
+
         /// <summary>
         /// The lat/lng passed here are the request origin for the marker query and the camera
         /// fallback when no last known location is found.
@@ -50,6 +54,9 @@ namespace CyviMex.Fragments
             device_current_lat = lat;
             device_current_lng = lng;
             FaultFragmentLocationManager = FaultLocationManager;
+            Arguments = new Bundle();
+            Arguments.PutDouble("device_current_lat", lat);
+            Arguments.PutDouble("device_current_lng", lng);
 
         }
 
@@ -60,6 +67,9 @@ namespace CyviMex.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            device_current_lat = Arguments?.GetDouble("device_current_lat", device_current_lat) ?? device_current_lat;
+            device_current_lng = Arguments?.GetDouble("device_current_lng", device_current_lng) ?? device_current_lng;
+            FaultFragmentLocationManager = FaultFragmentLocationManager ?? (LocationManager)Activity.GetSystemService(Context.LocationService);
             try
             {
 
