@@ -3,6 +3,7 @@ using System.Diagnostics;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using Newtonsoft.Json;
 
 namespace CyviMex.Fragments
 {
@@ -15,10 +16,24 @@ namespace CyviMex.Fragments
         string passVal = "";
         string pageCode = "M203-10";
 
+        public CustomerInfoAddressFragment()
+        {
+        }
+
         public CustomerInfoAddressFragment(string qtVal1, ModelCustomer itemVal)
         {
             passVal = qtVal1;
             itemData = itemVal;
+            Arguments = new Bundle();
+            Arguments.PutString("passVal", qtVal1);
+            Arguments.PutString("itemData", JsonConvert.SerializeObject(itemVal));
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            passVal = Arguments?.GetString("passVal", passVal) ?? passVal;
+            itemData = itemData ?? JsonConvert.DeserializeObject<ModelCustomer>(Arguments.GetString("itemData"));
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

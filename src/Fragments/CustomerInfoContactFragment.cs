@@ -27,9 +27,21 @@ namespace CyviMex.Fragments
         string pageCode = "M203-11";
         newMyloading my_progressDialogMain = new newMyloading();
 
+        public CustomerInfoContactFragment()
+        {
+        }
+
         public CustomerInfoContactFragment(string qtVal1)
         {
             passVal = qtVal1;
+            Arguments = new Bundle();
+            Arguments.PutString("passVal", qtVal1);
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            passVal = Arguments?.GetString("passVal", passVal) ?? passVal;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

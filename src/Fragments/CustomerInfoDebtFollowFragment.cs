@@ -30,14 +30,21 @@ namespace CyviMex.Fragments
         string pageCode = "M203-9";
         newMyloading my_progressDialogMain = new newMyloading();
        
+        public CustomerInfoDebtFollowFragment()
+        {
+        }
+
         public CustomerInfoDebtFollowFragment(string qtVal1)
         {
             passVal = qtVal1;
+            Arguments = new Bundle();
+            Arguments.PutString("passVal", qtVal1);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            passVal = Arguments?.GetString("passVal", passVal) ?? passVal;
         }
         public override View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
         {

@@ -43,6 +43,10 @@ namespace CyviMex.Fragments
         string pageCode = "M203-8";
         string passVal = "";
 
+        public CustomerInfoGeneralFragment()
+        {
+        }
+
         /// <summary>
         /// itemVal must not be null, because loadData reads it without a check and the resulting
         /// exception is reported as an error.
@@ -51,11 +55,16 @@ namespace CyviMex.Fragments
         {
             passVal = qtVal1;
             itemData = itemVal;
+            Arguments = new Bundle();
+            Arguments.PutString("passVal", qtVal1);
+            Arguments.PutString("itemData", JsonConvert.SerializeObject(itemVal));
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            passVal = Arguments?.GetString("passVal", passVal) ?? passVal;
+            itemData = itemData ?? JsonConvert.DeserializeObject<ModelCustomer>(Arguments.GetString("itemData"));
         }
         public override View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
         {

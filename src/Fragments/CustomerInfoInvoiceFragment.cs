@@ -34,14 +34,21 @@ namespace CyviMex.Fragments
         string pageCode = "M203-7";
         newMyloading my_progressDialogMain = new newMyloading();
        
+        public CustomerInfoInvoiceFragment()
+        {
+        }
+
         public CustomerInfoInvoiceFragment(string qtVal1)
         {
             passVal = qtVal1;
+            Arguments = new Bundle();
+            Arguments.PutString("passVal", qtVal1);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            passVal = Arguments?.GetString("passVal", passVal) ?? passVal;
         }
         public override View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
         {

@@ -85,6 +85,10 @@ namespace CyviMex.Fragments
         string passVal = "";
         newMyloading my_progressDialogMain = new newMyloading();
 
+        public CustomerInfoLinePerformanceFTTxFragment()
+        {
+        }
+
         /// <summary>
         /// qtVal1 is posted as the "account" value. itemVal supplies the port coordinates and must
         /// be non-null before loadData runs, because its fields are read without a check.
@@ -93,11 +97,16 @@ namespace CyviMex.Fragments
         {
             passVal = qtVal1;
             itemDataPass = itemVal;
+            Arguments = new Bundle();
+            Arguments.PutString("passVal", qtVal1);
+            Arguments.PutString("itemDataPass", JsonConvert.SerializeObject(itemVal));
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            passVal = Arguments?.GetString("passVal", passVal) ?? passVal;
+            itemDataPass = itemDataPass ?? JsonConvert.DeserializeObject<ModelCustomer>(Arguments.GetString("itemDataPass"));
         }
 
        

@@ -66,6 +66,10 @@ namespace CyviMex.Fragments
         string passVal = "";
         newMyloading my_progressDialogMain = new newMyloading();
 
+        public CustomerInfoNetworkFragment()
+        {
+        }
+
         /// <summary>
         /// qtVal1 is posted as "AccountNo". itemVal must be non-null, because both the port section
         /// and the request read its fields directly.
@@ -74,12 +78,17 @@ namespace CyviMex.Fragments
         {
             passVal = qtVal1;
             itemDataPass = itemVal;
+            Arguments = new Bundle();
+            Arguments.PutString("passVal", qtVal1);
+            Arguments.PutString("itemDataPass", JsonConvert.SerializeObject(itemVal));
             
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            passVal = Arguments?.GetString("passVal", passVal) ?? passVal;
+            itemDataPass = itemDataPass ?? JsonConvert.DeserializeObject<ModelCustomer>(Arguments.GetString("itemDataPass"));
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

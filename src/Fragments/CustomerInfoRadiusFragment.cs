@@ -37,6 +37,10 @@ namespace CyviMex.Fragments
         string pageCode = "M203-3";
         newMyloading my_progressDialogMain = new newMyloading();
 
+        public CustomerInfoRadiusFragment()
+        {
+        }
+
         /// <summary>
         /// qtVal1 is posted as "UserName". Unlike the other customer screens, no customer record is
         /// needed here.
@@ -44,11 +48,14 @@ namespace CyviMex.Fragments
         public CustomerInfoRadiusFragment(string qtVal1) : base()
         {
             passVal = qtVal1;
+            Arguments = new Bundle();
+            Arguments.PutString("passVal", qtVal1);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            passVal = Arguments?.GetString("passVal", passVal) ?? passVal;
         }
 
         

@@ -58,16 +58,27 @@ namespace CyviMex.Fragments
         /// </summary>
         newMyloading progressDialog = new newMyloading();
 
+        public FaultListFragment()
+        {
+        }
+
         public FaultListFragment(double lat, double lng, string _mode)
         {
             this.device_current_lat = lat;
             this.device_current_lng = lng;
             this.display_Mode = _mode;
+            Arguments = new Bundle();
+            Arguments.PutDouble("device_current_lat", lat);
+            Arguments.PutDouble("device_current_lng", lng);
+            Arguments.PutString("display_Mode", _mode);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            device_current_lat = Arguments?.GetDouble("device_current_lat", device_current_lat) ?? device_current_lat;
+            device_current_lng = Arguments?.GetDouble("device_current_lng", device_current_lng) ?? device_current_lng;
+            display_Mode = Arguments?.GetString("display_Mode", display_Mode) ?? display_Mode;
         }
 
 

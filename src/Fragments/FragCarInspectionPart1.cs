@@ -60,6 +60,9 @@ namespace CyviMex.Fragments
         public override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            whiteLabel = Arguments?.GetString("whiteLabel", whiteLabel) ?? whiteLabel;
+            Iscompleted = Arguments?.GetBoolean("Iscompleted", Iscompleted) ?? Iscompleted;
+            mcontext = mcontext ?? Activity;
         }
 
         /// <summary>
@@ -80,6 +83,10 @@ namespace CyviMex.Fragments
         CyviMex.SyncWidget.SwipeViewPager @ThisviewPager;
 
 
+        public FragCarInspectionPart1()
+        {
+        }
+
         /// <summary>
         /// The completed flag decides whether the confirm checkbox starts checked and locked. The
         /// view pager is advanced one page after a successful save.
@@ -90,6 +97,9 @@ namespace CyviMex.Fragments
             this.mcontext = myContext;
             this.Iscompleted = completed_stat;
             this.ThisviewPager = viewPager;
+            Arguments = new Android.OS.Bundle();
+            Arguments.PutString("whiteLabel", whiteLabel);
+            Arguments.PutBoolean("Iscompleted", completed_stat);
         }
         public void LoadNewData()
         {
@@ -103,6 +113,8 @@ namespace CyviMex.Fragments
         // Fires when fragment view is created
         public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
         {
+            // Read here, not in OnCreate: a recreated fragment's OnCreate runs before the activity has its views.
+            ThisviewPager = ThisviewPager ?? Activity.FindViewById<CyviMex.SyncWidget.SwipeViewPager>(Resource.Id.viewPager);
             try
             {
                 base.OnCreateView(inflater, container, savedInstanceState);

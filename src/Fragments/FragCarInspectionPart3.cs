@@ -102,6 +102,10 @@ namespace CyviMex.Fragments
         private ImageView goProDialogImage;
         private string imageNameUpload;
 
+        public FragCarInspectionPart3()
+        {
+        }
+
         /// <summary>
         /// Iscompleted comes from the host. When true, the confirm box starts checked and locked,
         /// so a finished tab reads as done when the view is rebuilt.
@@ -111,11 +115,17 @@ namespace CyviMex.Fragments
             this.whiteLabel = whiteLabel;
             this.mcontext = myConyext;
             this.Iscompleted = completed_stat;
+            Arguments = new Bundle();
+            Arguments.PutString("whiteLabel", whiteLabel);
+            Arguments.PutBoolean("Iscompleted", completed_stat);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            whiteLabel = Arguments?.GetString("whiteLabel", whiteLabel) ?? whiteLabel;
+            Iscompleted = Arguments?.GetBoolean("Iscompleted", Iscompleted) ?? Iscompleted;
+            mcontext = mcontext ?? Activity;
         }
 
         /// <summary>

@@ -34,6 +34,10 @@ namespace CyviMex.Fragments
         // Progress Dialog
         private newMyloading progressDialog = new newMyloading();
 
+        public HospitalFragment()
+        {
+        }
+
         /// <summary>
         /// Coordinates are fixed at construction and are sent to the service as they are, so they
         /// must be set before the view is created.
@@ -42,11 +46,16 @@ namespace CyviMex.Fragments
         {
             device_current_lat = lat;
             device_current_lng = lng;
+            Arguments = new Bundle();
+            Arguments.PutDouble("device_current_lat", lat);
+            Arguments.PutDouble("device_current_lng", lng);
 
         }
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            device_current_lat = Arguments?.GetDouble("device_current_lat", device_current_lat) ?? device_current_lat;
+            device_current_lng = Arguments?.GetDouble("device_current_lng", device_current_lng) ?? device_current_lng;
 
 
 

@@ -40,16 +40,26 @@ namespace CyviMex.Fragments
         // tel_selected 
         string tel_seleted = "";
 
+        public HospitalMapFragment()
+        {
+        }
+
         public HospitalMapFragment(double lat,double lng,LocationManager hospitalLocationManager)
         {
             device_current_lat = lat;
             device_current_lng = lng;
             this.hospitalFragmentLocationManager = hospitalLocationManager;
+            Arguments = new Bundle();
+            Arguments.PutDouble("device_current_lat", lat);
+            Arguments.PutDouble("device_current_lng", lng);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            device_current_lat = Arguments?.GetDouble("device_current_lat", device_current_lat) ?? device_current_lat;
+            device_current_lng = Arguments?.GetDouble("device_current_lng", device_current_lng) ?? device_current_lng;
+            hospitalFragmentLocationManager = hospitalFragmentLocationManager ?? (LocationManager)Activity.GetSystemService(Context.LocationService);
             try
             {
                 // The result of this call is overwritten below. The coarse, enabled-only lookup is

@@ -34,15 +34,24 @@ namespace CyviMex.Fragments
         private string pageCode = "M104-201";
         newMyloading progressDialog = new newMyloading();
 
+        public InstallListFragment()
+        {
+        }
+
         public InstallListFragment(double lat, double lng)
         {
             device_current_lat = lat;
             device_current_lng = lng;
+            Arguments = new Bundle();
+            Arguments.PutDouble("device_current_lat", lat);
+            Arguments.PutDouble("device_current_lng", lng);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            device_current_lat = Arguments?.GetDouble("device_current_lat", device_current_lat) ?? device_current_lat;
+            device_current_lng = Arguments?.GetDouble("device_current_lng", device_current_lng) ?? device_current_lng;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -52,21 +52,31 @@ namespace CyviMex.Fragments
 
         #region Constructor
 
+        public InstallMapFragment()
+        {
+        }
+
         /// <summary>
-        /// lat/lng are the fallback map centre and are also sent to the job service; the location
-        /// manager must be non-null, since OnCreate calls it directly.
+        /// lat/lng are the fallback map centre and are also sent to the job service; a null location
+        /// manager is replaced in OnCreate by the activity's.
         /// </summary>
         public InstallMapFragment(double lat, double lng, Android.Locations.LocationManager InstallLocationManager)
         {
             this.device_current_lat = lat;
             this.device_current_lng = lng;
             this.InstallFragmentLocationManager = InstallLocationManager;
+            Arguments = new Bundle();
+            Arguments.PutDouble("device_current_lat", lat);
+            Arguments.PutDouble("device_current_lng", lng);
         }
         #endregion Constructor
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            device_current_lat = Arguments?.GetDouble("device_current_lat", device_current_lat) ?? device_current_lat;
+            device_current_lng = Arguments?.GetDouble("device_current_lng", device_current_lng) ?? device_current_lng;
+            InstallFragmentLocationManager = InstallFragmentLocationManager ?? (Android.Locations.LocationManager)Activity.GetSystemService(Context.LocationService);
 
             try
             {

@@ -40,6 +40,10 @@ namespace CyviMex.Fragments
 
         newMyloading my_progressDialogMain = new newMyloading();
 
+        public OCSMyOrderDestinationFragment()
+        {
+        }
+
         /// <summary>
         /// _searchViewPass is ignored; the handlers bind to the static OCSMyOrder._searchView
         /// instead.
@@ -47,12 +51,15 @@ namespace CyviMex.Fragments
         public OCSMyOrderDestinationFragment(string passCon, AndroidX.AppCompat.Widget.SearchView _searchViewPass)
         {
             Case = passCon;
+            Arguments = new Bundle();
+            Arguments.PutString("Case", passCon);
         }
 
         #region Override OnClick
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            Case = Arguments?.GetString("Case", Case) ?? Case;
 
             OCSMyOrder._searchView.Visibility = ViewStates.Visible;
             // The handlers are named methods, so they can be detached again in OnDestroy.

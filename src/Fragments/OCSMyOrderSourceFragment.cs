@@ -29,6 +29,10 @@ namespace CyviMex.Fragments
         LinearLayoutManager _LayoutManager;
         string Case;
         Helpers.newMyloading my_progressDialogMain = new newMyloading();
+        public OCSMyOrderSourceFragment()
+        {
+        }
+
         /// <summary>
         /// The search view argument is accepted but not stored; the static one on OCSMyOrder is
         /// used instead.
@@ -36,11 +40,14 @@ namespace CyviMex.Fragments
         public OCSMyOrderSourceFragment(String passCon, AndroidX.AppCompat.Widget.SearchView _searchViewPass)
         {
             Case = passCon;
+            Arguments = new Bundle();
+            Arguments.PutString("Case", passCon);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            Case = Arguments?.GetString("Case", Case) ?? Case;
             // OCSMyOrder._searchView must already exist before this fragment is created.
             OCSMyOrder._searchView.Visibility = ViewStates.Gone;
         }

@@ -30,6 +30,10 @@ namespace CyviMex.Fragments
         string pageCode = "M106-9";
 
 
+        public OilBillListFragment()
+        {
+        }
+
         /// <summary>
         /// Any paramStat other than "this_month" is treated as last month.
         /// </summary>
@@ -51,6 +55,11 @@ namespace CyviMex.Fragments
                 textLabel = "เดือนก่อนหน้า";
                 localMonth = (2).ToString();
             }
+            Arguments = new Bundle();
+            Arguments.PutString("localWhitlabel", localWhitlabel);
+            Arguments.PutString("paramStat", paramStat);
+            Arguments.PutString("localMonth", localMonth);
+            Arguments.PutString("textLabel", textLabel);
 
         }
         /// <summary>
@@ -63,6 +72,10 @@ namespace CyviMex.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            localWhitlabel = Arguments?.GetString("localWhitlabel", localWhitlabel) ?? localWhitlabel;
+            paramStat = Arguments?.GetString("paramStat", paramStat) ?? paramStat;
+            localMonth = Arguments?.GetString("localMonth", localMonth) ?? localMonth;
+            textLabel = Arguments?.GetString("textLabel", textLabel) ?? textLabel;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -36,13 +36,20 @@ namespace CyviMex.Fragments
 		string productType = "";
 		string pageCode = "M105-1";
 		newMyloading my_progressDialogMain = new newMyloading();
+		public ProductFragment()
+		{
+		}
+
 		public ProductFragment(string pType)
 		{
 			productType = pType;
+			Arguments = new Bundle();
+			Arguments.PutString("productType", pType);
 		}
 		public override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
+			productType = Arguments?.GetString("productType", productType) ?? productType;
 		}
 	
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

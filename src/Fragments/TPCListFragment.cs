@@ -37,6 +37,10 @@ namespace CyviMex.Fragments
         readonly newMyloading progressDialog = new newMyloading();
         bool isFirst = true;
 
+        public TPCListFragment()
+        {
+        }
+
         /// <summary>
         /// The device position is kept as the fallback location for crews with no coordinates of
         /// their own.
@@ -46,11 +50,18 @@ namespace CyviMex.Fragments
             device_current_lat = lat;
             device_current_lng = lng;
             province = prv;
+            Arguments = new Bundle();
+            Arguments.PutDouble("device_current_lat", lat);
+            Arguments.PutDouble("device_current_lng", lng);
+            Arguments.PutString("province", prv);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            device_current_lat = Arguments?.GetDouble("device_current_lat", device_current_lat) ?? device_current_lat;
+            device_current_lng = Arguments?.GetDouble("device_current_lng", device_current_lng) ?? device_current_lng;
+            province = Arguments?.GetString("province", province) ?? province;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -44,6 +44,12 @@ namespace CyviMex.Fragments
         public string province_init { get; set; }
         public List<Marker> listCar { get; set; }
         public List<Marker> listFault { get; set; }
+        public TPCMapFragment()
+        {
+            listCar = new List<Marker>();
+            listFault = new List<Marker>();
+        }
+
         public TPCMapFragment(double lat, double lng, LocationManager TuLocationManager, string prv)
         {
             device_current_lat = lat;
@@ -52,10 +58,18 @@ namespace CyviMex.Fragments
             province_init = prv;
             listCar = new List<Marker>();
             listFault = new List<Marker>();
+            Arguments = new Bundle();
+            Arguments.PutDouble("device_current_lat", lat);
+            Arguments.PutDouble("device_current_lng", lng);
+            Arguments.PutString("province_init", prv);
         }
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            device_current_lat = Arguments?.GetDouble("device_current_lat", device_current_lat) ?? device_current_lat;
+            device_current_lng = Arguments?.GetDouble("device_current_lng", device_current_lng) ?? device_current_lng;
+            province_init = Arguments?.GetString("province_init", province_init) ?? province_init;
+            TUFragmentLocationManager = TUFragmentLocationManager ?? (LocationManager)Activity.GetSystemService(Context.LocationService);
             try
             {
                 //Get current location
