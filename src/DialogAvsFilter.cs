@@ -126,6 +126,10 @@ namespace CyviMex
 
         string TermsNo, RoundYear, Region;
 
+        public DialogAVSFilter()
+        {
+        }
+
         /// <summary>
         /// TermsNo and RoundYear are sent with the location lookup.
         /// </summary>
@@ -133,6 +137,16 @@ namespace CyviMex
         {
             TermsNo = TermsNoPass;
             RoundYear = RoundYearPass;
+            Arguments = new Bundle();
+            Arguments.PutString("TermsNo", TermsNoPass);
+            Arguments.PutString("RoundYear", RoundYearPass);
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            TermsNo = Arguments?.GetString("TermsNo", TermsNo) ?? TermsNo;
+            RoundYear = Arguments?.GetString("RoundYear", RoundYear) ?? RoundYear;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container,

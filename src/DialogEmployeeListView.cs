@@ -11,6 +11,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using CyviMex.Helpers;
+using Newtonsoft.Json;
 using SearchView = AndroidX.AppCompat.Widget.SearchView;
 
 namespace CyviMex
@@ -78,9 +79,21 @@ namespace CyviMex
 
         public event EventHandler<DialogEmployeeListViewEventArgs> itemSelect;
 
+        public DialogEmployeeListView()
+        {
+        }
+
         public DialogEmployeeListView (List<TableItem> passVal)
         {
             this.tableItems = passVal;
+            Arguments = new Bundle();
+            Arguments.PutString("tableItems", JsonConvert.SerializeObject(passVal));
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            tableItems = Arguments == null ? tableItems : JsonConvert.DeserializeObject<List<TableItem>>(Arguments.GetString("tableItems"));
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

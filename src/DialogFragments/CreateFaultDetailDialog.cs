@@ -51,14 +51,21 @@ namespace CyviMex.DialogFragments
         TextView txtViewFUSername;
         TextView txtViewFCustAddress;
 
+        public CreateFaultDetailDialog()
+        {
+        }
+
         public CreateFaultDetailDialog(string _Ticket_no)
         {
             TicketNo = _Ticket_no;
+            Arguments = new Bundle();
+            Arguments.PutString("TicketNo", _Ticket_no);
 
         }
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            TicketNo = Arguments?.GetString("TicketNo", TicketNo) ?? TicketNo;
             // The request starts before OnCreateView binds the TextViews. If the response arrives
             // first, the null views throw and the catch shows the fetch-failed toast.
             this.load_fualt_Item_Detail();
