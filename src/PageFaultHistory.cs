@@ -127,7 +127,7 @@ namespace CyviMex
             {
                 // The search view is looked up in the activity layout, not in the menu.
                 // OnCreateOptionsMenu runs after OnCreate, so _adapter may still be null when the
-                // first query event fires.
+                // first query event fires; such a query filters nothing.
                 _searchView = FindViewById<AndroidX.AppCompat.Widget.SearchView>(Resource.Id.action_search);
                 _searchView.ImeOptions = (int)ImeAction.Done;
                 var searchManager = (SearchManager)GetSystemService(SearchService);
@@ -135,22 +135,22 @@ namespace CyviMex
                 _searchView.QueryTextChange += (s, e) => {
                     if (e.NewText.Length > 0)
                     {
-                        _adapter.Filter.InvokeFilter(e.NewText);
+                        _adapter?.Filter.InvokeFilter(e.NewText);
                     }
                     else
                     {
-                        _adapter.Filter.InvokeFilter("");
+                        _adapter?.Filter.InvokeFilter("");
                     }
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
                     if (e.Query.Length > 0)
                     {
-                        _adapter.Filter.InvokeFilter(e.Query);
+                        _adapter?.Filter.InvokeFilter(e.Query);
                     }
                     else
                     {
-                        _adapter.Filter.InvokeFilter("");
+                        _adapter?.Filter.InvokeFilter("");
                     }
 
                     // Marking the submit as handled stops the search view from launching a
