@@ -229,6 +229,18 @@ namespace CyviMex
                         }
                     }
                 }
+                else
+                {
+                    my_progressDoalogMain.hideProgress();
+
+                    Snackbar.Make(My_viewPager, "ไม่สามารถดึงข้อมูลได้", Snackbar.LengthIndefinite)
+                    .SetAction("Refresh", (v) =>
+                    {
+                        Finish();
+                        StartActivity(Intent);
+                    })
+                    .Show();
+                }
 
             }
             catch (Exception ex)
