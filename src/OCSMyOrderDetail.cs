@@ -147,9 +147,9 @@ namespace CyviMex
                         {
                             Toast.MakeText(this, "ไม่สามารถดึงข้อมูลได้", ToastLength.Short).Show();
                         }
+                        my_progressDialogMain.hideProgress();
                     });
                 };
-                my_progressDialogMain.hideProgress();
             }
             catch (Exception ex)
             {
