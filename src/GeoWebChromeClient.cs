@@ -58,8 +58,8 @@ namespace CyviMex
         public void takePhoto()
         {
             //Create Intents.
-            Android.Net.Uri imageUrif = Android.Net.Uri.FromFile(new Java.IO.File(
-            Android.OS.Environment.DirectoryPictures + "CyviMex"));
+            Android.Net.Uri imageUrif = AndroidX.Core.Content.FileProvider.GetUriForFile(mcontext, mcontext.PackageName + ".fileprovider", new Java.IO.File(
+            mcontext.GetExternalFilesDir(Android.OS.Environment.DirectoryPictures), "CyviMex.jpg"));
 
             Intent intent = new Intent(MediaStore.ActionImageCapture);
             intent.PutExtra(MediaStore.ExtraOutput, imageUrif);
