@@ -122,7 +122,7 @@ namespace CyviMex
                 {
                     // The text is stored as well as applied, so that loadData can reapply it after
                     // a reload.
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                     NewTextSearch = e.NewText;
                 };
 

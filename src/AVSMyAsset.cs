@@ -132,7 +132,7 @@ namespace CyviMex
                 {
                     // Every keystroke filters the list, and the text is kept so that a reload can
                     // run the same search again.
-                    _adapter.Filter.InvokeFilter(e.NewText); NewTextSearch = e.NewText;
+                    _adapter?.Filter.InvokeFilter(e.NewText); NewTextSearch = e.NewText;
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {

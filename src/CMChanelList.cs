@@ -252,7 +252,7 @@ namespace CyviMex
 
                 _searchView.QueryTextChange += (s, e) =>
                 {
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {

@@ -368,9 +368,9 @@ namespace CyviMex
 
                 _searchView.QueryTextChange += (s, e) =>
                 {
-                    // Every keystroke re-filters the adapter. This handler assumes the adapter was
-                    // created by a successful load before the user types.
-                    this._adapter.Filter.InvokeFilter(e.NewText);
+                    // Every keystroke re-filters the adapter, once a successful load has created
+                    // it.
+                    this._adapter?.Filter.InvokeFilter(e.NewText);
                 };
 
                 _searchView.QueryTextSubmit += (s, e) =>

@@ -244,7 +244,7 @@ namespace CyviMex
                 _searchView.SetSearchableInfo(manager.GetSearchableInfo(ComponentName));
                 _searchView.QueryTextChange += (s,e) =>
                 {
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {

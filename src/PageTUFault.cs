@@ -1073,11 +1073,10 @@ namespace CyviMex
                 SearchManager _SearchManager = (SearchManager)GetSystemService(Android.App.Application.SearchService);
                 _searchView.SetSearchableInfo(_SearchManager.GetSearchableInfo(ComponentName));
 
-                // The list is filtered on every keystroke, and that relies on _adapter already
-                // being set by a list load.
+                // The list is filtered on every keystroke once a list load has set _adapter.
                 _searchView.QueryTextChange += (s, e) =>
                 {
-                    _adapter.Filter.InvokeFilter(e.NewText);
+                    _adapter?.Filter.InvokeFilter(e.NewText);
                 };
                 _searchView.QueryTextSubmit += (s, e) =>
                 {
