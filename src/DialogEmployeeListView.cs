@@ -11,7 +11,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using CyviMex.Helpers;
-using Newtonsoft.Json;
 using SearchView = AndroidX.AppCompat.Widget.SearchView;
 
 namespace CyviMex
@@ -79,21 +78,9 @@ namespace CyviMex
 
         public event EventHandler<DialogEmployeeListViewEventArgs> itemSelect;
 
-        public DialogEmployeeListView()
-        {
-        }
-
         public DialogEmployeeListView (List<TableItem> passVal)
         {
             this.tableItems = passVal;
-            Arguments = new Bundle();
-            Arguments.PutString("tableItems", JsonConvert.SerializeObject(passVal));
-        }
-
-        public override void OnCreate(Bundle savedInstanceState)
-        {
-            base.OnCreate(savedInstanceState);
-            tableItems = Arguments == null ? tableItems : JsonConvert.DeserializeObject<List<TableItem>>(Arguments.GetString("tableItems"));
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

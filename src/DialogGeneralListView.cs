@@ -11,7 +11,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Newtonsoft.Json;
 using SearchView = AndroidX.AppCompat.Widget.SearchView;
 
 namespace CyviMex
@@ -66,27 +65,11 @@ namespace CyviMex
 
         public event EventHandler<DialogGeneralListViewEventArgs> itemSelect;
 
-        public DialogGeneralListView()
-        {
-        }
-
         public DialogGeneralListView (List<TableItem> passVal,string passType,string passText)
         {
             this.TableItems = passVal;
             this.typeSel = passType;
             this.txtSel = passText;
-            Arguments = new Bundle();
-            Arguments.PutString("TableItems", JsonConvert.SerializeObject(passVal));
-            Arguments.PutString("typeSel", passType);
-            Arguments.PutString("txtSel", passText);
-        }
-
-        public override void OnCreate(Bundle savedInstanceState)
-        {
-            base.OnCreate(savedInstanceState);
-            TableItems = Arguments == null ? TableItems : JsonConvert.DeserializeObject<List<TableItem>>(Arguments.GetString("TableItems"));
-            typeSel = Arguments?.GetString("typeSel", typeSel) ?? typeSel;
-            txtSel = Arguments?.GetString("txtSel", txtSel) ?? txtSel;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
