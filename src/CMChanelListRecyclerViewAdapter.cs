@@ -57,9 +57,10 @@ namespace CyviMex
         }
 
         /// <summary>
-        /// null adds the placeholder to the displayed list. JSON rows are appended to _originalData.
-        /// Until the first filter result is published, _items and _originalData are the same list;
-        /// after that, the rows are appended to _items too, so they show at once either way.
+        /// null adds the placeholder to the displayed list. JSON rows are appended to
+        /// _originalData. Until the first filter result is published, _items and _originalData are
+        /// the same list; after that, the rows are appended to _items too, so they show at once
+        /// either way.
         /// </summary>
         public void addItem(string items)
         {

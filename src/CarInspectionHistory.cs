@@ -816,7 +816,8 @@ namespace CyviMex
                     {
                         // Case-insensitive substring match on date, name and the three status
                         // fields. An empty query matches every row, since Contains("") is true. A
-                        // null field does not match, and the loading footer (a null row) is left out.
+                        // null field does not match, and the loading footer (a null row) is left
+                        // out.
                         filteredData.AddRange(
                         _adapter._originalData.Where(
                             item => item != null && ((item.DateCheck?.ToLower().Contains(constraint.ToString().ToLower()) ?? false) ||

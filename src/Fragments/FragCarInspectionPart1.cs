@@ -113,7 +113,8 @@ namespace CyviMex.Fragments
         // Fires when fragment view is created
         public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
         {
-            // Read here, not in OnCreate: a recreated fragment's OnCreate runs before the activity has its views.
+            // Read here, not in OnCreate: a recreated fragment's OnCreate runs before the activity
+            // has its views.
             ThisviewPager = ThisviewPager ?? Activity.FindViewById<CyviMex.SyncWidget.SwipeViewPager>(Resource.Id.viewPager);
             try
             {

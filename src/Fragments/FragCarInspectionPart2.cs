@@ -65,7 +65,8 @@ namespace CyviMex.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            // Read here, not in OnCreate: a recreated fragment's OnCreate runs before the activity has its views.
+            // Read here, not in OnCreate: a recreated fragment's OnCreate runs before the activity
+            // has its views.
             ThisviewPager = ThisviewPager ?? Activity.FindViewById<SwipeViewPager>(Resource.Id.viewPager);
             try
             {

@@ -57,8 +57,8 @@ namespace CyviMex.Fragments
         }
 
         /// <summary>
-        /// lat/lng are the fallback map centre and are also sent to the job service; a null location
-        /// manager is replaced in OnCreate by the activity's.
+        /// lat/lng are the fallback map centre and are also sent to the job service; a null
+        /// location manager is replaced in OnCreate by the activity's.
         /// </summary>
         public InstallMapFragment(double lat, double lng, Android.Locations.LocationManager InstallLocationManager)
         {
