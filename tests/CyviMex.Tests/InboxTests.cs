@@ -54,7 +54,7 @@ namespace CyviMex.Tests
         public void SentLogPagesEveryMessageOnce()
         {
             using var s = Session.SignedIn("DEV-0002", "654321", "item main_viewpager 2", "item My_recycler_view 0");
-            var screen = s.Run("scroll recyclerViewIncidentWorklist", "wait");
+            var screen = s.Run("search สรุป", "search ", "scroll recyclerViewIncidentWorklist", "wait");
             Assert.Contains("[recyclerViewIncidentWorklist: 12 rows]", screen);
             Assert.Contains("#7 [TextView txtSender] \"สมหญิง รักงาน\" [TextView txtMessage] \"สรุปข่าวบริษัทประจำสัปดาห์ที่ 5 ", screen);
         }
