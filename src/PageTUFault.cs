@@ -274,8 +274,8 @@ namespace CyviMex
         }
 
         /// <summary>
-        /// Pull-to-refresh reloads both the list and the markers for the current mode and last
-        /// known position.
+        /// Pull-to-refresh asks for the map as the mode switches do, then reloads both the list
+        /// and the markers for the current mode and last known position.
         /// </summary>
         private void RefreshLayout_Refresh(object sender, EventArgs e)
         {
@@ -284,6 +284,7 @@ namespace CyviMex
                 // The worker's DoWork is empty. It only gives RunWorkerCompleted a point at which
                 // to clear the refresh spinner; that point does not wait for the two web requests.
                 BackgroundWorker work = new BackgroundWorker();
+                FnSetUpGoogleMap();
                 RecyclerView recyclerView = FindViewById<RecyclerView>(Resource.Id.recyclerview2);
                 loadData(recyclerView, FaultdisplayMode);
                 load_fault_Marker_Data(device_current_location, FaultdisplayMode);
@@ -1012,8 +1013,8 @@ namespace CyviMex
             }
         }
         /// <summary>
-        /// Switches back to customer mode with the same reset and reload as the node switch,
-        /// without requesting the map.
+        /// Switches back to customer mode with the same reset, map request and reload as the node
+        /// switch.
         /// </summary>
         private void RdoCustomer_Click(object sender, EventArgs e)
         {
@@ -1024,6 +1025,7 @@ namespace CyviMex
                 _adapter.Filter.InvokeFilter("");
                 _searchView.OnActionViewCollapsed();
 
+                FnSetUpGoogleMap();
                 RecyclerView recyclerView = FindViewById<RecyclerView>(Resource.Id.recyclerview2);
                 loadData(recyclerView, FaultdisplayMode);
                 load_fault_Marker_Data(device_current_location, FaultdisplayMode);

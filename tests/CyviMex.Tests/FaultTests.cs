@@ -24,7 +24,8 @@ namespace CyviMex.Tests
         public void SearchThenTapOpensTheSearchedTicket()
         {
             using var s = Open("M107");
-            Assert.Contains("[recyclerview2: 4 rows]", s.Screen);
+            Assert.Contains("[recyclerview2: 4 rows]", s.Run("refresh refreshLayout"));
+            Assert.Empty(s.Store.Table("errorLogs"));
             s.Run("search ชัยวัฒน์", "item recyclerview2 0");
             Assert.Contains("[TextView txtViewFTicketNo] \"TT6701003\"", s.Screen);
             Assert.Contains("[TextView txtViewFCustName] \"ชัยวัฒน์ ดีมาก\"", s.Screen);
@@ -51,6 +52,8 @@ namespace CyviMex.Tests
             using var s = Open("M107", "DEV-0003", "111111", 18.7883, 98.9853);
             Assert.Contains("[recyclerview2: 1 rows]", s.Screen);
             Assert.Contains("marker 0: TT6701005 @18.7969,98.9668", s.Run("tap tab_map"));
+            Assert.Contains("marker 0: TT6701005", s.Run("tap radioButton_cust"));
+            Assert.Empty(s.Store.Table("errorLogs"));
         }
 
         [Fact]
