@@ -282,6 +282,9 @@ namespace CyviMex
                            if (lstData.Count != 0)
                            {
                                SetUpRecyclerView(recyclerView);
+                               // The list is back to its first page, so older pages may be
+                               // fetched again.
+                               stoponScrollListener = false;
                                // Position 0 is the newest entry. With the reversed layout it is
                                // the bottom row, so this scrolls to the message just sent.
                                _recyclerView.SmoothScrollToPosition(0);
@@ -514,8 +517,8 @@ namespace CyviMex
                                     else
                                     {
                                         // An empty or null page means there is nothing older to
-                                        // fetch. This blocks further loads until loadData succeeds
-                                        // again and clears the flag.
+                                        // fetch. This blocks further loads until loadData or
+                                        // loadDataUpdate succeeds again and clears the flag.
                                         stoponScrollListener = true;
                                     }
                                 }

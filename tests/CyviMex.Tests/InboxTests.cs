@@ -57,6 +57,8 @@ namespace CyviMex.Tests
             var screen = s.Run("search สรุป", "search ", "scroll recyclerViewIncidentWorklist", "wait");
             Assert.Contains("[recyclerViewIncidentWorklist: 12 rows]", screen);
             Assert.Contains("#7 [TextView txtSender] \"สมหญิง รักงาน\" [TextView txtMessage] \"สรุปข่าวบริษัทประจำสัปดาห์ที่ 5 ", screen);
+            s.Run("scroll recyclerViewIncidentWorklist", "wait", "type edtMessage ทดสอบ", "tap imgSend");
+            Assert.Contains("[recyclerViewIncidentWorklist: 13 rows]", s.Run("scroll recyclerViewIncidentWorklist", "wait"));
         }
 
         [Fact]
