@@ -998,7 +998,7 @@ namespace CyviMex
             {
                 FaultdisplayMode = "node";
 
-                _adapter.Filter.InvokeFilter("");
+                _adapter?.Filter.InvokeFilter("");
                 _searchView.OnActionViewCollapsed();
 
                 FnSetUpGoogleMap();
@@ -1022,7 +1022,7 @@ namespace CyviMex
             {
                 FaultdisplayMode = "cust";
 
-                _adapter.Filter.InvokeFilter("");
+                _adapter?.Filter.InvokeFilter("");
                 _searchView.OnActionViewCollapsed();
 
                 FnSetUpGoogleMap();

@@ -54,6 +54,11 @@ namespace CyviMex.Tests
             Assert.Contains("marker 0: TT6701005 @18.7969,98.9668", s.Run("tap tab_map"));
             Assert.Contains("marker 0: TT6701005", s.Run("tap radioButton_cust"));
             Assert.Empty(s.Store.Table("errorLogs"));
+            s.Run("back", "dialog positive");
+
+            using var far = Open("M107", "DEV-0003", "111111", 7.8804, 98.3923);
+            Assert.Contains("[recyclerview2: 0 rows]", far.Screen);
+            Assert.Contains("toast: ไม่พบข้อมูล\n", far.Run("tap radioButton_node"));
         }
 
         [Fact]
