@@ -789,6 +789,7 @@ namespace CyviMex
             catch (Exception ex)
             {
                 SendErrorException(ex);
+                my_progressDialogMainMap.hideProgress();
                 return;
             }
         }
