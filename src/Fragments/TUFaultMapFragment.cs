@@ -499,7 +499,8 @@ namespace CyviMex.Fragments
         {
             try
             {
-                // Once the page holds the map (after the node switch), its own handler opens taps.
+                // Once the page holds the map (after a mode switch or a refresh), its own handler
+                // opens taps.
                 if (((PageTUFault)Activity).map_faultPage != null) return;
                 // Uses the marker title as the ticket number; see FnMarkFaultOnMap.
                 CreateFaultDetailDialog f = new CreateFaultDetailDialog(e.Marker.Title);
